@@ -1,0 +1,74 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using Ionic.Zip;
+using System.Xml.XPath;
+
+class ColorBlend
+{
+    /// <summary>
+    /// Clamps each channel to 0–255; alpha is opaque.
+    /// </summary>
+    public static Color FromRgb(int red, int green, int blue)
+    {
+		int r = red;
+		if (r > 255)
+			r = 255;
+		if (r < 0)
+			r = 0;
+		int g = green;
+		if (g > 255)
+			g = 255;
+		if (g < 0)
+			g = 0;
+		int bl = blue;
+		if (bl > 255)
+			bl = 255;
+		if (bl < 0)
+			bl = 0;
+		return Color.FromArgb(r, g, bl);
+	}
+	/// <summary>
+	/// Percent weights first and the rest goes to second; casts truncate. For example, 25 with R
+	/// 200 and 100 gives 50+75=125. Percent outside 0–100 overshoots, and FromRgb clamps it.
+	/// </summary>
+	public static Color Mix(Color first, Color second, int percent)
+	{
+		int r = (int)(first.R * (percent / 100f) + second.R * (1f - percent / 100f));
+		int g = (int)(first.G * (percent / 100f) + second.G * (1f - percent / 100f));
+		int bl = (int)(first.B * (percent / 100f) + second.B * (1f - percent / 100f));
+		return FromRgb(r, g, bl);
+	}
+	public static Color SoftLight(Color baseColor, Color blendColor, int percent)
+	{
+		int r = SoftLight(baseColor.R, blendColor.R);
+		int g = SoftLight(baseColor.G, blendColor.G);
+		int bl = SoftLight(baseColor.B, blendColor.B);
+		// Percent is the blended colour's share, so 0 returns baseColor unchanged.
+		return Mix(FromRgb(r, g, bl), baseColor, percent);
+	}
+	public static Color Overlay(Color baseColor, Color blendColor, int percent)
+	{
+		int r = Overlay((int)baseColor.R, (int)blendColor.R);
+		int g = Overlay((int)baseColor.G, (int)blendColor.G);
+		int bl = Overlay((int)baseColor.B, (int)blendColor.B);
+		return Mix(FromRgb(r, g, bl), baseColor, percent);
+	}
+	private static int SoftLight(int baseValue, int blendValue)
+	{
+		float e = (float)baseValue / 255f;
+		float m = (float)blendValue / 255f;
+		if (m < 0.5)
+			return (int)((2f * e * m + Math.Pow((double)e, 2.0) * (1f - 2f * m)) * 255.0);
+		return (int)((Math.Sqrt((double)e) * (2f * m - 1f) + 2f * e * (1f - m)) * 255.0);
+	}
+	public static int Overlay(int baseValue, int blendValue)
+	{
+		double e = (double)baseValue / 255.0;
+		double m = (double)blendValue / 255.0;
+		// Overlay branches on the base value, SoftLight on the blend value.
+		if (e < 0.5)
+			return (int)(2.0 * e * m * 255.0);
+		return (int)((1.0 - 2.0 * (1.0 - e) * (1.0 - m)) * 255.0);
+	}
+}

@@ -1,0 +1,394 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.Media;
+using System.Threading;
+using System.Timers;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+
+using Communication;
+using DialogManager;
+using Gui;
+using Gui.TrackControl;
+using ZenvaTia.Controls;
+using SequenceFramework;
+using Settings;
+
+namespace ZenvaTia
+{
+	public partial class frmMain : Form
+	{
+		private void ShowModePanel(Control p_mode)
+		{
+			foreach (Control control in this.ir.Controls)
+			{
+				control.Dock = DockStyle.Fill;
+				control.Visible = false;
+			}
+			p_mode.Visible = true;
+			p_mode.BringToFront();
+		}
+
+		private bool ShowControllerDialog(bool p_copyCurrent)
+		{
+			frmNewController frmNewController = new frmNewController();
+			if (p_copyCurrent)
+			{
+				frmNewController.SetClone(this.la);
+			}
+			if (frmNewController.ShowDialog() != DialogResult.OK)
+			{
+				return false;
+			}
+			this.RefreshControllerMenu(true);
+			return true;
+		}
+
+		private void RefreshDocumentsMenu()
+		{
+			this.jq.DropDownItems.Clear();
+			try
+			{
+				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5696));
+				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFileSystemInfos(ac.zt(5703));
+				for (int i = 0; i < fileSystemInfos.Length; i++)
+				{
+					FileInfo fileInfo2 = (FileInfo)fileSystemInfos[i];
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo2.Name);
+					toolStripMenuItem.Tag = fileInfo2.FullName;
+					toolStripMenuItem.Image = this.jq.Image;
+					toolStripMenuItem.Click += this.OnDocumentMenuItemClick;
+					this.jq.DropDownItems.Add(toolStripMenuItem);
+				}
+			}
+			catch (Exception)
+			{
+			}
+			this.jq.Visible = (this.jq.DropDownItems.Count > 0);
+		}
+
+		private void OnDocumentMenuItemClick(object p_sender, EventArgs p_e)
+		{
+			ToolStripMenuItem toolStripMenuItem = (ToolStripMenuItem)p_sender;
+			Util.OpenFile((string)toolStripMenuItem.Tag);
+		}
+
+		private void RefreshControllerMenu(bool p_load)
+		{
+			this.jg.DropDownItems.Clear();
+			try
+			{
+				FileInfo fileInfo = null;
+				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5709));
+				bool flag = !directoryInfo.Exists;
+				if (flag)
+				{
+					directoryInfo.Create();
+				}
+				DateTime now = new DateTime(1900, 1, 1);
+				string[] files = Directory.GetFiles(directoryInfo.FullName, ac.zt(5723) + ZenvaTiaController.Extension(), SearchOption.AllDirectories);
+				for (int i = 0; i < files.Length; i++)
+				{
+					string text = files[i];
+					FileInfo fileInfo2 = new FileInfo(text);
+					bool flag2 = fileInfo2.LastWriteTime > now;
+					if (flag2)
+					{
+						now = fileInfo2.LastWriteTime;
+						fileInfo = fileInfo2;
+					}
+				}
+				int j = 0;
+				while (j < files.Length)
+				{
+					string path = files[j];
+					FileInfo fileInfo3 = new FileInfo(path);
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo3.Name, this.kh.Images[0]);
+					toolStripMenuItem.ToolTipText = fileInfo3.FullName;
+					toolStripMenuItem.Tag = fileInfo3.FullName;
+					toolStripMenuItem.Click += this.ll;
+					this.jg.DropDownItems.Add(toolStripMenuItem);
+					j++;
+				}
+				bool flag3 = fileInfo != null;
+				if (flag3)
+				{
+					bool flag4 = p_load;
+					if (flag4)
+					{
+						this.LoadControllerFile(fileInfo.FullName);
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		private void OnPlayerTick(object p_sender, SequencePlayer.TickArgs e)
+		{
+			frmMain.k k = new frmMain.k();
+			k.mu = e;
+			k.mt = this;
+			this.kz.Post(new SendOrPostCallback(k.mv), null);
+		}
+
+		private void OnPositionChanged(int p_pos)
+		{
+		}
+
+		private void OnPlayerUpdate(object p_sender, EventArgs e)
+		{
+			this.kz.Post(new SendOrPostCallback(this.lg), null);
+		}
+
+		private void OnFormClosed(object p_sender, FormClosedEventArgs e)
+		{
+			try
+			{
+				bool flag = this.lc != null;
+				if (flag)
+				{
+					this.lc.Stop();
+					this.lc.NewMessage -= this.lg;
+					this.lc.Dispose();
+					this.lc = null;
+					return;
+				}
+				bool flag2 = this.lb != null;
+				if (flag2)
+				{
+					this.lb.Stop();
+					this.lb.Destroy();
+				}
+			}
+			catch (Exception)
+			{
+			}
+			this.lb.Destroy();
+			Application.Exit();
+		}
+
+		private void OnExitClick(object p_sender, EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void RefreshControllerView()
+		{
+			string text = string.Empty;
+			this.ip.Text = text;
+			bool flag = this.lb != null;
+			if (flag)
+			{
+				this.lb.Stop();
+			}
+			this.la.RebuildTreeView(ref this.ii, this.ks);
+			this.it.SelectedObject = this.la;
+			this.jm.DataSource = this.la.Channels;
+			this.jm.ResetBindings(false);
+			this.jz.DataSource = this.la;
+			this.jz.ResetBindings(false);
+			this.ko.InitControl(this.la, this.ki, this);
+		}
+
+		private void UpdateSequenceNodeText()
+		{
+			this.ii.Nodes[0].Nodes[0].Text = this.la.Sequence.ToString();
+		}
+
+		public void InitCurrentSequence()
+		{
+			Sequence sequence = this.la.Sequence;
+			bool flag = sequence != null;
+			if (flag)
+			{
+				this.lb.Stop();
+				this.lb.Release();
+				this.lb.LoadContent(this.la.Sequence, this.la.Media.GetAudioFullPath());
+				this.OnPlayerUpdate(this, EventArgs.Empty);
+				this.lb.Stop();
+				this.lb.Volume = this.ih.Value;
+				this.ie.InitShowTracks(this.la, this.la.Sequence);
+				this.ie.CurPos = 0;
+				this.jn.DataSource = this.la.Sequence;
+				this.ie.Invalidate();
+			}
+			else
+			{
+				this.ie.InitShowTracks(this.la, null);
+			}
+		}
+
+		private void LoadControllerFile(string p_fileName)
+		{
+			if (string.IsNullOrEmpty(p_fileName))
+			{
+				return;
+			}
+			if (this.lb != null)
+			{
+				this.lb.Stop();
+				this.lb.Release();
+			}
+			this.la = ZenvaTiaController.Load(p_fileName);
+			bool flag = this.la.DisplayName == ac.zt(1141);
+			if (flag)
+			{
+				MessageBox.Show(ac.zt(5725));
+				this.la.Sequence = null;
+				return;
+			}
+			this.la.Sequence = this.la.Sequence;
+			this.la.FilePath = p_fileName;
+			this.RefreshControllerView();
+			this.InitCurrentSequence();
+			this.li(ac.zt(5747) + this.la.DisplayName);
+		}
+
+		private void UpdateState()
+		{
+		}
+
+		private void OnFormKeyDown(object p_sender, KeyEventArgs e)
+		{
+			bool flag = this.it.ContainsFocus || this.kd.ContainsFocus || !this.ie.CanQueryKeys();
+			if (flag)
+			{
+				return;
+			}
+			if (this.io.Checked)
+			{
+				bool flag2 = e.KeyCode == Keys.D1;
+				if (flag2)
+				{
+					this.le[0] = true;
+				}
+				bool flag3 = e.KeyCode == Keys.D2;
+				if (flag3)
+				{
+					this.le[1] = true;
+				}
+				bool flag4 = e.KeyCode == Keys.D3;
+				if (flag4)
+				{
+					this.le[2] = true;
+				}
+				bool flag5 = e.KeyCode == Keys.D4;
+				if (flag5)
+				{
+					this.le[3] = true;
+				}
+				bool flag6 = e.KeyCode == Keys.D5;
+				if (flag6)
+				{
+					this.le[4] = true;
+				}
+				bool flag7 = e.KeyCode == Keys.D6;
+				if (flag7)
+				{
+					this.le[5] = true;
+				}
+				bool flag8 = e.KeyCode == Keys.D7;
+				if (flag8)
+				{
+					this.le[6] = true;
+				}
+				bool flag9 = e.KeyCode == Keys.D8;
+				if (flag9)
+				{
+					this.le[7] = true;
+				}
+				bool flag10 = e.KeyCode == Keys.Space;
+				if (flag10)
+				{
+					this.ln(this, EventArgs.Empty);
+				}
+				Application.DoEvents();
+				e.SuppressKeyPress = true;
+				return;
+			}
+			bool flag11 = e.KeyCode == Keys.Space;
+			if (flag11)
+			{
+				this.ln(this, EventArgs.Empty);
+			}
+			bool flag12 = e.KeyCode == Keys.R;
+			if (flag12)
+			{
+				this.lo(this, EventArgs.Empty);
+			}
+		}
+
+		private void OnFormKeyUp(object p_sender, KeyEventArgs e)
+		{
+			if (!this.io.Checked)
+			{
+				return;
+			}
+			bool flag = e.KeyCode == Keys.D1;
+			if (flag)
+			{
+				this.le[0] = false;
+			}
+			bool flag2 = e.KeyCode == Keys.D2;
+			if (flag2)
+			{
+				this.le[1] = false;
+			}
+			bool flag3 = e.KeyCode == Keys.D3;
+			if (flag3)
+			{
+				this.le[2] = false;
+			}
+			bool flag4 = e.KeyCode == Keys.D4;
+			if (flag4)
+			{
+				this.le[3] = false;
+			}
+			bool flag5 = e.KeyCode == Keys.D5;
+			if (flag5)
+			{
+				this.le[4] = false;
+			}
+			bool flag6 = e.KeyCode == Keys.D6;
+			if (flag6)
+			{
+				this.le[5] = false;
+			}
+			bool flag7 = e.KeyCode == Keys.D7;
+			if (flag7)
+			{
+				this.le[6] = false;
+			}
+			bool flag8 = e.KeyCode == Keys.D8;
+			if (flag8)
+			{
+				this.le[7] = false;
+			}
+			e.SuppressKeyPress = true;
+		}
+
+		private void OnSelectionChanged(object p_sender, EventArgs e)
+		{
+		}
+
+		private void GoToPosition(int p_pos, bool p_pause)
+		{
+			frmMain.l l = new frmMain.l();
+			l.mw = this;
+			l.mx = p_pos;
+			bool flag = p_pause;
+			if (flag)
+			{
+				this.lb.Pause();
+			}
+			bool flag2 = l.mx < 0;
+			if (!flag2)
+			{
+				this.kz.Post(new SendOrPostCallback(l.my), null);
+			}
+		}
+	}
+}
