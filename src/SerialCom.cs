@@ -10,6 +10,8 @@ namespace ZenvaTia
     {
         public const string CMD_PREFIX = "@";
 
+        public delegate void NewMessageEventHandler(SerialMessageArgs e);
+
         public SerialPort _serialPort;
 
         public event NewMessageEventHandler NewMessage;

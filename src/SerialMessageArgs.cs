@@ -19,6 +19,8 @@ namespace ZenvaTia
         /// <param name="msg">Received serial message</param>
         public SerialMessageArgs(string msg) { this.message = msg; }
 
+        public SerialMessageArgs(string msg, ResponseType type) { this.message = msg; this.messageType = type; }
+
         ResponseType messageType;
 
         public ResponseType MsgType { get { return this.messageType; } }

@@ -4,7 +4,6 @@ using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
-using ZenvaTia.Data.globals;
 using ZenvaTia.Data;
 using System.Text;
 

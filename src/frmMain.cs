@@ -7,13 +7,8 @@ using System.Timers;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using Communication;
-using DialogManager;
-using Gui;
-using Gui.TrackControl;
 using ZenvaTia.Controls;
-using SequenceFramework;
-using Settings;
+using ZenvaTia.Data;
 
 namespace ZenvaTia
 {

@@ -487,10 +487,10 @@ namespace ZenvaTia
                 oController.DisplayName = txtFolderName.Text;
                 oController.Comments = txtComments.Text;
                 oController.FilePath = newSeqFolder.FullName + Path.DirectorySeparatorChar + safeVal
-                    + ZenvaTia.Data.ZenvaTiaController.Extension();
+                    + ZenvaTia.ZenvaTiaController.Extension();
                 // Saved once before audio import and again after. A skipped import, or one that
                 // returns false, still leaves a saved setup without that audio name.
-                ZenvaTia.Data.ZenvaTiaController.Save(oController);
+                ZenvaTia.ZenvaTiaController.Save(oController);
                 oController.Init();
                 if (iAmbientMedia != null && oController.ImportAudioFile(iAmbientMedia)) {
                     oController.Media.SetAmbientAudioFile(iAmbientMedia.Name);
@@ -498,7 +498,7 @@ namespace ZenvaTia
                 if (iMedia != null && oController.ImportAudioFile(iMedia)) {
                     oController.Media.SetAudioFileName(iMedia.Name);
                 }
-                ZenvaTia.Data.ZenvaTiaController.Save(oController);
+                ZenvaTia.ZenvaTiaController.Save(oController);
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message, "ZenvaTia");
                 return;

@@ -109,7 +109,7 @@ namespace ZenvaTia.Controls
             // 
             // fMedBindingSour
             // 
-            this.fMedBindingSour.DataSource = typeof(ZenvaTia.Engine.Media);
+            this.fMedBindingSour.DataSource = typeof(ZenvaTia.Media);
             // 
             // fPicture_VideoButton
             // 

@@ -3,7 +3,6 @@ namespace ZenvaTia.Controls
     using System;
     using System.IO;
     using System.Windows.Forms;
-    using ZenvaTia.Engine;
 
     public partial class MediaControl : UserControl
     {

@@ -30,4 +30,35 @@ namespace MMTimer
 	}
 	#endregion TimerStarException class
 
+
+	/// <summary>
+	/// Periodic timer: raises Tick every Period milliseconds on a thread-pool thread until Stop.
+	/// Resolution is kept for callers; the pool timer decides the real accuracy.
+	/// </summary>
+	public class Timer
+	{
+		System.Threading.Timer? timer;
+
+		public int Period { get; set; } = 10;
+
+		public int Resolution { get; set; } = 1;
+
+		public event EventHandler? Tick;
+
+		public void Start()
+		{
+			if (timer != null)
+				return;
+			if (Period <= 0)
+				throw new TimerStartException("Unable to start timer: the period must be positive.");
+			timer = new System.Threading.Timer(state => Tick?.Invoke(this, EventArgs.Empty), null, Period, Period);
+		}
+
+		public void Stop()
+		{
+			System.Threading.Timer? t = timer;
+			timer = null;
+			t?.Dispose();
+		}
+	}
 }

@@ -1,0 +1,178 @@
+// Stand-in for the FMOD audio engine (a native library that no registry serves, and there is no
+// sound device here). Only the members fplayer calls. createSound reads the length of a PCM WAV
+// file from its header; a channel keeps its position and paused state by the clock. No sound.
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace FMOD
+{
+    public enum RESULT { OK, ERR_FILE_NOTFOUND, ERR_FORMAT, ERR_INVALID_PARAM }
+
+    public enum INITFLAG { NORMAL = 0 }
+
+    [Flags]
+    public enum MODE { _2D = 0x8, SOFTWARE = 0x40, CREATESTREAM = 0x80, OPENONLY = 0x100 }
+
+    public enum TIMEUNIT { MS = 1 }
+
+    public enum CHANNELINDEX { FREE = -1 }
+
+    public static class Factory
+    {
+        public static RESULT System_Create(ref System system)
+        {
+            system = new System();
+            return RESULT.OK;
+        }
+    }
+
+    public class System
+    {
+        public RESULT init(int maxchannels, INITFLAG flags, IntPtr extradriverdata)
+        {
+            return maxchannels > 0 ? RESULT.OK : RESULT.ERR_INVALID_PARAM;
+        }
+
+        public RESULT createSound(string name, MODE mode, ref Sound sound)
+        {
+            if (!File.Exists(name))
+                return RESULT.ERR_FILE_NOTFOUND;
+            using (BinaryReader br = new BinaryReader(File.OpenRead(name)))
+            {
+                if (br.BaseStream.Length < 12 || new string(br.ReadChars(4)) != "RIFF")
+                    return RESULT.ERR_FORMAT;
+                br.ReadInt32();
+                if (new string(br.ReadChars(4)) != "WAVE")
+                    return RESULT.ERR_FORMAT;
+                int byteRate = 0;
+                while (br.BaseStream.Position + 8 <= br.BaseStream.Length)
+                {
+                    string id = new string(br.ReadChars(4));
+                    int size = br.ReadInt32();
+                    if (id == "fmt ")
+                    {
+                        br.ReadBytes(8);
+                        byteRate = br.ReadInt32();
+                        br.ReadBytes(size - 12 + (size & 1));
+                    }
+                    else if (id == "data" && byteRate > 0)
+                    {
+                        sound = new Sound((uint)(size * 1000L / byteRate));
+                        return RESULT.OK;
+                    }
+                    else
+                    {
+                        br.ReadBytes(size + (size & 1));
+                    }
+                }
+            }
+            return RESULT.ERR_FORMAT;
+        }
+
+        public RESULT playSound(CHANNELINDEX index, Sound sound, bool paused, ref Channel channel)
+        {
+            channel = new Channel(sound.LengthMS, paused);
+            return RESULT.OK;
+        }
+
+        public RESULT close()
+        {
+            return RESULT.OK;
+        }
+
+        public RESULT release()
+        {
+            return RESULT.OK;
+        }
+    }
+
+    public class Sound
+    {
+        internal readonly uint LengthMS;
+
+        internal Sound(uint lengthMS)
+        {
+            LengthMS = lengthMS;
+        }
+
+        public RESULT getLength(ref uint length, TIMEUNIT unit)
+        {
+            length = LengthMS;
+            return RESULT.OK;
+        }
+
+        public RESULT release()
+        {
+            return RESULT.OK;
+        }
+    }
+
+    /// <summary>
+    /// A playing sound: its position runs with the clock while it is not paused, up to the length.
+    /// </summary>
+    public class Channel
+    {
+        readonly uint lengthMS;
+        readonly Stopwatch clock = new Stopwatch();
+        uint startMS;
+        bool stopped;
+
+        public float Volume { get; private set; } = 1;
+
+        public float Pan { get; private set; }
+
+        internal Channel(uint lengthMS, bool paused)
+        {
+            this.lengthMS = lengthMS;
+            if (!paused)
+                clock.Start();
+        }
+
+        public uint PositionMS
+        {
+            get { return stopped ? 0 : (uint)Math.Min(lengthMS, startMS + clock.ElapsedMilliseconds); }
+        }
+
+        public bool Paused
+        {
+            get { return !clock.IsRunning; }
+        }
+
+        public RESULT setPosition(uint position, TIMEUNIT unit)
+        {
+            if (stopped || position > lengthMS)
+                return RESULT.ERR_INVALID_PARAM;
+            startMS = position;
+            if (clock.IsRunning) clock.Restart(); else clock.Reset();
+            return RESULT.OK;
+        }
+
+        public RESULT setPaused(bool paused)
+        {
+            if (stopped)
+                return RESULT.ERR_INVALID_PARAM;
+            if (paused) clock.Stop(); else clock.Start();
+            return RESULT.OK;
+        }
+
+        public RESULT setVolume(float volume)
+        {
+            Volume = volume;
+            return RESULT.OK;
+        }
+
+        public RESULT setPan(float pan)
+        {
+            Pan = pan;
+            return RESULT.OK;
+        }
+
+        public RESULT stop()
+        {
+            stopped = true;
+            clock.Stop();
+            return RESULT.OK;
+        }
+    }
+}
