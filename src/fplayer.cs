@@ -15,7 +15,7 @@ namespace ZenvaTia
         //运行结果
         private RESULT  result;
         //当前声道
-        private Channel channel;
+        private FMOD.Channel channel;
         //歌曲长度
         private uint    length;
         //平衡值

@@ -111,6 +111,22 @@ namespace ZenvaTia.Data
 
 
 
+    /// <summary>
+    /// The folder new controllers are created in.
+    /// </summary>
+    public string SequencePath()
+    {
+      return _controllerDir;
+    }
+
+    /// <summary>
+    /// File dialog filter for the audio pickers.
+    /// </summary>
+    public static string AudioFileFilter()
+    {
+      return "Audio files (*.wav;*.mp3)|*.wav;*.mp3|All files (*.*)|*.*";
+    }
+
     public DataTable Info
 
 
