@@ -4,7 +4,7 @@ using System.Drawing;
 using Ionic.Zip;
 using System.Xml.XPath;
 
-class ColorBlend
+class ColorHelper
 {
     /// <summary>
     /// Clamps each channel to 0–255; alpha is opaque.
@@ -32,12 +32,27 @@ class ColorBlend
 	/// Percent weights first and the rest goes to second; casts truncate. For example, 25 with R
 	/// 200 and 100 gives 50+75=125. Percent outside 0–100 overshoots, and FromRgb clamps it.
 	/// </summary>
-	public static Color Mix(Color first, Color second, int percent)
+	public static Color MixColor(Color first, Color second, int percent)
 	{
 		int r = (int)(first.R * (percent / 100f) + second.R * (1f - percent / 100f));
 		int g = (int)(first.G * (percent / 100f) + second.G * (1f - percent / 100f));
 		int bl = (int)(first.B * (percent / 100f) + second.B * (1f - percent / 100f));
 		return FromRgb(r, g, bl);
+	}
+	/// <summary>
+	/// As MixColor, with the alpha channels mixed by the same weights.
+	/// </summary>
+	public static Color MixColorAlpha(Color first, Color second, int percent)
+	{
+		int a = (int)(first.A * (percent / 100f) + second.A * (1f - percent / 100f));
+		return Color.FromArgb(a, MixColor(first, second, percent));
+	}
+	/// <summary>
+	/// Plain blend: percent is blendColor's share, as in SoftLight and Overlay.
+	/// </summary>
+	public static Color BlendColor(Color baseColor, Color blendColor, int percent)
+	{
+		return MixColor(blendColor, baseColor, percent);
 	}
 	public static Color SoftLight(Color baseColor, Color blendColor, int percent)
 	{
@@ -45,14 +60,14 @@ class ColorBlend
 		int g = SoftLight(baseColor.G, blendColor.G);
 		int bl = SoftLight(baseColor.B, blendColor.B);
 		// Percent is the blended colour's share, so 0 returns baseColor unchanged.
-		return Mix(FromRgb(r, g, bl), baseColor, percent);
+		return MixColor(FromRgb(r, g, bl), baseColor, percent);
 	}
 	public static Color Overlay(Color baseColor, Color blendColor, int percent)
 	{
 		int r = Overlay((int)baseColor.R, (int)blendColor.R);
 		int g = Overlay((int)baseColor.G, (int)blendColor.G);
 		int bl = Overlay((int)baseColor.B, (int)blendColor.B);
-		return Mix(FromRgb(r, g, bl), baseColor, percent);
+		return MixColor(FromRgb(r, g, bl), baseColor, percent);
 	}
 	private static int SoftLight(int baseValue, int blendValue)
 	{

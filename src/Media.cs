@@ -143,7 +143,7 @@ namespace ZenvaTia
 
         public void SetAudioFileName(string fname)
         {
-			if (_ambientFileName != fname) {
+			if (_audioFileName != fname) {
 				if (ScareAudioFileExists()) {
 					try {
 						// The previous copy in the controller directory is removed first, and a

@@ -14,8 +14,10 @@ namespace ZenvaTia
         Cold,
         Version,
         OkForUpload,
-        TestTrigger,
-        PingInfo
+        // The test trigger fires the trigger and the ping asks for the version, so each is
+        // that command.
+        TestTrigger = Trigger,
+        PingInfo = Version
     }
 
     public enum ResponseType

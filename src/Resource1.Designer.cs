@@ -41,6 +41,27 @@ namespace ZenvaTia {
 			}
 		}
 		
+		internal static global::System.Drawing.Bitmap audiotemp1 {
+			get {
+				object obj = ResourceManager.GetObject("audiotemp1", resourceCulture);
+				return ((global::System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static global::System.Drawing.Bitmap audiotemp2 {
+			get {
+				object obj = ResourceManager.GetObject("audiotemp2", resourceCulture);
+				return ((global::System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static global::System.Drawing.Bitmap audiotemp3 {
+			get {
+				object obj = ResourceManager.GetObject("audiotemp3", resourceCulture);
+				return ((global::System.Drawing.Bitmap)(obj));
+			}
+		}
+		
 		internal static global::System.Drawing.Bitmap Main_Menubar {
 			get {
 				object obj = ResourceManager.GetObject("Main_Menubar", resourceCulture);

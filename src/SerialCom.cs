@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
+using System.Reflection;
 using System.Timers;
 using System.Windows.Forms;
 
@@ -46,6 +48,16 @@ namespace ZenvaTia
 
         void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            // Mono never raises DataReceived and keeps IsOpen true on a lost port: the watch raises
+            // DataReceived for waiting bytes, and closes a port that can no longer be read.
+            try
+            {
+                if (_serialPort != null && _serialPort.IsOpen && _serialPort.BytesToRead > 0 && monoOnDataReceived != null)
+                    monoOnDataReceived.Invoke(_serialPort, new object[] { null });
+            }
+            catch (IOException)
+            { _serialPort.Close(); }
+
             // Polls once a second. The error is raised only if someone listens, and the timer is
             // turned off first so a lost port is reported once.
             if (_serialPort != null && !_serialPort.IsOpen && NewMessage != null)
@@ -93,6 +105,9 @@ namespace ZenvaTia
 
 
         private System.Timers.Timer timer = new System.Timers.Timer(1000); //timer to help detect a closed serial port
+
+        // Mono's own raiser of DataReceived (absent on .NET, where the port raises it itself).
+        private static readonly MethodInfo monoOnDataReceived = typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(SerialDataReceivedEventArgs) }, null);
 
 
 

@@ -89,7 +89,7 @@ namespace ZenvaTia {
             this.mnuItem1.Name = ac.zt(16452);
             this.mnuItem1.Size = new System.Drawing.Size(138, 22);
             this.mnuItem1.Text = ac.zt(16476);
-            this.mnuItem1.Click += new System.EventHandler(this.mnuItem1_Click);
+            this.mnuItem1.Click += new System.EventHandler(this.tsmi_ctxtname_Click);
             // 
             // mnuItem2
             // 
@@ -97,7 +97,7 @@ namespace ZenvaTia {
             this.mnuItem2.Name = ac.zt(16515);
             this.mnuItem2.Size = new System.Drawing.Size(138, 22);
             this.mnuItem2.Text = ac.zt(16541);
-            this.mnuItem2.Click += new System.EventHandler(this.mnuItem2_Click);
+            this.mnuItem2.Click += new System.EventHandler(this.mnuDrawColor_Click);
             // 
             // mnuItem3
             // 
@@ -123,14 +123,14 @@ namespace ZenvaTia {
             this.mnuItem5.Name = ac.zt(16674);
             this.mnuItem5.Size = new System.Drawing.Size(145, 22);
             this.mnuItem5.Text = ac.zt(16705);
-            this.mnuItem5.Click += new System.EventHandler(this.mnuItem5_Click);
+            this.mnuItem5.Click += new System.EventHandler(this.mnuSelectRangeInsert_Click);
             // 
             // mnuItem6
             // 
             this.mnuItem6.Name = ac.zt(16720);
             this.mnuItem6.Size = new System.Drawing.Size(145, 22);
             this.mnuItem6.Text = ac.zt(16747);
-            this.mnuItem6.Click += new System.EventHandler(this.mnuItem6_Click);
+            this.mnuItem6.Click += new System.EventHandler(this.mnuSelectRangeSelectAll_Click);
             // 
             // mnuItem7
             // 
@@ -146,14 +146,14 @@ namespace ZenvaTia {
             this.mnuItem8.Name = ac.zt(16792);
             this.mnuItem8.Size = new System.Drawing.Size(145, 22);
             this.mnuItem8.Text = ac.zt(16705);
-            this.mnuItem8.Click += new System.EventHandler(this.mnuItem8_Click);
+            this.mnuItem8.Click += new System.EventHandler(this.mnuSelectRangeRemove_Click);
             // 
             // mnuItem9
             // 
             this.mnuItem9.Name = ac.zt(16824);
             this.mnuItem9.Size = new System.Drawing.Size(145, 22);
             this.mnuItem9.Text = ac.zt(16747);
-            this.mnuItem9.Click += new System.EventHandler(this.mnuItem9_Click);
+            this.mnuItem9.Click += new System.EventHandler(this.mnuSelectRangeSelectAll_Click_1);
             // 
             // ctxMenu2
             // 
@@ -194,7 +194,7 @@ namespace ZenvaTia {
             this.mnuItem13.Name = ac.zt(17025);
             this.mnuItem13.Size = new System.Drawing.Size(117, 22);
             this.mnuItem13.Text = ac.zt(17050);
-            this.mnuItem13.Click += new System.EventHandler(this.mnuItem13_Click);
+            this.mnuItem13.Click += new System.EventHandler(this.miSetRangeRight_Click);
             // 
             // mnuSeparator1
             // 
@@ -208,7 +208,7 @@ namespace ZenvaTia {
             this.mnuItem14.Name = ac.zt(17073);
             this.mnuItem14.Size = new System.Drawing.Size(152, 22);
             this.mnuItem14.Text = ac.zt(17082);
-            this.mnuItem14.Click += new System.EventHandler(this.mnuItem14_Click);
+            this.mnuItem14.Click += new System.EventHandler(this.ctxt_Opening);
             // 
             // txtTrackName
             // 
@@ -218,8 +218,8 @@ namespace ZenvaTia {
             this.txtTrackName.Size = new System.Drawing.Size(122, 20);
             this.txtTrackName.TabIndex = 28;
             this.txtTrackName.Visible = false;
-            this.txtTrackName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtTrackName_KeyDown);
-            this.txtTrackName.Leave += new System.EventHandler(this.txtTrackName_Leave);
+            this.txtTrackName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbControlEdit_KeyDown);
+            this.txtTrackName.Leave += new System.EventHandler(this.tbControlEdit_LostFocus);
             // 
             // ctxMenu3
             // 
@@ -236,7 +236,7 @@ namespace ZenvaTia {
             this.mnuItem15.Name = ac.zt(17157);
             this.mnuItem15.Size = new System.Drawing.Size(174, 22);
             this.mnuItem15.Text = ac.zt(17192);
-            this.mnuItem15.Click += new System.EventHandler(this.mnuItem15_Click);
+            this.mnuItem15.Click += new System.EventHandler(this.mnuPlaceCursor_Click);
             // 
             // mnuItem16
             // 
@@ -244,7 +244,7 @@ namespace ZenvaTia {
             this.mnuItem16.Name = ac.zt(17252);
             this.mnuItem16.Size = new System.Drawing.Size(174, 22);
             this.mnuItem16.Text = ac.zt(17285);
-            this.mnuItem16.Click += new System.EventHandler(this.mnuItem16_Click);
+            this.mnuItem16.Click += new System.EventHandler(this.mnuPlaceCursorAtEnd_Click);
             // 
             // mnuItem17
             // 
@@ -252,7 +252,7 @@ namespace ZenvaTia {
             this.mnuItem17.Name = ac.zt(17337);
             this.mnuItem17.Size = new System.Drawing.Size(174, 22);
             this.mnuItem17.Text = ac.zt(17364);
-            this.mnuItem17.Click += new System.EventHandler(this.mnuItem17_Click);
+            this.mnuItem17.Click += new System.EventHandler(this.mnuPlaceCursorAll_Click);
             // 
             // imageList1
             // 
@@ -276,7 +276,7 @@ namespace ZenvaTia {
             this.pnlTracks.Name = ac.zt(17450);
             this.pnlTracks.Size = new System.Drawing.Size(542, 132);
             this.pnlTracks.TabIndex = 34;
-            this.pnlTracks.Resize += new System.EventHandler(this.pnlTracks_Resize);
+            this.pnlTracks.Resize += new System.EventHandler(this.sqTrackView_Paint);
             // 
             // tbTrackScroll
             // 
@@ -305,7 +305,7 @@ namespace ZenvaTia {
             this.tbTrackScroll.TrackLineColor = System.Drawing.Color.Black;
             this.tbTrackScroll.TrackLineHeight = 3;
             this.tbTrackScroll.Value = 50;
-            this.tbTrackScroll.Scroll += new System.EventHandler(this.tbTrackScroll_Scroll);
+            this.tbTrackScroll.Scroll += new System.EventHandler(this.ctxTracks_Scroll);
             // 
             // pbTrackGrid
             // 
@@ -318,10 +318,10 @@ namespace ZenvaTia {
             this.pbTrackGrid.Size = new System.Drawing.Size(381, 129);
             this.pbTrackGrid.TabIndex = 24;
             this.pbTrackGrid.TabStop = false;
-            this.pbTrackGrid.Paint += new System.Windows.Forms.PaintEventHandler(this.pbTrackGrid_Paint);
-            this.pbTrackGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbTrackGrid_MouseDown);
-            this.pbTrackGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbTrackGrid_MouseMove);
-            this.pbTrackGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pbTrackGrid_MouseUp);
+            this.pbTrackGrid.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox3_Paint_1);
+            this.pbTrackGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picData_MouseDown);
+            this.pbTrackGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.picData_MouseMove);
+            this.pbTrackGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctxTracks_MouseUp);
             // 
             // pbTrackNames
             // 
@@ -331,12 +331,12 @@ namespace ZenvaTia {
             this.pbTrackNames.Size = new System.Drawing.Size(131, 129);
             this.pbTrackNames.TabIndex = 25;
             this.pbTrackNames.TabStop = false;
-            this.pbTrackNames.Paint += new System.Windows.Forms.PaintEventHandler(this.pbTrackNames_Paint);
-            this.pbTrackNames.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseDoubleClick);
-            this.pbTrackNames.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseDown);
+            this.pbTrackNames.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox3_Paint_2);
+            this.pbTrackNames.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.picTags_MouseDoubleClick);
+            this.pbTrackNames.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picTags_MouseDown);
             this.pbTrackNames.MouseLeave += new System.EventHandler(this.pbTrackNames_MouseLeave);
-            this.pbTrackNames.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseMove);
-            this.pbTrackNames.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseUp);
+            this.pbTrackNames.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ctxTracks_MouseMove);
+            this.pbTrackNames.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctxTracks_MouseUp);
             // 
             // ctxMenu4
             // 
@@ -394,7 +394,7 @@ namespace ZenvaTia {
             this.mnuItem23.Name = ac.zt(17797);
             this.mnuItem23.Size = new System.Drawing.Size(102, 22);
             this.mnuItem23.Text = ac.zt(17818);
-            this.mnuItem23.Click += new System.EventHandler(this.mnuItem23_Click);
+            this.mnuItem23.Click += new System.EventHandler(this.mnuCopyPasteRangeApply_Click);
             // 
             // mnuItem24
             // 
@@ -418,7 +418,7 @@ namespace ZenvaTia {
             this.mnuItem25.Name = ac.zt(17918);
             this.mnuItem25.Size = new System.Drawing.Size(130, 22);
             this.mnuItem25.Text = ac.zt(17945);
-            this.mnuItem25.Click += new System.EventHandler(this.mnuItem25_Click);
+            this.mnuItem25.Click += new System.EventHandler(this.mnuCopyPasteRangeApply_Click_1);
             // 
             // mnuItem26
             // 
@@ -438,7 +438,7 @@ namespace ZenvaTia {
             this.chkToggle1.Size = new System.Drawing.Size(34, 32);
             this.chkToggle1.TabIndex = 39;
             this.chkToggle1.UseVisualStyleBackColor = true;
-            this.chkToggle1.CheckedChanged += new System.EventHandler(this.chkToggle1_CheckedChanged);
+            this.chkToggle1.CheckedChanged += new System.EventHandler(this.chkLockTracks_CheckedChanged);
             // 
             // pbCorner
             // 
@@ -449,7 +449,7 @@ namespace ZenvaTia {
             this.pbCorner.Size = new System.Drawing.Size(135, 26);
             this.pbCorner.TabIndex = 22;
             this.pbCorner.TabStop = false;
-            this.pbCorner.Paint += new System.Windows.Forms.PaintEventHandler(this.pbCorner_Paint);
+            this.pbCorner.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox3_Paint);
             // 
             // pbWaveform
             // 
@@ -463,9 +463,9 @@ namespace ZenvaTia {
             this.pbWaveform.TabIndex = 19;
             this.pbWaveform.TabStop = false;
             this.pbWaveform.Paint += new System.Windows.Forms.PaintEventHandler(this.pbWaveform_Paint);
-            this.pbWaveform.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbWaveform_MouseDown);
-            this.pbWaveform.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbWaveform_MouseMove);
-            this.pbWaveform.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pbWaveform_MouseUp);
+            this.pbWaveform.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseDown);
+            this.pbWaveform.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseMove);
+            this.pbWaveform.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseClick);
             // 
             // pbTimeline
             // 
@@ -480,8 +480,8 @@ namespace ZenvaTia {
             this.pbTimeline.TabIndex = 17;
             this.pbTimeline.TabStop = false;
             this.pbTimeline.Paint += new System.Windows.Forms.PaintEventHandler(this.pbTimeline_Paint);
-            this.pbTimeline.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbTimeline_MouseDown);
-            this.pbTimeline.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbTimeline_MouseMove);
+            this.pbTimeline.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseDown2);
+            this.pbTimeline.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseDown2);
             // 
             // chkToggle2
             // 
@@ -494,7 +494,7 @@ namespace ZenvaTia {
             this.chkToggle2.TabIndex = 40;
             this.chkToggle2.UseVisualStyleBackColor = true;
             this.chkToggle2.Visible = false;
-            this.chkToggle2.CheckedChanged += new System.EventHandler(this.chkToggle2_CheckedChanged);
+            this.chkToggle2.CheckedChanged += new System.EventHandler(this.chkClearTracks_CheckedChanged);
             // 
             // lblStatus
             // 
@@ -533,7 +533,7 @@ namespace ZenvaTia {
             this.tbPosition.TrackLineColor = System.Drawing.Color.Black;
             this.tbPosition.TrackLineHeight = 3;
             this.tbPosition.Value = 1;
-            this.tbPosition.ValueChanged += new ValueChangedHandler(this.tbPosition_ValueChanged);
+            this.tbPosition.ValueChanged += new ValueChangedHandler(this.numericValueChanged);
             this.tbPosition.Scroll += new System.EventHandler(this.tbPosition_Scroll);
             // 
             // tbZoom
@@ -561,7 +561,7 @@ namespace ZenvaTia {
             this.tbZoom.TrackLineColor = System.Drawing.Color.Black;
             this.tbZoom.TrackLineHeight = 3;
             this.tbZoom.Value = 1;
-            this.tbZoom.Scroll += new System.EventHandler(this.tbZoom_Scroll);
+            this.tbZoom.Scroll += new System.EventHandler(this.trackBarPosition_Scroll);
             // 
             // tbVertical
             // 
@@ -590,7 +590,7 @@ namespace ZenvaTia {
             this.tbVertical.TrackLineHeight = 3;
             this.tbVertical.Value = 1;
             this.tbVertical.Visible = false;
-            this.tbVertical.Scroll += new System.EventHandler(this.tbVertical_Scroll);
+            this.tbVertical.Scroll += new System.EventHandler(this.picCtxTracks_Paint);
             // 
             // TracksControl
             // 
@@ -611,7 +611,7 @@ namespace ZenvaTia {
             this.MinimumSize = new System.Drawing.Size(300, 120);
             this.Name = ac.zt(18104);
             this.Size = new System.Drawing.Size(542, 253);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.TracksControl_MouseMove);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.sqTrackView_MouseMove);
             this.ctxMenu1.ResumeLayout(false);
             this.ctxMenu2.ResumeLayout(false);
             this.ctxMenu3.ResumeLayout(false);

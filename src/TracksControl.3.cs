@@ -16,20 +16,20 @@ namespace ZenvaTia
         private void pictureBox3_MouseDown(object sender, MouseEventArgs e)
         {
             
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
             ClearChannels();
-            if (ro.Height < 10)
+            if (pbWaveform.Height < 10)
             {
                 return;
             }
-            if (ro.Width < 10)
+            if (pbWaveform.Width < 10)
             {
                 return;
             }
-            if (ur == null)
+            if (OnMouseDownTimeLine == null)
             {
                 return;
             }
@@ -37,47 +37,47 @@ namespace ZenvaTia
             int ms = curXToMs(e.X);
             if (e.Button == MouseButtons.Right)
             {
-                // The context menus are only offered after a drag has set ug.
-                if (!ug)
+                // The context menus are only offered after a drag has set m_trackMouseDown.
+                if (!m_trackMouseDown)
                 {
                     return;
                 }
                 if (HasRange == false)
                 {
-                    sl.Show(ro, e.Location);
+                    ctxMenu3.Show(pbWaveform, e.Location);
                     return;
                 }
 
                 //reset contextmenu
-                ry.DropDownItems.Clear();
-                rx.DropDownItems.Clear();
+                mnuItem12.DropDownItems.Clear();
+                mnuItem10.DropDownItems.Clear();
                 // Index -1 is the "all channels" entry. Each item's Tag carries the channel index,
                 // or -1, for the click handlers.
-                for (int i = -1; i < tm.Channels.Count; i++)
+                for (int i = -1; i < m_controller.Channels.Count; i++)
                 {
                     ToolStripMenuItem newitem =
-                        new ToolStripMenuItem(i < 0 ? Properties.Resources.AllChannels : tm.Channels[i].DisplayName, null, mnuSubExport_Click);
+                        new ToolStripMenuItem(i < 0 ? Properties.Resources.AllChannels : m_controller.Channels[i].DisplayName, null, miSetRangeRight_Click);
                     newitem.Tag = i;
-                    ry.DropDownItems.Add(newitem);
+                    mnuItem12.DropDownItems.Add(newitem);
 
                     ToolStripMenuItem newchannelitem =
-                        new ToolStripMenuItem((i < 0 ?  Properties.Resources.AllChannels : tm.Channels[i].DisplayName), null, mnuChannel_Item_Click);
+                        new ToolStripMenuItem((i < 0 ?  Properties.Resources.AllChannels : m_controller.Channels[i].DisplayName), null, miSetRangeLeft_Click);
                     newchannelitem.Tag = i;
-                    rx.DropDownItems.Add(newchannelitem);
+                    mnuItem10.DropDownItems.Add(newchannelitem);
 
 
                 }
 
-                rw.Show(ro, e.Location);
+                ctxMenu2.Show(pbWaveform, e.Location);
                 return;
             }
 
             // Right-button presses have returned above, so the flag passed here is false.
-            this.ur(ms, e.Button == MouseButtons.Right);
+            this.OnMouseDownTimeLine(ms, e.Button == MouseButtons.Right);
             // A press starts a new range anchored at ms. Its end stays unset until a drag or click
             // supplies one.
-            this.ty = -1;
-            tx = ms;
+            this.m_firstY = -1;
+            m_firstX = ms;
             CurPos = ms;
         }
 
@@ -101,29 +101,29 @@ namespace ZenvaTia
 
         private void pictureBox3_MouseMove(object sender, MouseEventArgs mouseEventArgs)
         {
-            if (tl == null)
+            if (m_sequence == null)
             {
 
                 return;
             }
 
-            if (ro.Height < 10)
-            {
-                
-                return;
-            }
-            if (ro.Width < 10)
+            if (pbWaveform.Height < 10)
             {
                 
                 return;
             }
+            if (pbWaveform.Width < 10)
+            {
+                
+                return;
+            }
 
-            if (ur == null)
+            if (OnMouseDownTimeLine == null)
             {
                 return;
             }
 
-            if (mouseEventArgs.Button == MouseButtons.Right)
+            if (mouseEventArgs.Button != MouseButtons.Left)
             {
                 return;
             }
@@ -131,29 +131,29 @@ namespace ZenvaTia
             int ms = curXToMs(mouseEventArgs.X);
 
 
-            if (ms >= tl.MaxMS)
+            if (ms >= m_sequence.MaxMS)
             {
                 return;
             }
 
-            // The range only extends to the right of its anchor. Positions left of tx are ignored.
-            if (this.tx > ms)
+            // The range only extends to the right of its anchor. Positions left of m_firstX are ignored.
+            if (this.m_firstX > ms)
             {
                 return;
             }
-            this.ty = ms;
+            this.m_firstY = ms;
 
             if (HasRange == false)
             {
-                this.tx = -1;
-                this.ty = -1;
-                this.ro.Invalidate();
+                this.m_firstX = -1;
+                this.m_firstY = -1;
+                this.pbWaveform.Invalidate();
             }
             else
             {
-                this.ug = true;
-                this.ur(this.tx, true);
-                this.ro.Invalidate();
+                this.m_trackMouseDown = true;
+                this.OnMouseDownTimeLine(this.m_firstX, true);
+                this.pbWaveform.Invalidate();
             }
 
         }
@@ -164,7 +164,7 @@ namespace ZenvaTia
             {
                 return;
             }
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
@@ -174,31 +174,31 @@ namespace ZenvaTia
             int ms = curXToMs(curx);
 
 
-            if (ms >= tl.MaxMS)
+            if (ms >= m_sequence.MaxMS)
             {
                 return;
             }
 
-            if (this.tx > ms)
+            if (this.m_firstX > ms)
             {
                 return;
             }
 
-            this.ty = ms;
+            this.m_firstY = ms;
 
-            this.ro.Invalidate();
-            this.rq.Invalidate();
+            this.pbWaveform.Invalidate();
+            this.pbTrackGrid.Invalidate();
         }
 
         private void trackBarScale_Scroll(object sender, ScrollEventArgs e)
         {
 
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
-            // reCalcScaling reads sy.Value, so NewValue is copied in before recalculating.
-            sy.Value = e.NewValue;
+            // reCalcScaling reads tbPosition.Value, so NewValue is copied in before recalculating.
+            tbPosition.Value = e.NewValue;
 
             this.reCalcScaling();
             this.RefreshAllRenderObjects();
@@ -212,21 +212,21 @@ namespace ZenvaTia
             // Each zoom step adds 10 ms per pixel, so tk = 3 gives 30 ms per pixel.
             this.tw = 10 * tk;
 
-            // sy.Value is in ten-thousandths of MaxMS. A value of 2500 starts the view a quarter
+            // tbPosition.Value is in ten-thousandths of MaxMS. A value of 2500 starts the view a quarter
             // of the way in.
-            tq =  (int) ( sy.Value*0.0001f * tl.MaxMS);
+            tq =  (int) ( tbPosition.Value*0.0001f * m_sequence.MaxMS);
 
             // ts is the visible span in ms. A 500 px view at tk = 1 covers 5000 ms.
-            this.ts = ro.Width * 10 * tk;
+            this.ts = pbWaveform.Width * 10 * tk;
             this.tr = this.tq + this.ts;
-            this.tt = ro.Width;
+            this.tt = pbWaveform.Width;
 
             // When the view would run past the sequence, tr is clamped to MaxMS - 1 and tt becomes
             // the pixel width actually used. Paint_1 tests for this exact value to shade the area
             // past the end.
-            if (tr > tl.MaxMS)
+            if (tr > m_sequence.MaxMS)
             {
-                this.tr = tl.MaxMS - 1;
+                this.tr = m_sequence.MaxMS - 1;
                 this.tt = (tr - tq) / this.tw;
             }
            
@@ -239,17 +239,17 @@ namespace ZenvaTia
             // The current time is drawn even when there is no timeline.
             s = curTimeMS(this.to);
             e.Graphics.DrawString(s, this.Font, Brushes.Lime, new PointF( 5,5));
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
-            s = curTimeMS(tl.EndMS);
+            s = curTimeMS(m_sequence.EndMS);
             e.Graphics.DrawString(s, this.Font, Brushes.Red, new PointF(65, 5));
         }
 
         private void pictureBox3_MouseUp(object sender, MouseEventArgs e)
         {
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
@@ -264,13 +264,13 @@ namespace ZenvaTia
             int ms = curXToMs(curx);
 
 
-            if (ms >= tl.MaxMS)
+            if (ms >= m_sequence.MaxMS)
             {
-                ms = tl.MaxMS;
+                ms = m_sequence.MaxMS;
             }
-            tl.EndMS = ms;
+            m_sequence.EndMS = ms;
 
-            rn.Refresh();
+            pbCorner.Refresh();
             this.DrawAll();
             OnEndMSChanged();
         }
@@ -278,7 +278,7 @@ namespace ZenvaTia
         private void pictureBox3_MouseDown2(object sender, MouseEventArgs e)
         {
 
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
@@ -291,9 +291,9 @@ namespace ZenvaTia
             int ms = curXToMs(curx);
 
 
-            if (ms >= tl.MaxMS)
+            if (ms >= m_sequence.MaxMS)
             {
-                ms = tl.MaxMS;
+                ms = m_sequence.MaxMS;
             }
 
             // The end point is never placed before 50 ms.
@@ -301,9 +301,9 @@ namespace ZenvaTia
             {
                 ms = 50;
             }
-            tl.EndMS = ms;
+            m_sequence.EndMS = ms;
 
-            rn.Refresh();
+            pbCorner.Refresh();
             this.DrawAll();
             OnEndMSChanged();
         }
@@ -311,48 +311,48 @@ namespace ZenvaTia
         private void pictureBox3_Paint_1(object sender, PaintEventArgs e)
         {
 
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
 
             Graphics g = e.Graphics;
             g.Clear(this.BackColor);
-            int h1 = this.vd;
+            int h1 = this.m_selectedTrack;
             reCalcScaling();
 
             // These are the first and last event indices in view. x2width is the pixel width of
             // one event: 20 ms events at 10 ms per pixel are 2 px wide.
-            int curChannelX = tq / tm.MS_PER_EVENT;
-            int curChannelXEnd = tr / tm.MS_PER_EVENT;
-            float x2width = (float)tm.MS_PER_EVENT / (float)tw;
+            int curChannelX = tq / m_controller.MS_PER_EVENT;
+            int curChannelXEnd = tr / m_controller.MS_PER_EVENT;
+            float x2width = (float)m_controller.MS_PER_EVENT / (float)tw;
             SolidBrush textBackColor = new SolidBrush(this.ForeColor);
-            uz.Clear();
-            va.Clear();
+            m_notesOnScreenCache.Clear();
+            m_noteUINotes.Clear();
             int curRectTop = 0;
             int curRectEnd = 0;
             bool hasSelRect = HasSelRect();
            
-            for (int i = 0; i < tm.Channels.Count; i++)
+            for (int i = 0; i < m_controller.Channels.Count; i++)
             {
-                // Each channel gets a header strip of height vd above its row. h1 always points
+                // Each channel gets a header strip of height m_selectedTrack above its row. h1 always points
                 // just below the current strip.
-                g.FillRectangle((Brush)textBackColor, new Rectangle(0, h1 - this.vd, this.rq.Width, this.vd));
+                g.FillRectangle((Brush)textBackColor, new Rectangle(0, h1 - this.m_selectedTrack, this.pbTrackGrid.Width, this.m_selectedTrack));
 
-                Rectangle rectangle = new Rectangle(0, h1, this.rq.Width, this.tm.Channels[i].RenderHeight);
-                // uz holds one row rectangle per channel, in channel order.
-                this.uz.Add(rectangle);
-                if (tl.LockedChannels[i])
+                Rectangle rectangle = new Rectangle(0, h1, this.pbTrackGrid.Width, this.m_controller.Channels[i].RenderHeight);
+                // m_notesOnScreenCache holds one row rectangle per channel, in channel order.
+                this.m_notesOnScreenCache.Add(rectangle);
+                if (m_sequence.LockedChannels[i])
                 {
-                    g.FillRectangle((Brush)this.ux, rectangle);
+                    g.FillRectangle((Brush)this.hatchBrush, rectangle);
                 }
 
                 // Event bars are inset 4 px from the top and bottom of the row.
-                RectangleF[] rectFs = this.tl.CalcTangles(i, curChannelX, curChannelXEnd, x2width, h1 + 4, rectangle.Height - 8);
+                RectangleF[] rectFs = this.m_sequence.CalcTangles(i, curChannelX, curChannelXEnd, x2width, h1 + 4, rectangle.Height - 8);
                 if (rectFs != null && rectFs.Length > 0)
                 {
 
-                    SolidBrush brush = new SolidBrush(this.tm.Channels[i].DrawColor);
+                    SolidBrush brush = new SolidBrush(this.m_controller.Channels[i].DrawColor);
 
                     g.FillRectangles((Brush)brush, rectFs);
                     brush.Dispose();
@@ -360,53 +360,53 @@ namespace ZenvaTia
 
                 if (hasSelRect == true)
                 {
-                    if (i == this.ub)
+                    if (i == this.m_prevWidth)
                     {
                         curRectTop = h1;
                     }
-                    if (i == this.uc)
+                    if (i == this.m_prevHeight)
                     {
                         curRectEnd = h1 + rectangle.Height;
                     }
                 }
 
-                h1 += this.vd + rectangle.Height;
+                h1 += this.m_selectedTrack + rectangle.Height;
             }
-            g.FillRectangle((Brush)textBackColor, new Rectangle(0, h1 - this.vd, rq.Width, this.vd));
-            g.FillRectangle(this.un, new Rectangle(0, h1, this.rq.Width, this.rq.Height - h1));
+            g.FillRectangle((Brush)textBackColor, new Rectangle(0, h1 - this.m_selectedTrack, pbTrackGrid.Width, this.m_selectedTrack));
+            g.FillRectangle(this.m_blankBrush, new Rectangle(0, h1, this.pbTrackGrid.Width, this.pbTrackGrid.Height - h1));
 
             textBackColor.Dispose();
           
             // The end marker is drawn only when EndMS lies in the visible window.
-            if (this.tl.EndMS >= this.tq && this.tl.EndMS <= this.tr + 1)
+            if (this.m_sequence.EndMS >= this.tq && this.m_sequence.EndMS <= this.tr + 1)
             {
-                int x = this.msToCurX(this.tl.EndMS);
-                g.DrawLine(this.ui, (float)x, 0.0f, (float)x, (float)h1);
+                int x = this.msToCurX(this.m_sequence.EndMS);
+                g.DrawLine(this.redPen, (float)x, 0.0f, (float)x, (float)h1);
             }
-            // A time range spans the full height. A selection rectangle covers only rows ub
-            // through uc.
+            // A time range spans the full height. A selection rectangle covers only rows m_prevWidth
+            // through m_prevHeight.
             if (this.HasRange)
             {
-                int num8 = this.msToCurX(this.tx);
-                int num9 = this.msToCurX(this.ty);
-                g.FillRectangle((Brush)this.uw, new Rectangle(num8, 0, num9 - num8, this.rq.Height));
+                int num8 = this.msToCurX(this.m_firstX);
+                int num9 = this.msToCurX(this.m_firstY);
+                g.FillRectangle((Brush)this.soloBrush, new Rectangle(num8, 0, num9 - num8, this.pbTrackGrid.Height));
             }
             else if (hasSelRect)
             {
-                int num11 = this.msToCurX(this.tz);
-                int num12 = this.msToCurX(this.ua);
+                int num11 = this.msToCurX(this.m_secoundX);
+                int num12 = this.msToCurX(this.m_secoundY);
                 Rectangle rect = new Rectangle(num11, curRectTop, num12 - num11, curRectEnd - curRectTop);
-                g.FillRectangle((Brush)this.uw, rect);
-                g.DrawRectangle(this.um, rect);
+                g.FillRectangle((Brush)this.soloBrush, rect);
+                g.DrawRectangle(this.layoutFrame, rect);
             }
 
             int num13 = this.msToCurX(this.to);
-            g.DrawLine(this.uh, (float)num13, 0.0f, (float)num13, (float)h1);
+            g.DrawLine(this.m_bluePen, (float)num13, 0.0f, (float)num13, (float)h1);
 
-            if (this.tr == this.tl.MaxMS - 1)
+            if (this.tr == this.m_sequence.MaxMS - 1)
             {
                 int endX = this.msToCurX(this.tr);
-                g.FillRectangle((Brush)this.uy, endX + 1, 0, this.rq.Width - endX, this.rq.Height);
+                g.FillRectangle((Brush)this.RedhatchBrush, endX + 1, 0, this.pbTrackGrid.Width - endX, this.pbTrackGrid.Height);
             }
         }
 
@@ -414,13 +414,13 @@ namespace ZenvaTia
         public bool HasSelRect()
         {
             if (!this.SelectionBlocked())
-                return this.tz >= 0 && (this.ua > this.tz && this.uc >= this.ub);
+                return this.m_secoundX >= 0 && (this.m_secoundY > this.m_secoundX && this.m_prevHeight >= this.m_prevWidth);
             return false;
         }
 
         private void pictureBox3_Paint_2(object sender, PaintEventArgs e)
         {
-            if (tl == null)
+            if (m_sequence == null)
             {
                 return;
             }
@@ -429,18 +429,18 @@ namespace ZenvaTia
             g.SmoothingMode = SmoothingMode.AntiAlias;
             g.Clear(this.BackColor);
 
-            int curChannelX = to / tm.MS_PER_EVENT;
+            int curChannelX = to / m_controller.MS_PER_EVENT;
             int i = 0;
-            for (; (i >= this.tm.Channels.Count ? 0 : 1) != 0; ++i)
+            for (; (i >= this.m_controller.Channels.Count ? 0 : 1) != 0; ++i)
             {
-                this.tm.Channels[i].DrawTag(g);
-                if (!this.ug)
+                this.m_controller.Channels[i].DrawTag(g);
+                if (!this.m_trackMouseDown)
                 {
                     // Bit i of the event under the playhead tells whether channel i's indicator is
                     // lit.
-                    if (Util.GetBit(this.tl.BaseChannelData[curChannelX], i))
+                    if (Util.GetBit(this.m_sequence.BaseChannelData[curChannelX], i))
                     {
-                        this.tm.Channels[i].DrawIndicator(g);
+                        this.m_controller.Channels[i].DrawIndicator(g);
                     }
                 }
             }
@@ -448,7 +448,7 @@ namespace ZenvaTia
 
         private void trackBarPosition_Scroll(object sender, EventArgs e)
         {
-            this.tk = sw.Value;
+            this.tk = tbZoom.Value;
             this.tu = -1;
             this.RefreshAllRenderObjects();
             this.DrawAll();

@@ -15,9 +15,9 @@ namespace ZenvaTia {
         private int GetClickedChannelIndex( Point p) {
             RectangleF rFill;
 
-            if ( tm != null )
-                for ( int i = 0; i < tm.Channels.Count; i++ ) {
-                    rFill = new RectangleF( 0, tm.Channels[i].rTag.Top, rq.Width, tm.Channels[i].rTag.Height );
+            if ( m_controller != null )
+                for ( int i = 0; i < m_controller.Channels.Count; i++ ) {
+                    rFill = new RectangleF( 0, m_controller.Channels[i].rTag.Top, pbTrackGrid.Width, m_controller.Channels[i].rTag.Height );
                     if ( rFill.Contains( p ) )
                         return i;
                 }
@@ -29,30 +29,30 @@ namespace ZenvaTia {
         }
 
         private bool GetDragWritesOn() {
-            return ta.Checked;
+            return chkToggle1.Checked;
         }
 
         private void picData_MouseMove( object sender, MouseEventArgs e ) {
             int dragEndMS = 0, dragStartMS = 0;
             bool writesOn;
 
-            if ( !ug )
+            if ( !m_trackMouseDown )
                 return;
 
-            if ( tl == null )
+            if ( m_sequence == null )
                 return;
 
             bool isMovingOverRect = false;
-            foreach ( Rectangle r in uz ) {
+            foreach ( Rectangle r in m_notesOnScreenCache ) {
                 if ( r.Contains( e.Location ) ) {
-                    rq.Cursor = GetDragWritesOn() ? Cursors.Hand : Cursors.Cross;
+                    pbTrackGrid.Cursor = GetDragWritesOn() ? Cursors.Hand : Cursors.Cross;
                     isMovingOverRect = true;
                     break;
                 }
             }
 
             if ( !isMovingOverRect )
-                rq.Cursor = Cursors.Default;
+                pbTrackGrid.Cursor = Cursors.Default;
 
             if ( e.Button != MouseButtons.Left && e.Button != MouseButtons.Right ) {
                 return;
@@ -61,18 +61,18 @@ namespace ZenvaTia {
             // While the pointer is outside every track rectangle in write mode, the anchor follows
             // it, so a drag that comes back in starts fresh from the entry point.
             if ( !isMovingOverRect && GetDragWritesOn() )
-                ut = e.Location;
+                mousePt = e.Location;
 
-            vh();
-            dragEndMS = ahb( e.X );
-            dragStartMS = ahb( ut.X );
+            reCalcScaling();
+            dragEndMS = curXToMs( e.X );
+            dragStartMS = curXToMs( mousePt.X );
             writesOn = ( e.Button == MouseButtons.Left );
 
             // Swap so the range always runs from the earlier to the later time, whichever way the
             // mouse moves.
             if ( dragStartMS > dragEndMS ) {
                 dragEndMS = dragStartMS;
-                dragStartMS = ahb( e.X );
+                dragStartMS = curXToMs( e.X );
             }
 
             if ( !GetDragWritesOn() ) {
@@ -82,25 +82,25 @@ namespace ZenvaTia {
 
                 // Select mode: the first move records the anchor channel and start time; later
                 // moves only extend the far corner.
-                if ( ub < 0 ) {
-                    ub = GetClickedChannelIndex( e.Location );
-                    tz = dragEndMS;
-                    rq.Invalidate();
+                if ( m_prevWidth < 0 ) {
+                    m_prevWidth = GetClickedChannelIndex( e.Location );
+                    m_secoundX = dragEndMS;
+                    pbTrackGrid.Invalidate();
                     return;
                 }
 
-                uc = GetClickedChannelIndex( e.Location );
+                m_prevHeight = GetClickedChannelIndex( e.Location );
                 // The selection end is clamped to the data length; for example, 400 events at 25
                 // ms each cap it at 10000 ms.
-                ua = Math.Min( dragEndMS, tl.BaseChannelData.Length * tm.MS_PER_EVENT );
-                rq.Invalidate();
+                m_secoundY = Math.Min( dragEndMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT );
+                pbTrackGrid.Invalidate();
                 return;
             }
 
             if ( !isMovingOverRect )
                 return;
 
-            int selChannelIndex = GetClickedChannelIndex( ut );
+            int selChannelIndex = GetClickedChannelIndex( mousePt );
             int newChannelIndex = GetClickedChannelIndex( e.Location );
             if ( newChannelIndex < 0 ) {
                 return;
@@ -109,8 +109,8 @@ namespace ZenvaTia {
             // When the drag crosses into another channel, the range restarts at the current point,
             // so the earlier span is not copied onto the new channel.
             if ( newChannelIndex != selChannelIndex ) {
-                ut = e.Location;
-                dragStartMS = ahb( ut.X );
+                mousePt = e.Location;
+                dragStartMS = curXToMs( mousePt.X );
             }
 
             // With Ctrl held, -1 means writing to every unlocked channel at once.
@@ -122,61 +122,61 @@ namespace ZenvaTia {
 
         private void picData_MouseDown( object sender, MouseEventArgs e ) {
             // Ignore all clicks on pictures if sequence is null.
-            if ( tl == null )
+            if ( m_sequence == null )
                 return;
 
-            if ( !ug )
+            if ( !m_trackMouseDown )
                 return;
 
             if ( e.Button == MouseButtons.Right && !GetDragWritesOn() ) {
-                int clickMS = ahb( e.X );
-                ud = GetClickedChannelIndex( e.Location );
+                int clickMS = curXToMs( e.X );
+                m_prevMouseX = GetClickedChannelIndex( e.Location );
                 // The bounds are inclusive in both time and channel; with no selection all four
                 // bounds are -1.
-                bool inSelection = clickMS >= tz && clickMS <= ua && ud >= ub && ud <= uc;
+                bool inSelection = clickMS >= m_secoundX && clickMS <= m_secoundY && m_prevMouseX >= m_prevWidth && m_prevMouseX <= m_prevHeight;
 
                 if ( HasSelRect() && inSelection ) {
-                    tb.Show( rq, e.Location );
+                    ctxMenu5.Show( pbTrackGrid, e.Location );
                     return;
                 }
 
-                if ( vb.Length == 0 || clickMS >= tl.MaxMS )
+                if ( keys.Length == 0 || clickMS >= m_sequence.MaxMS )
                     return;
 
-                if ( ur != null )
-                    ur( clickMS, e.Button == System.Windows.Forms.MouseButtons.Right );
+                if ( OnMouseDownTimeLine != null )
+                    OnMouseDownTimeLine( clickMS, e.Button == System.Windows.Forms.MouseButtons.Right );
 
-                // tx holds the clicked time and ty is set to -1; both are used later as the event
+                // m_firstX holds the clicked time and m_firstY is set to -1; both are used later as the event
                 // range by SetChannelBitAtIndex.
-                ty = -1;
-                tx = clickMS;
+                m_firstY = -1;
+                m_firstX = clickMS;
                 CurPos = clickMS;
-                tg.Visible = vc.Count > 0;
-                te.Show( rq, e.Location );
+                mnuItem26.Visible = undoKeys.Count > 0;
+                ctxMenu6.Show( pbTrackGrid, e.Location );
                 return;
             }
 
             // The anchor is set and the old selection cleared before the move handler runs, so a
             // plain click without dragging still writes or selects at the click point.
-            ut = e.Location;
+            mousePt = e.Location;
             ClearChannels();
             picData_MouseMove( sender, e );
         }
 
         private void picTags_MouseDown( object sender, MouseEventArgs e ) {
             int iChannel = GetClickedChannelIndex( e.Location );
-            sc.Visible = false;
+            txtTrackName.Visible = false;
             if ( iChannel < 0 )
                 return;
 
             ClearChannels();
-            uv = tm.Channels[iChannel];
-            tm.Channels[iChannel].isSelected = true;
+            m_channel = m_controller.Channels[iChannel];
+            m_controller.Channels[iChannel].isSelected = true;
             // The +2 offsets the edit box inside the tag row.
-            sc.Top = rr.Top + (int)uv.rTag.Top + 2;
+            txtTrackName.Top = pbTrackNames.Top + (int)m_channel.rTag.Top + 2;
 
             if ( e.Button == MouseButtons.Right )
-                rs.Show( rr, e.Location );
+                ctxMenu1.Show( pbTrackNames, e.Location );
         }
 
         private void picTags_MouseDoubleClick( object sender, MouseEventArgs e ) {
@@ -185,51 +185,51 @@ namespace ZenvaTia {
                 return;
 
             ClearChannels();
-            uv = tm.Channels[iChannel];
-            tm.Channels[iChannel].isSelected = true;
+            m_channel = m_controller.Channels[iChannel];
+            m_controller.Channels[iChannel].isSelected = true;
             // Double-click toggles the lock on the channel under the pointer.
-            tl.LockedChannels[iChannel] = !tl.LockedChannels[iChannel];
-            rq.Invalidate();
+            m_sequence.LockedChannels[iChannel] = !m_sequence.LockedChannels[iChannel];
+            pbTrackGrid.Invalidate();
         }
 
         public void ClearChannels() {
-            if ( tm == null )
+            if ( m_controller == null )
                 return;
 
             // Clear selection.
-            ub = -1;
-            uc = -1;
-            tz = -1;
-            ua = -1;
-            for ( int i = 0; i < tm.Channels.Count; i++ ) {
-                tm.Channels[i].isSelected = false;
+            m_prevWidth = -1;
+            m_prevHeight = -1;
+            m_secoundX = -1;
+            m_secoundY = -1;
+            for ( int i = 0; i < m_controller.Channels.Count; i++ ) {
+                m_controller.Channels[i].isSelected = false;
             }
         }
 
         #region Drag_Set_Data
 
         private void DrawChannelDataArray( int iFromMS, int iToMS, int iChannel, bool bOn ) {
-            if ( iChannel >= 0 && tl.LockedChannels[iChannel] )
+            if ( iChannel >= 0 && m_sequence.LockedChannels[iChannel] )
                 return;
 
             // Milliseconds are turned into event slots by integer division; with 25 ms per event,
             // 1000 to 1040 ms covers events 40 and 41. Both ends are included.
-            int FirstEvent = iFromMS / tm.MS_PER_EVENT;
-            int LastEvent = iToMS / tm.MS_PER_EVENT;
+            int FirstEvent = iFromMS / m_controller.MS_PER_EVENT;
+            int LastEvent = iToMS / m_controller.MS_PER_EVENT;
             try {
-                for ( int i = FirstEvent; i <= LastEvent && i < tl.BaseChannelData.Length; i++ ) {
+                for ( int i = FirstEvent; i <= LastEvent && i < m_sequence.BaseChannelData.Length; i++ ) {
                     if ( iChannel >= 0 )
-                        tl.BaseChannelData[i] = Util.SetBit( tl.BaseChannelData[i], iChannel, bOn );
+                        m_sequence.BaseChannelData[i] = Util.SetBit( m_sequence.BaseChannelData[i], iChannel, bOn );
                     else {
                         // Do not set bits for locked channels.
-                        for ( int j = 0; j < tm.Channels.Count; j++ )
-                            if ( !tl.LockedChannels[j] )
-                                tl.BaseChannelData[i] = Util.SetBit( tl.BaseChannelData[i], j, bOn );
+                        for ( int j = 0; j < m_controller.Channels.Count; j++ )
+                            if ( !m_sequence.LockedChannels[j] )
+                                m_sequence.BaseChannelData[i] = Util.SetBit( m_sequence.BaseChannelData[i], j, bOn );
                     }
                 }
-                rq.Invalidate();
-                vf();
-                tm.SetDirty();
+                pbTrackGrid.Invalidate();
+                NotifySequenceEdited();
+                m_controller.SetDirty();
             }
             catch ( Exception ) {
             }
@@ -246,11 +246,11 @@ namespace ZenvaTia {
                 // A negative Tag means all channels; a locked single channel stops the whole
                 // action.
                 if ( iIndex >= 0 )
-                    if ( tl.LockedChannels[iIndex] )
+                    if ( m_sequence.LockedChannels[iIndex] )
                         return;
 
-                // ti picks which audio channel supplies the loudness samples.
-                if ( ti.Checked )
+                // chkToggle2 picks which audio channel supplies the loudness samples.
+                if ( chkToggle2.Checked )
                     SetChannelBitAtIndex( iIndex, true, RenderWaveFile.AudioChannel.Right );
                 else
                     SetChannelBitAtIndex( iIndex, true, RenderWaveFile.AudioChannel.Left );
@@ -265,10 +265,10 @@ namespace ZenvaTia {
             try {
                 int iIndex = Convert.ToInt32( tsmi.Tag );
                 if ( iIndex >= 0 )
-                    if ( tl.LockedChannels[iIndex] )
+                    if ( m_sequence.LockedChannels[iIndex] )
                         return;
 
-                if ( ti.Checked )
+                if ( chkToggle2.Checked )
                     SetChannelBitAtIndex( iIndex, false, RenderWaveFile.AudioChannel.Right );
                 else
                     SetChannelBitAtIndex( iIndex, false, RenderWaveFile.AudioChannel.Left );
@@ -281,31 +281,31 @@ namespace ZenvaTia {
 
         private void SetChannelBitAtIndex( int iIndex, bool bOn, RenderWaveFile.AudioChannel AudioChannel ) {
             try {
-                int iFirstEvent = tx / tm.MS_PER_EVENT;
-                int iLastEvent = ty / tm.MS_PER_EVENT;
+                int iFirstEvent = m_firstX / m_controller.MS_PER_EVENT;
+                int iLastEvent = m_firstY / m_controller.MS_PER_EVENT;
 
                 for ( int iEvent = iFirstEvent; iEvent <= iLastEvent; iEvent++ ) {
                     bool bOnValue = bOn;
 
-                    if ( se.Checked ) {
+                    if ( mnuItem14.Checked ) {
                         // Audio samples are taken as one per 10 ms; for example, event 7 at 25 ms
                         // per event gives 175 / 10 = 17.
-                        int SampleIndex = iEvent * tm.MS_PER_EVENT / 10;
+                        int SampleIndex = iEvent * m_controller.MS_PER_EVENT / 10;
                         // Samples below 255 minus the threshold invert the bit, so only loud
                         // enough audio keeps the requested value.
-                        if ( (int)tm.Media.AudioData[(int)AudioChannel][SampleIndex] < ( 255 - sx.Value ) )
+                        if ( (int)m_controller.Media.AudioData[(int)AudioChannel][SampleIndex] < ( 255 - tbVertical.Value ) )
                             bOnValue = !bOnValue;
                     }
 
                     if ( iIndex >= 0 )
-                        tl.BaseChannelData[iEvent] = Util.SetBit( tl.BaseChannelData[iEvent], iIndex, bOnValue );
+                        m_sequence.BaseChannelData[iEvent] = Util.SetBit( m_sequence.BaseChannelData[iEvent], iIndex, bOnValue );
                     else
                         for ( int i = 0; i < 8; i++ ) {
-                            if ( !tl.LockedChannels[i] )
-                                tl.BaseChannelData[iEvent] = Util.SetBit( tl.BaseChannelData[iEvent], i, bOnValue );
+                            if ( !m_sequence.LockedChannels[i] )
+                                m_sequence.BaseChannelData[iEvent] = Util.SetBit( m_sequence.BaseChannelData[iEvent], i, bOnValue );
                         }
 
-                    rq.Invalidate();
+                    pbTrackGrid.Invalidate();
                 }
             }
             catch ( Exception ) {
@@ -317,11 +317,11 @@ namespace ZenvaTia {
         #region Edit Control Names
 
         void tsmi_ctxtname_Click( object sender, System.EventArgs e ) {
-            sc.Text = uv.DisplayName;
-            sc.Top = (int)uv.rTag.Top + rr.Top;
-            sc.Visible = true;
-            sc.SelectAll();
-            sc.Focus();
+            txtTrackName.Text = m_channel.DisplayName;
+            txtTrackName.Top = (int)m_channel.rTag.Top + pbTrackNames.Top;
+            txtTrackName.Visible = true;
+            txtTrackName.SelectAll();
+            txtTrackName.Focus();
         }
 
         void tbControlEdit_KeyDown( object sender, KeyEventArgs e ) {
@@ -334,20 +334,22 @@ namespace ZenvaTia {
         }
 
         private void EditControlNameFinish() {
-            // Enter and focus loss both finish editing, so this can run twice; it writes the same
-            // text again.
-            sc.Visible = false;
-            uv.DisplayName = sc.Text;
-            rr.Invalidate();
+            // Enter and focus loss both finish editing. Mono reports the focus loss of the hidden box
+            // only later, after another tag may have been clicked, so the second run does nothing.
+            if ( !txtTrackName.Visible )
+                return;
+            txtTrackName.Visible = false;
+            m_channel.DisplayName = txtTrackName.Text;
+            pbTrackNames.Invalidate();
         }
         #endregion
         #region Menu Enable/Disables
 
         private void ctxt_Opening( object sender, System.EventArgs e ) {
-            ro.Invalidate();
+            pbWaveform.Invalidate();
             // Threshold and channel choice only matter when audio inversion is on.
-            sx.Visible = se.Checked;
-            ti.Visible = se.Checked;
+            tbVertical.Visible = mnuItem14.Checked;
+            chkToggle2.Visible = mnuItem14.Checked;
         }
         #endregion
     }

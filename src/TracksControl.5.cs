@@ -9,52 +9,52 @@ namespace ZenvaTia {
 
         void mnuDrawColor_Click(object sender, EventArgs e) {
             ColorDialog colorDiag = new ColorDialog();
-            colorDiag.Color = uv.DrawColor;
+            colorDiag.Color = m_channel.DrawColor;
             if (colorDiag.ShowDialog() == DialogResult.OK) {
-                uv.DrawColor = colorDiag.Color;
-                rq.Invalidate();
+                m_channel.DrawColor = colorDiag.Color;
+                pbTrackGrid.Invalidate();
             }
 
         }
         void mnuSelectRangeInsert_Click(object sender, EventArgs e) {
-            UpdateCaretPositions();
-            SetSelectRange(tq, tr, tm.Channels.IndexOf(uv), false);
+            reCalcScaling();
+            SetSelectRange(tq, tr, m_controller.Channels.IndexOf(m_channel), false);
         }
 
         private void mnuSelectRangeSelectAll_Click(object sender, EventArgs e) {
-            SetSelectRange(0, tl.MaxMS, tm.Channels.IndexOf(uv), false);
+            SetSelectRange(0, m_sequence.MaxMS, m_controller.Channels.IndexOf(m_channel), false);
 
 
         }
 
         private void mnuSelectRangeRemove_Click(object sender, EventArgs e) {
-            UpdateCaretPositions();
+            reCalcScaling();
             SetSelectRange(tq, tr, -1, false);
         }
 
         private void mnuSelectRangeSelectAll_Click_1(object sender, EventArgs e) {
-            SetSelectRange(0, tl.MaxMS, -1, false);
+            SetSelectRange(0, m_sequence.MaxMS, -1, false);
 
         }
 
         private void mnuPlaceCursor_Click(object sender, EventArgs e) {
-            tx = 0;
-            ty = to;
+            m_firstX = 0;
+            m_firstY = to;
 
             DrawAll();
         }
         private void mnuPlaceCursorAtEnd_Click(object sender, EventArgs e) {
             // Does nothing when to lies beyond the audio length.
-            if (to > tm.Media.AudioMS) return;
-            tx = to;
-            ty = tm.Media.AudioMS;
+            if (to > m_controller.Media.AudioMS) return;
+            m_firstX = to;
+            m_firstY = m_controller.Media.AudioMS;
 
             DrawAll();
         }
         private void mnuPlaceCursorAll_Click(object sender, EventArgs e) {
-            if (to > tm.Media.AudioMS) return; 
-            tx = 0;
-            ty = tm.Media.AudioMS;
+            if (to > m_controller.Media.AudioMS) return; 
+            m_firstX = 0;
+            m_firstY = m_controller.Media.AudioMS;
             to = 0;
 
             DrawAll();
@@ -62,31 +62,31 @@ namespace ZenvaTia {
 
         }
         private void ctxTracks_MouseMove(object sender, MouseEventArgs e) {
-            if (tm == null) {
+            if (m_controller == null) {
                 return;
             }
 
 
-            foreach (Channel ch in tm.Channels) {
+            foreach (Channel ch in m_controller.Channels) {
                 ch.isSelected = ch.rTag.Contains(e.Location);
 
             }
-            rr.Cursor = Cursors.Default;
-            rr.Invalidate();
+            pbTrackNames.Cursor = Cursors.Default;
+            pbTrackNames.Invalidate();
 
         }
 
         private void RefreshPaintRanges() {
-            int b = vd;
-            for (int c = 0; c < tm.Channels.Count; c++) {
-                tm.Channels[c].SetTagBounds(vd, b, rr.Width - vd * 2);
-                b += vd + tm.Channels[c].RenderHeight;
-                tm.Channels[c].isSelected = false;
+            int b = m_selectedTrack;
+            for (int c = 0; c < m_controller.Channels.Count; c++) {
+                m_controller.Channels[c].SetTagBounds(m_selectedTrack, b, pbTrackNames.Width - m_selectedTrack * 2);
+                b += m_selectedTrack + m_controller.Channels[c].RenderHeight;
+                m_controller.Channels[c].isSelected = false;
 
             }
             RefreshAllRenderObjects();
 
-            rr.Invalidate();
+            pbTrackNames.Invalidate();
             DrawAll();
             // Total stacked track height plus a 10 pixel margin, which decides whether the scroll
             // bar shows.
@@ -98,14 +98,14 @@ namespace ZenvaTia {
 
         }
         private void ctxTracks_MouseDown(object sender, MouseEventArgs e) {
-            Rectangle rct = rr.ClientRectangle;
-            // Only clicks outside rr clear the channel selection.
+            Rectangle rct = pbTrackNames.ClientRectangle;
+            // Only clicks outside pbTrackNames clear the channel selection.
             if (rct.Contains(e.Location)) return;
-            if (tm == null) return;
+            if (m_controller == null) return;
 
-            foreach (Channel ch in tm.Channels)
+            foreach (Channel ch in m_controller.Channels)
                 ch.isSelected = false;
-            rr.Invalidate();
+            pbTrackNames.Invalidate();
         }
         private void ctxTracks_MouseUp(object sender, MouseEventArgs e) {
         }
@@ -114,24 +114,24 @@ namespace ZenvaTia {
 
             // The handler is detached while the bar is reconfigured, and removing it before
             // re-adding keeps it attached only once across repeated calls.
-            sz.Scroll -= new EventHandler(ctxTracks_Scroll);
-            if (us > sq.Height) {
-                sz.Visible = true;
-                rq.Width = ro.Width - sz.Width - 2;
-                rq.Height = us;
-                rr.Height = us;
-                sz.Maximum = us - sq.Height;
-                sz.Value = Math.Min(-rr.Top, sz.Maximum);
+            tbTrackScroll.Scroll -= new EventHandler(ctxTracks_Scroll);
+            if (us > pnlTracks.Height) {
+                tbTrackScroll.Visible = true;
+                pbTrackGrid.Width = pbWaveform.Width - tbTrackScroll.Width - 2;
+                pbTrackGrid.Height = us;
+                pbTrackNames.Height = us;
+                tbTrackScroll.Maximum = us - pnlTracks.Height;
+                tbTrackScroll.Value = Math.Min(-pbTrackNames.Top, tbTrackScroll.Maximum);
             } else {
-                sz.Visible = false;
-                rq.Width = ro.Width;
-                rq.Height = sq.Height;
-                rr.Height = sq.Height;
-                rq.Top = 0;
-                rr.Top = 0;
+                tbTrackScroll.Visible = false;
+                pbTrackGrid.Width = pbWaveform.Width;
+                pbTrackGrid.Height = pnlTracks.Height;
+                pbTrackNames.Height = pnlTracks.Height;
+                pbTrackGrid.Top = 0;
+                pbTrackNames.Top = 0;
             }
 
-            sz.Scroll += new EventHandler(ctxTracks_Scroll);
+            tbTrackScroll.Scroll += new EventHandler(ctxTracks_Scroll);
         }
         private void sqTrackView_Paint(object sender, EventArgs e) {
             setHScroll();
@@ -141,7 +141,7 @@ namespace ZenvaTia {
 
         }
         private void picCtxTracks_Paint(object sender, EventArgs e) {
-            ro.Invalidate();
+            pbWaveform.Invalidate();
         }
         private void numericValueChanged(object sender, decimal value) {
             chkClearTracks_CheckedChanged(this, EventArgs.Empty);
@@ -149,44 +149,44 @@ namespace ZenvaTia {
         private void ctxTracks_Scroll(object sender, EventArgs e) {
             // The offset counts back from Maximum. Example: Maximum 200 and Value 150 give Top
             // -50.
-            rr.Top = -(sz.Maximum - sz.Value);
-            rq.Top = -(sz.Maximum - sz.Value);
+            pbTrackNames.Top = -(tbTrackScroll.Maximum - tbTrackScroll.Value);
+            pbTrackGrid.Top = -(tbTrackScroll.Maximum - tbTrackScroll.Value);
         }
         private void chkLockTracks_CheckedChanged(object sender, EventArgs e) {
-            ta.ImageIndex = ta.Checked ? 0 : 1;
+            chkToggle1.ImageIndex = chkToggle1.Checked ? 0 : 1;
             ClearChannels();
 
-            rq.Invalidate();
+            pbTrackGrid.Invalidate();
 
 
 
 
         }
         private void chkClearTracks_CheckedChanged(object sender, EventArgs e) {
-            if (tl == null) {
+            if (m_sequence == null) {
                 return;
             }
-            UpdateCaretPositions();
+            reCalcScaling();
             RefreshAllRenderObjects();
             DrawAll();
         }
         private void mnuCopyPasteRangeApply_Click(object sender, EventArgs e) {
             try {
-                UpdateCaretPositions();
+                reCalcScaling();
                 int startIndex, endIndex;
-                // Converts milliseconds to event indexes. Example: MS_PER_EVENT 50 and tz 1000
+                // Converts milliseconds to event indexes. Example: MS_PER_EVENT 50 and m_secoundX 1000
                 // give index 20.
-                startIndex = tz / tm.MS_PER_EVENT;
-                endIndex = ua / tm.MS_PER_EVENT;
+                startIndex = m_secoundX / m_controller.MS_PER_EVENT;
+                endIndex = m_secoundY / m_controller.MS_PER_EVENT;
                 // If the end lies before the start, the negative size throws, and the catch below
                 // shows the message.
-                vb = new byte[endIndex - startIndex];
+                keys = new byte[endIndex - startIndex];
 
-                Array.Copy(tl.BaseChannelData, startIndex, vb, 0, vb.Length);
-                ue = ub;
-                uf = uc;
+                Array.Copy(m_sequence.BaseChannelData, startIndex, keys, 0, keys.Length);
+                m_prevMouseY = m_prevWidth;
+                m_prevTimeLineMouseX = m_prevHeight;
                 ClearChannels();
-                rq.Invalidate();
+                pbTrackGrid.Invalidate();
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message, ac.zt(67));
             }
@@ -194,44 +194,44 @@ namespace ZenvaTia {
 
 
         private void stashCachedChannels() {
-            vc.Add(new byte[tl.BaseChannelData.Length]);
-            Array.Copy(tl.BaseChannelData, vc[vc.Count - 1], tl.BaseChannelData.Length);
+            undoKeys.Add(new byte[m_sequence.BaseChannelData.Length]);
+            Array.Copy(m_sequence.BaseChannelData, undoKeys[undoKeys.Count - 1], m_sequence.BaseChannelData.Length);
 
             // At most 10 snapshots are kept, and the oldest is dropped first.
-            if (vc.Count > 10) {
-                vc.RemoveAt(0);
+            if (undoKeys.Count > 10) {
+                undoKeys.RemoveAt(0);
             }
 
         }
         private void mnuCopyPasteRangeApply_Click_1(object sender, EventArgs e) {
-            if (vb.Length < 1) return;
-            if (ud < 0) return;
+            if (keys.Length < 1) return;
+            if (m_prevMouseX < 0) return;
             // The snapshot is taken before any bit changes so the state before the paste can be
             // restored.
             stashCachedChannels();
-            UpdateCaretPositions();
+            reCalcScaling();
 
-            int startPosition = tx / tm.MS_PER_EVENT;
-            int sourceChannel = ue;
-            while (sourceChannel <= uf) {
-                // This shifts the copied block so its first channel lands on ud. Example: ue=2,
-                // uf=4, ud=5 copies channels 2, 3, 4 onto 5, 6, 7.
-                int targetChannel = sourceChannel - ue + ud;
+            int startPosition = m_firstX / m_controller.MS_PER_EVENT;
+            int sourceChannel = m_prevMouseY;
+            while (sourceChannel <= m_prevTimeLineMouseX) {
+                // This shifts the copied block so its first channel lands on m_prevMouseX. Example: m_prevMouseY=2,
+                // m_prevTimeLineMouseX=4, m_prevMouseX=5 copies channels 2, 3, 4 onto 5, 6, 7.
+                int targetChannel = sourceChannel - m_prevMouseY + m_prevMouseX;
                 // Source channels that would map past the last channel are skipped.
-                if (targetChannel < tm.Channels.Count) {
-                    if (!tl.LockedChannels[targetChannel]) {
+                if (targetChannel < m_controller.Channels.Count) {
+                    if (!m_sequence.LockedChannels[targetChannel]) {
                         // A paste near the end is cut off at the end of the data.
-                        for (int k = startPosition; k < startPosition + vb.Length && k < tl.BaseChannelData.Length; k++) {
+                        for (int k = startPosition; k < startPosition + keys.Length && k < m_sequence.BaseChannelData.Length; k++) {
                             // Each data byte holds one on/off bit per channel, so the source
                             // channel's bit is copied into the target channel's bit position and
                             // other channels in that byte keep their bits.
-                            tl.BaseChannelData[k] = Util.SetBit(tl.BaseChannelData[k], targetChannel, Util.GetBit(vb[k - startPosition], sourceChannel));
+                            m_sequence.BaseChannelData[k] = Util.SetBit(m_sequence.BaseChannelData[k], targetChannel, Util.GetBit(keys[k - startPosition], sourceChannel));
                         }
                     }
                 }
                 sourceChannel++;
             }
-            rq.Invalidate();
+            pbTrackGrid.Invalidate();
             NotifySequenceEdited();
         }
     }

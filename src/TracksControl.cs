@@ -13,54 +13,54 @@ namespace ZenvaTia
 	public partial class TracksControl : System.Windows.Forms.UserControl
 	{
 		System.ComponentModel.IContainer components;
-		private PictureBox pictureBox1;
-		private PictureBox pictureBox2;
-		private PictureBox pictureBox3;
-		private PictureBox pictureBox4;
-		private PictureBox pictureBox5;
-		private ContextMenuStrip trackContextMenuStrip;
-		private ToolStripMenuItem toolStripAlwaysMute;
-		private ToolStripMenuItem toolStripExportMidi;
-		private ToolStripMenuItem toolStripExportAudio;
-		private ContextMenuStrip trackGroupMenu;
-		private ToolStripMenuItem toolStripRename;
-		private ToolStripMenuItem toolStripAddGroup;
-		private ToolStripMenuItem toolStripDeleteGroup;
-		private ToolStripMenuItem toolStripDeleteTrack;
-		private TextBox txtChannelName;
-		private ToolStripSeparator toolStripSeparator1;
-		private ToolStripMenuItem volumeToolStripMenuItem;
-		private ToolStripMenuItem levelToolStripMenuItem;
-		private ToolStripMenuItem modulationToolStripMenuItem;
-		private ToolStripMenuItem levelToolStripMenuItem1;
-		private ToolStripMenuItem distributionToolStripMenuItem;
-		private ToolStripMenuItem vibratoRateToolStripMenuItem;
-		private ToolStripMenuItem vibratoLevelToolStripMenuItem;
-		private ContextMenuStrip toolTipContextMenu;
-		private ToolStripMenuItem fixEmbouchureToolStripMenuItem;
-		private ToolStripMenuItem scaleLevelToolStripMenuItem;
-		private ToolStripMenuItem increaseToolStripMenuItem;
+		private PictureBox pbCorner;
+		private PictureBox pbWaveform;
+		private PictureBox pbTimeline;
+		private PictureBox pbTrackGrid;
+		private PictureBox pbTrackNames;
+		private ContextMenuStrip ctxMenu1;
+		private ToolStripMenuItem mnuItem1;
+		private ToolStripMenuItem mnuItem2;
+		private ToolStripMenuItem mnuItem3;
+		private ContextMenuStrip ctxMenu2;
+		private ToolStripMenuItem mnuItem10;
+		private ToolStripMenuItem mnuItem12;
+		private ToolStripMenuItem mnuItem11;
+		private ToolStripMenuItem mnuItem13;
+		private TextBox txtTrackName;
+		private ToolStripSeparator mnuSeparator1;
+		private ToolStripMenuItem mnuItem14;
+		private ToolStripMenuItem mnuItem4;
+		private ToolStripMenuItem mnuItem5;
+		private ToolStripMenuItem mnuItem6;
+		private ToolStripMenuItem mnuItem7;
+		private ToolStripMenuItem mnuItem8;
+		private ToolStripMenuItem mnuItem9;
+		private ContextMenuStrip ctxMenu3;
+		private ToolStripMenuItem mnuItem15;
+		private ToolStripMenuItem mnuItem16;
+		private ToolStripMenuItem mnuItem17;
 		private ImageList imageList1;
-		private Panel panel1;
-		private ContextMenuStrip contextMenuStrip11;
-		private ToolStripMenuItem overwriteToolStripMenuItem;
-		private ToolStripMenuItem toolStripMenuItem1;
-		private ToolStripMenuItem toolStripMenuItem2;
-		private ToolStripMenuItem toolStripMenuItem3;
-		private MiniTrackBar miniTrackBar1;
-		private MiniTrackBar miniTrackBar2;
-		private MiniTrackBar miniTrackBar3;
-		private MiniTrackBar miniTrackBar4;
-		private CheckBox alwaysSilentCheckBox;
-		private ContextMenuStrip unMuteTrackToolTip;
-		private ToolStripMenuItem toolStripUnMuteAllTracks;
-		private ToolStripMenuItem toolStripMuteAllTracks;
-		private ContextMenuStrip soloTrackToolTip;
-		private ToolStripMenuItem toolStripUnsoloAllTracks;
-		private ToolStripMenuItem toolStripsoloAllTracks;
-		private ToolStripMenuItem toolStripMenuItem4;
-		private CheckBox checkBox1;
-		private Label label1;
+		private Panel pnlTracks;
+		private ContextMenuStrip ctxMenu4;
+		private ToolStripMenuItem mnuItem18;
+		private ToolStripMenuItem mnuItem19;
+		private ToolStripMenuItem mnuItem20;
+		private ToolStripMenuItem mnuItem21;
+		private MiniTrackBar tbZoom;
+		private MiniTrackBar tbVertical;
+		private MiniTrackBar tbPosition;
+		private MiniTrackBar tbTrackScroll;
+		private CheckBox chkToggle1;
+		private ContextMenuStrip ctxMenu5;
+		private ToolStripMenuItem mnuItem23;
+		private ToolStripMenuItem mnuItem24;
+		private ContextMenuStrip ctxMenu6;
+		private ToolStripMenuItem mnuItem25;
+		private ToolStripMenuItem mnuItem26;
+		private ToolStripMenuItem mnuItem22;
+		private CheckBox chkToggle2;
+		private Label lblStatus;
 		/// <summary>
 		/// Fields marked this way are left out of binary serialization.
 		/// </summary>
@@ -126,6 +126,17 @@ namespace ZenvaTia
 		List<byte[]> undoKeys = new List<byte[]>();
 
 		int m_selectedTrack=1;
+		// Zoom step (tbZoom), playback position, visible window tq..tr of ts ms at tw ms per
+		// pixel, and the stacked height of the tracks.
+		int tk = 1;
+		int to;
+		int tq;
+		int tr;
+		int ts;
+		int tt;
+		int tu;
+		int tw;
+		int us;
 
 		public TracksControl()
 		{
@@ -135,10 +146,10 @@ namespace ZenvaTia
 			// Repaints the whole control on resize and draws into an off-screen buffer. Background
 			// erasing is skipped, so painting must cover the full client area.
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
-			new System.Windows.Forms.ToolTip().SetToolTip(pictureBox1, (string)ac.zt(16287));
-			new System.Windows.Forms.ToolTip().SetToolTip(miniTrackBar1, (string)ac.zt(16315));
-			new System.Windows.Forms.ToolTip().SetToolTip(alwaysSilentCheckBox, (string)ac.zt(16336));
-			new System.Windows.Forms.ToolTip().SetToolTip(miniTrackBar2, (string)ac.zt(16360));
+			new System.Windows.Forms.ToolTip().SetToolTip(pbCorner, (string)ac.zt(16287));
+			new System.Windows.Forms.ToolTip().SetToolTip(tbZoom, (string)ac.zt(16315));
+			new System.Windows.Forms.ToolTip().SetToolTip(chkToggle1, (string)ac.zt(16336));
+			new System.Windows.Forms.ToolTip().SetToolTip(tbVertical, (string)ac.zt(16360));
 		}
 
 		/// <summary>
@@ -148,6 +159,249 @@ namespace ZenvaTia
 		static TracksControl()
 		{
 			ae.aaa();
+		}
+
+		/// <summary>
+		/// Shows the controller's channels and its sequence, which may be null. Undo snapshots
+		/// belong to the sequence they were taken from.
+		/// </summary>
+		public void InitShowTracks(ZenvaTiaController c, Sequence s)
+		{
+			if (s != m_sequence)
+				undoKeys.Clear();
+			m_controller = c;
+			m_sequence = s;
+			ClearChannels();
+			tk = tbZoom.Value;
+			if (m_sequence != null)
+				RefreshPaintRanges();
+			else
+				DrawAll();
+		}
+
+		/// <summary>
+		/// Playback position in ms. Kept inside the sequence, since the tags read the frame under it.
+		/// </summary>
+		public int CurPos
+		{
+			get { return to; }
+			set
+			{
+				to = m_sequence == null ? value : Math.Min(value, m_sequence.MaxMS - 1);
+				DrawAll();
+			}
+		}
+
+		/// <summary>
+		/// While paused the grid and the range menus take edits; while playing the tags show the live
+		/// channels.
+		/// </summary>
+		public bool Paused
+		{
+			get { return m_trackMouseDown; }
+			set
+			{
+				m_trackMouseDown = value;
+				DrawAll();
+			}
+		}
+
+		public bool HasRange
+		{
+			get { return m_firstX >= 0 && m_firstY > m_firstX; }
+		}
+
+		public int StartPosition
+		{
+			get { return m_firstX; }
+		}
+
+		public int EndPosition
+		{
+			get { return m_firstY; }
+		}
+
+		public void ClearRange()
+		{
+			m_firstX = -1;
+			m_firstY = -1;
+			pbWaveform.Invalidate();
+			pbTrackGrid.Invalidate();
+		}
+
+		/// <summary>
+		/// False while a channel name is being edited, so typed keys stay in the box.
+		/// </summary>
+		public bool CanQueryKeys()
+		{
+			return !txtTrackName.Visible;
+		}
+
+		public void DrawAll()
+		{
+			pbCorner.Invalidate();
+			pbTimeline.Invalidate();
+			pbWaveform.Invalidate();
+			pbTrackGrid.Invalidate();
+			pbTrackNames.Invalidate();
+		}
+
+		public void RefreshAllRenderObjects()
+		{
+			if (m_sequence != null)
+				reCalcScaling();
+		}
+
+		private void NotifySequenceEdited()
+		{
+			m_sequence.SetDirty();
+		}
+
+		/// <summary>
+		/// Nothing more to do: the EndMS setter marks the sequence dirty and the callers repaint.
+		/// </summary>
+		private void OnEndMSChanged()
+		{
+		}
+
+		/// <summary>
+		/// Nothing blocks a selection; changing the drag mode clears it instead.
+		/// </summary>
+		private bool SelectionBlocked()
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// mm:ss.ff, e.g. 83450 gives "01:23.45".
+		/// </summary>
+		private string curTimeMS(int ms)
+		{
+			TimeSpan span = TimeSpan.FromMilliseconds(ms);
+			return string.Format("{0:00}:{1:00}.{2:00}", (int)span.TotalMinutes, span.Seconds, span.Milliseconds / 10);
+		}
+
+		/// <summary>
+		/// Selects iFromMS..iToMS on one channel, or on all when iChannel is -1, in place of any
+		/// range. Every caller passes false for bFlag, which nothing reads.
+		/// </summary>
+		private void SetSelectRange(int iFromMS, int iToMS, int iChannel, bool bFlag)
+		{
+			m_secoundX = iFromMS;
+			m_secoundY = Math.Min(iToMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT);
+			m_prevWidth = iChannel < 0 ? 0 : iChannel;
+			m_prevHeight = iChannel < 0 ? m_controller.Channels.Count - 1 : iChannel;
+			ClearRange();
+		}
+
+		private void tbPosition_Scroll(object sender, EventArgs e)
+		{
+			trackBarScale_Scroll(sender, new ScrollEventArgs(ScrollEventType.ThumbTrack, tbPosition.Value));
+		}
+
+		private void pbTrackNames_MouseLeave(object sender, EventArgs e)
+		{
+			if (m_controller == null)
+				return;
+			foreach (Channel ch in m_controller.Channels)
+				ch.isSelected = false;
+			pbTrackNames.Invalidate();
+		}
+
+		/// <summary>
+		/// Second item of the selection menu: the only other thing the code does with a selection
+		/// is to drop it.
+		/// </summary>
+		private void mnuItem24_Click(object sender, EventArgs e)
+		{
+			ClearChannels();
+			pbTrackGrid.Invalidate();
+		}
+
+		/// <summary>
+		/// Undo: puts back the frames saved before the last paste.
+		/// </summary>
+		private void mnuItem26_Click(object sender, EventArgs e)
+		{
+			Array.Copy(undoKeys[undoKeys.Count - 1], m_sequence.BaseChannelData, m_sequence.BaseChannelData.Length);
+			undoKeys.RemoveAt(undoKeys.Count - 1);
+			pbTrackGrid.Invalidate();
+			NotifySequenceEdited();
+		}
+
+		/// <summary>
+		/// Time ruler of the visible window: a label every step, at least 60 px apart, and four
+		/// ticks between labels; the sequence end and the playhead are marked.
+		/// </summary>
+		private void pbTimeline_Paint(object sender, PaintEventArgs e)
+		{
+			Graphics g = e.Graphics;
+			g.Clear(pbTimeline.BackColor);
+			if (m_sequence == null)
+				return;
+			reCalcScaling();
+			int h = pbTimeline.ClientSize.Height;
+			int step = 1000 * (1 + 60 * tw / 1000);
+			for (int ms = tq / step * step; ms <= tr; ms += step / 5)
+			{
+				int x = msToCurX(ms);
+				if (ms % step == 0)
+				{
+					g.DrawLine(Pens.Black, x, h / 2, x, h);
+					g.DrawString(curTimeMS(ms), Font, Brushes.Black, x + 2, 0);
+				}
+				else
+					g.DrawLine(Pens.Black, x, h * 3 / 4, x, h);
+			}
+			int end = msToCurX(m_sequence.EndMS);
+			g.DrawLine(redPen, end, 0, end, h);
+			int pos = msToCurX(to);
+			g.DrawLine(m_bluePen, pos, 0, pos, h);
+		}
+
+		/// <summary>
+		/// Peaks of the scare track in the visible window, one bar per pixel hanging from the top so
+		/// that the threshold line (level 255 - tbVertical.Value) sits beside tbVertical's tracker.
+		/// Then the range, the sequence end and the playhead.
+		/// </summary>
+		private void pbWaveform_Paint(object sender, PaintEventArgs e)
+		{
+			Graphics g = e.Graphics;
+			g.Clear(pbWaveform.BackColor);
+			if (m_sequence == null)
+				return;
+			reCalcScaling();
+			int h = pbWaveform.ClientSize.Height;
+			byte[][] peaks = m_controller.Media.AudioData;
+			if (peaks != null)
+			{
+				byte[] row = peaks[(int)(chkToggle2.Checked ? RenderWaveFile.AudioChannel.Right : RenderWaveFile.AudioChannel.Left)];
+				int perPixel = Math.Max(1, tw / RenderWaveFile.WaveDrawing.MS_PER_PEAK);
+				for (int x = 0; x <= msToCurX(tr); x++)
+				{
+					int first = curXToMs(x) / RenderWaveFile.WaveDrawing.MS_PER_PEAK;
+					if (first >= row.Length)
+						break;
+					int peak = 0;
+					for (int i = first; i < first + perPixel && i < row.Length; i++)
+						peak = Math.Max(peak, row[i]);
+					g.DrawLine(Pens.SteelBlue, x, 0, x, peak * h / 255);
+				}
+				if (mnuItem14.Checked)
+				{
+					int y = (255 - tbVertical.Value) * h / 255;
+					g.DrawLine(Pens.Magenta, 0, y, pbWaveform.Width, y);
+				}
+			}
+			if (HasRange)
+			{
+				int x1 = msToCurX(m_firstX);
+				g.FillRectangle(soloBrush, x1, 0, msToCurX(m_firstY) - x1, h);
+			}
+			int end = msToCurX(m_sequence.EndMS);
+			g.DrawLine(redPen, end, 0, end, h);
+			int pos = msToCurX(to);
+			g.DrawLine(m_bluePen, pos, 0, pos, h);
 		}
 
 		///<summary>

@@ -64,18 +64,19 @@ namespace RenderWaveFile
         {
             int frameBytes = channels * bytesPerSample;
             int frames = size / frameBytes;
-            int framesPerPeak = Math.Max(1, rate * MS_PER_PEAK / 1000);
-            int count = (frames + framesPerPeak - 1) / framesPerPeak;
+            long framesPer1000Peaks = (long)rate * MS_PER_PEAK;
+            int count = (int)((frames * 1000L + framesPer1000Peaks - 1) / framesPer1000Peaks);
             byte[][] peaks = { new byte[count], new byte[count] };
             for (int f = 0; f < frames; f++)
             {
+                int index = (int)(f * 1000L / framesPer1000Peaks);
                 for (int c = 0; c < channels; c++)
                 {
                     int level = bytesPerSample == 1 ? Math.Abs(br.ReadByte() - 128) * 2 : Math.Abs((int)br.ReadInt16()) / 128;
                     int row = Math.Min(c, 1);
                     byte peak = (byte)Math.Min(255, level);
-                    if (peak > peaks[row][f / framesPerPeak])
-                        peaks[row][f / framesPerPeak] = peak;
+                    if (peak > peaks[row][index])
+                        peaks[row][index] = peak;
                 }
             }
             if (channels == 1)

@@ -29,20 +29,20 @@ namespace ZenvaTia
                     channel.DrawColor = colorDialog.Color;
                     // false means only the values changed, not the list's structure.
                     jm.ResetBindings(false);
-                    ie.DrawAll();
+                    tcTimeline.DrawAll();
                 }
             }
             if (e.ColumnIndex == 2)
             {
                 // Column 2 commits its edit at once rather than waiting for the cell to lose
                 // focus.
-                kd.EndEdit();
+                dgvChannel.EndEdit();
             }
         }
 
         private void lt(object sender, EventArgs e)
         {
-            ie.RefreshAllRenderObjects();
+            tcTimeline.RefreshAllRenderObjects();
             iq.Refresh();
         }
 
@@ -52,16 +52,16 @@ namespace ZenvaTia
         /// </summary>
         private bool agv()
         {
-            if (lc == null)
+            if (_serCom == null)
             {
                 return false;
             }
-            string text = lc.GetBoardVersion();
-            if (la.VersionMatch(text))
+            string text = _serCom.GetBoardVersion();
+            if (_controller.VersionMatch(text))
             {
                 return true;
             }
-            lh(ac.zt(6115) + text);
+            ShowSerialResponse(ac.zt(6115) + text);
             return false;
         }
 
@@ -71,7 +71,7 @@ namespace ZenvaTia
         /// </summary>
         private void lg(object sender, FormClosingEventArgs e)
         {
-            if (la != null && la.IsDirty())
+            if (_controller != null && _controller.IsDirty())
             {
                 DialogResult dialogResult = MessageBox.Show(ac.zt(5836), ac.zt(5882), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Cancel)
@@ -83,7 +83,7 @@ namespace ZenvaTia
                 {
                     try
                     {
-                        lk(this, EventArgs.Empty);
+                        btnOpen_Click(this, EventArgs.Empty);
                     }
                     catch (Exception)
                     {
@@ -91,29 +91,29 @@ namespace ZenvaTia
                 }
             }
             // The serial link is stopped, unsubscribed, disposed and nulled so that later null
-            // checks on lc treat the board as disconnected.
-            if (lc != null)
+            // checks on _serCom treat the board as disconnected.
+            if (_serCom != null)
             {
-                lc.Stop();
-                lc.NewMessage -= new SerialCom.NewMessageEventHandler(lg);
-                lc.Dispose();
-                lc = null;
+                _serCom.Stop();
+                _serCom.NewMessage -= new SerialCom.NewMessageEventHandler(SerialCom_NewMessage);
+                _serCom.Dispose();
+                _serCom = null;
             }
         }
 
         private void lu(object sender, EventArgs e)
         {
-            if (lb != null)
+            if (_player != null)
             {
-                lb.Volume = ih.Value;
+                _player.Volume = tbVolume.Value;
             }
         }
 
         private void lv(object sender, EventArgs e)
         {
-            if (lb != null)
+            if (_player != null)
             {
-                lb.Balance = kf.Value;
+                _player.Balance = tbBrightness.Value;
             }
         }
 
@@ -125,13 +125,13 @@ namespace ZenvaTia
         {
             // The checked state is toggled here, and the background image is shown only while it
             // is checked.
-            kq.Checked = !kq.Checked;
-            if (kq.Checked)
+            btnMute.Checked = !btnMute.Checked;
+            if (btnMute.Checked)
             {
-                kq.BackgroundImage = ld;
+                btnMute.BackgroundImage = imgMute;
                 return;
             }
-            kq.BackgroundImage = null;
+            btnMute.BackgroundImage = null;
         }
 
         private void ly(object sender, EventArgs e)
@@ -144,37 +144,37 @@ namespace ZenvaTia
 
         private void ma(object sender, EventArgs e)
         {
-            ie.DrawAll();
+            tcTimeline.DrawAll();
             // The view is always redrawn, and extra refreshes depend on which property changed
             // last.
-            if (la.Sequence.LastProperty == ac.zt(6130))
+            if (_controller.Sequence.LastProperty == ac.zt(6130))
             {
-                it.Refresh();
+                ncProperties.Refresh();
             }
-            if (la.Sequence.LastProperty == ac.zt(3579))
+            if (_controller.Sequence.LastProperty == ac.zt(3579))
             {
-                la.SyncTreeView(ref ii);
+                _controller.SyncTreeView(ref ii);
             }
         }
 
         private void mb(object sender, EventArgs e)
         {
-            ie.DrawAll();
+            tcTimeline.DrawAll();
         }
 
         private void mc(object sender, EventArgs e)
         {
-            iv.Text = string.Empty;
-            iz.Text = ac.zt(3788);
-            iz.ForeColor = Color.Red;
+            txtDebug.Text = string.Empty;
+            lblComStatus.Text = ac.zt(3788);
+            lblComStatus.ForeColor = Color.Red;
             // The open connection is fully released before the firmware upload starts, because a
             // serial port can be held by only one handle at a time.
-            if (lc != null)
+            if (_serCom != null)
             {
-                lc.Stop();
-                lc.NewMessage -= new SerialCom.NewMessageEventHandler(lg);
-                lc.Dispose();
-                lc = null;
+                _serCom.Stop();
+                _serCom.NewMessage -= new SerialCom.NewMessageEventHandler(SerialCom_NewMessage);
+                _serCom.Dispose();
+                _serCom = null;
             }
             new SerialUploader().Upload();
         }
@@ -188,18 +188,18 @@ namespace ZenvaTia
         {
             // Nothing is played without loaded data and a sequence. Playback errors are shown to
             // the user.
-            if (la == null)
+            if (_controller == null)
             {
                 return;
             }
-            lb.Stop();
-            if (la.Sequence == null)
+            _player.Stop();
+            if (_controller.Sequence == null)
             {
                 return;
             }
             try
             {
-                lg(true);
+                ShowControllerDialog(true);
             }
             catch (Exception ex)
             {
@@ -223,7 +223,7 @@ namespace ZenvaTia
 
         private void mg(object sender, EventArgs e)
         {
-            agw(false);
+            RefreshControllerMenu(false);
         }
 
         private void mh(object sender, EventArgs e)
@@ -249,18 +249,18 @@ namespace ZenvaTia
 
         private void mi(object sender, EventArgs e)
         {
-            iv.Text = string.Empty;
+            txtDebug.Text = string.Empty;
         }
 
         private void mj(object sender, EventArgs e)
         {
-            if (la == null)
+            if (_controller == null)
             {
                 return;
             }
-            la.SyncTreeView(ref ii);
-            ie.DrawAll();
-            if (la.IsDirty())
+            _controller.SyncTreeView(ref ii);
+            tcTimeline.DrawAll();
+            if (_controller.IsDirty())
             {
                 kr.Text = ac.zt(6141);
             }
@@ -269,36 +269,36 @@ namespace ZenvaTia
         private void mk(object sender, EventArgs e)
         {
             // The port list is not rebuilt while a connection is open.
-            if (lc != null)
+            if (_serCom != null)
             {
                 MessageBox.Show(ac.zt(6152));
                 return;
             }
-            ix.Items.Clear();
+            cmbComPorts.Items.Clear();
             string[] portNames = SerialPort.GetPortNames();
             for (int num = 0; num < portNames.Length; num++)
             {
                 string text = portNames[num];
-                ix.Items.Add(text);
+                cmbComPorts.Items.Add(text);
             }
             // This selects the last listed port. With no ports the index becomes -1, meaning
             // nothing is selected.
-            ix.SelectedIndex = ix.Items.Count - 1;
+            cmbComPorts.SelectedIndex = cmbComPorts.Items.Count - 1;
         }
 
         private void ml(object sender, EventArgs e)
         {
-            if (lc == null)
+            if (_serCom == null)
             {
                 MessageBox.Show(ac.zt(6055), ac.zt(6174), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            if (la == null)
+            if (_controller == null)
             {
                 MessageBox.Show(ac.zt(6196));
                 return;
             }
-            int eventFrameCount = la.Sequence.GetEventFrameCount();
+            int eventFrameCount = _controller.Sequence.GetEventFrameCount();
             // The limit is exclusive, so 499 event frames are sent and 500 are refused.
             if (eventFrameCount >= 500)
             {
@@ -306,23 +306,23 @@ namespace ZenvaTia
                 MessageBox.Show(ac.zt(6273) + eventFrameCount.ToString() + ac.zt(6289) + maxFrames.ToString(), ac.zt(6174), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            iv.Text = string.Empty;
+            txtDebug.Text = string.Empty;
             // The board must report ready before any status text or progress changes, so a refused
             // send leaves the progress bar untouched.
-            if (!lc.IsReady())
+            if (!_serCom.IsReady())
             {
-                lh(ac.zt(6076));
+                ShowSerialResponse(ac.zt(6076));
                 return;
             }
             // Progress is reset and the status label repainted, and DoEvents lets the UI show this
             // before the send begins.
             jt.Value = 0;
             jt.Invalidate();
-            lh(ac.zt(6300));
-            iv.Refresh();
+            ShowSerialResponse(ac.zt(6300));
+            txtDebug.Refresh();
             Application.DoEvents();
-            List<byte> list = new List<byte>(la.GetSeqData());
-            lc.SendSequenceUpdate(list.ToArray(), 0, jt);
+            List<byte> list = new List<byte>(_controller.GetSeqData());
+            _serCom.SendSequenceUpdate(list.ToArray(), 0, jt);
         }
 
         private void lg(object sender, MouseEventArgs e)
@@ -333,12 +333,12 @@ namespace ZenvaTia
         public void StopSeq()
         {
             // Does nothing when there is no player. The player is stopped before it is released.
-            if (lb == null)
+            if (_player == null)
             {
                 return;
             }
-            lb.Stop();
-            lb.Release();
+            _player.Stop();
+            _player.Release();
         }
     }
 }

@@ -261,6 +261,7 @@ namespace ZenvaTia
                 _baseChannels[i].DrawColor = Util.StandardScrollingColor();
             }
             Init();
+            SetDirty();
         }
 
 

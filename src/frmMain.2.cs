@@ -45,11 +45,11 @@ namespace ZenvaTia
 
 				if(ZenvaTiaController.Save(_controller))
 				{
-					ShowMessage("Sequenced saved");
+					ShowStatusMessage("Sequenced saved");
 				}
 				else
 				{
-					ShowMessage("Saving error");
+					ShowStatusMessage("Saving error");
 				}
 			}
 			catch(Exception ex)
@@ -74,7 +74,7 @@ namespace ZenvaTia
 
 			// The sender must be a menu item whose Tag holds the file path, or the cast throws.
 			ToolStripMenuItem mnu = (ToolStripMenuItem)sender;
-			Open((string)mnu.Tag);
+			LoadControllerFile((string)mnu.Tag);
 		}
 
 		private void btnStop_Click(object sender, EventArgs e)
@@ -189,6 +189,8 @@ namespace ZenvaTia
                     Cursor = Cursors.Default;
                     lblComStatus.Text = "Connected";
                     lblComStatus.ForeColor = Color.Blue;
+                    EnableControllerButtons();
+                    agv();
                 }
                 else
                 {
@@ -283,14 +285,14 @@ namespace ZenvaTia
 
 			// The exact Tag type picks the view, so subtypes do not match. A null Tag throws.
 			if(e.Node.Tag.GetType() == typeof(Media))
-				MediaCtrl_Changed(mcMedia);
+				ShowModePanel(mcMedia);
 
 			if(e.Node.Tag.GetType() == typeof(List<Channel>))
-				MediaCtrl_Changed(dgvChannel);
+				ShowModePanel(dgvChannel);
 
 			if(e.Node.Tag.GetType() != typeof(ZenvaTiaController)) return;
 			ncProperties.SelectedObject = e.Node.Tag;
-			MediaCtrl_Changed(ncProperties);
+			ShowModePanel(ncProperties);
 
 			MediaCtrl_Changed(ncProperties, 180);
 		}
@@ -317,7 +319,7 @@ namespace ZenvaTia
 				}
 			}
 
-			NewSequence(false);
+			ShowControllerDialog(false);
 		}
 
 		private void MediaCtrl_Changed(PropertyGrid ctrl, int state)

@@ -17,45 +17,45 @@ namespace ZenvaTia
         // Send the sequence properties to the connected controller
         private void updateControllersToolStripButton_Click(object sender, EventArgs e)
         {
-            if (lc == null)
+            if (_serCom == null)
             {
                 MessageBox.Show(Settings.ErrorPortsDidNotoad);
                 return;
             }
 
-            if (la == null)
+            if (_controller == null)
             {
                 MessageBox.Show(Settings.ErrorConfigIsCorupt);
                 return;
             }
-            iv.Text = string.Empty;
+            txtDebug.Text = string.Empty;
 
-            List<byte> properties = new List<byte>(la.GetProperties());
+            List<byte> properties = new List<byte>(_controller.GetProperties());
 
             // Warn user there are no controllers connected
-            if (!lc.IsReady())
+            if (!_serCom.IsReady())
             {
-                lh(Settings.WarningConnectToSerial);
+                ShowSerialResponse(Settings.WarningConnectToSerial);
                 return;
             }
-            lh(Settings.ReconfiguringControllers);
+            ShowSerialResponse(Settings.ReconfiguringControllers);
 
-            iv.Refresh();
+            txtDebug.Refresh();
             jt.Value = 0;
             jt.Invalidate();
             // Lets the cleared status text and the reset progress bar paint before the send
             // starts.
             Application.DoEvents();
             jt.Value = 0;
-            lc.SendControllerUpdate(properties.ToArray(), 0, jt);
+            _serCom.SendControllerUpdate(properties.ToArray(), 0, jt);
             kl.Enabled = true;
         }
 
         // Ask the controller to fire a test trigger
         private void testTriggerToolStripButton_Click(object sender, EventArgs e)
         {
-            iv.Text = string.Empty;
-            lg(PropCommand.TestTrigger);
+            txtDebug.Text = string.Empty;
+            SendCommand(PropCommand.TestTrigger);
         }
 
         // Close the serial port object from this form
@@ -63,36 +63,36 @@ namespace ZenvaTia
         {
             // kl is enabled again only after a controller update is sent.
             kl.Enabled = false;
-            ll();
-            if (lc == null)
+            InitComPorts();
+            if (_serCom == null)
                 return;
 
-            lc.Stop();
+            _serCom.Stop();
             // Detach the handler before disposing so this form gets no further messages from the
             // disposed port object.
-            lc.NewMessage -= new SerialCom.NewMessageEventHandler(lg);
-            lc.Dispose();
-            lc = null;
+            _serCom.NewMessage -= new SerialCom.NewMessageEventHandler(SerialCom_NewMessage);
+            _serCom.Dispose();
+            _serCom = null;
         }
 
         // Enable the controller buttons once a controller is available
         private void EnableControllerButtons()
         {
             // Returns early once kc is enabled, so repeated calls do nothing.
-            if (kc.Enabled)
+            if (btnOpen.Enabled)
                 return;
 
-            kc.Enabled = true;
-            kj.Enabled = true;
-            kk.Enabled = true;
-            kc.BackColor = Color.Green;
-            kj.BackColor = Color.Green;
-            kk.BackColor = Color.Green;
+            btnOpen.Enabled = true;
+            btnSave.Enabled = true;
+            btnDiscard.Enabled = true;
+            btnOpen.BackColor = Color.Green;
+            btnSave.BackColor = Color.Green;
+            btnDiscard.BackColor = Color.Green;
         }
 
         private void saveCurrentSongToolStripButton_Click(object sender, EventArgs e)
         {
-            ZenvaTiaController config = la;
+            ZenvaTiaController config = _controller;
             if (config == null) { return; }
 
             // true then we saved properly
@@ -102,8 +102,8 @@ namespace ZenvaTia
                 return;
 
             // update the tree after writing the file
-            la.RebuildTreeView(ref ii, ks);
-            Util.OpenFile(la.ControllerDir() + ControllerConfig.SongFile);
+            _controller.RebuildTreeView(ref ii, ks);
+            Util.OpenFile(_controller.ControllerDir() + ControllerConfig.SongFile);
         }
 
         // Show a message in the status label until the status timer clears it
@@ -123,20 +123,20 @@ namespace ZenvaTia
         // Add four channels for the 4 new controllers
         private void add4ChannelToolStripButton_Click(object sender, System.EventArgs e)
         {
-            la.Add4Channels();
-            li();
+            _controller.Add4Channels();
+            ReloadControllerView();
         }
 
         // Playback stopped: update the pause state and start again if the button is checked
         private void sequencePlayer_Stopped(object sender)
         {
-            ie.Paused = true;
-            ip.Text = Settings.Paused;
-            il.Image = jc.Images[(lb.IsPlaying ? 1 : 0)];
-            // The same io check that enables recording in TickHandler decides whether lo runs
-            // after a stop.
+            tcTimeline.Paused = true;
+            lblMsg.Text = Settings.Paused;
+            btnPlay.Image = imlMediaControl.Images[(_player.IsPlaying ? 1 : 0)];
+            // The same io check that enables recording in TickHandler decides whether
+            // RestartPlayback runs after a stop.
             if (io.Checked)
-                lo(this, EventArgs.Empty);
+                RestartPlayback(this, EventArgs.Empty);
         }
         #endregion
 
@@ -153,28 +153,28 @@ namespace ZenvaTia
                 // Reaching or passing EndPosition inside a range pauses the player and rewinds
                 // both player and timeline to StartPosition; without a range the timeline just
                 // follows the tick position.
-                if (Owner.ie.HasRange && Args.onms >= Owner.ie.EndPosition)
+                if (Owner.tcTimeline.HasRange && Args.onms >= Owner.tcTimeline.EndPosition)
                 {
-                    Owner.lb.Pause();
-                    Owner.ie.Paused = true;
-                    Owner.lb.SetPosition(Owner.ie.StartPosition);
-                    Owner.ie.CurPos = Owner.ie.StartPosition;
+                    Owner._player.Pause();
+                    Owner.tcTimeline.Paused = true;
+                    Owner._player.SetPosition(Owner.tcTimeline.StartPosition);
+                    Owner.tcTimeline.CurPos = Owner.tcTimeline.StartPosition;
                 }
                 else
                 {
-                    Owner.ie.CurPos = miliseconds;
+                    Owner.tcTimeline.CurPos = miliseconds;
                 }
 
                 // Without a loaded sequence the timeline still moves, but nothing is recorded or
                 // sent.
-                if (!Owner.lb.IsLoaded)
+                if (!Owner._player.IsLoaded)
                     return;
 
-                Owner.lg(miliseconds);
+                Owner.OnPositionChanged(miliseconds);
 
                 // Integer division truncates, e.g. with MS_PER_EVENT of 50, 1230 ms maps to event
                 // 24.
-                int timelinePosition = miliseconds / Owner.la.MS_PER_EVENT;
+                int timelinePosition = miliseconds / Owner._controller.MS_PER_EVENT;
                 if (Owner.io.Checked)
                 {
                     // Recording only sets bits for channels that are on and unlocked; off channels
@@ -182,21 +182,21 @@ namespace ZenvaTia
                     for (int i = 0; i < 8; i++)
                     {
                         bool state2 = Owner.le[i];
-                        if (state2 && !Owner.la.Sequence.LockedChannels[i])
+                        if (state2 && !Owner._controller.Sequence.LockedChannels[i])
                         {
-                            Owner.la.Sequence.BaseChannelData[timelinePosition] = Util.SetBit(Owner.la.Sequence.BaseChannelData[timelinePosition], i, true);
+                            Owner._controller.Sequence.BaseChannelData[timelinePosition] = Util.SetBit(Owner._controller.Sequence.BaseChannelData[timelinePosition], i, true);
                         }
                     }
                 }
 
-                if (Owner.kq.Checked)
+                if (Owner.btnMute.Checked)
                 {
-                    if (Owner.lc != null)
+                    if (Owner._serCom != null)
                     {
                         // Live output is skipped for positions past the end of the channel data.
-                        if (timelinePosition < Owner.la.Sequence.BaseChannelData.Length)
+                        if (timelinePosition < Owner._controller.Sequence.BaseChannelData.Length)
                         {
-                            Owner.lc.SendManualStateByte(Owner.la.Sequence.GetEventAsByte(timelinePosition));
+                            Owner._serCom.SendManualStateByte(Owner._controller.Sequence.GetEventAsByte(timelinePosition));
                         }
                     }
                 }
@@ -214,8 +214,8 @@ namespace ZenvaTia
             /// </summary>
             public void Run(object state)
             {
-                Owner.lb.SetPosition(Position);
-                Owner.ie.CurPos = Position;
+                Owner._player.SetPosition(Position);
+                Owner.tcTimeline.CurPos = Position;
             }
         }
     }

@@ -14,6 +14,21 @@ namespace ZenvaTia
 {
 	public partial class frmMain : Form
 	{
+		public frmMain()
+		{
+			this.InitializeComponent();
+			this.kz = SynchronizationContext.Current;
+			this.le = new bool[8];
+			this._player = new SequencePlayerMain();
+			this._player.SequenceTicked += this.OnPlayerTick;
+			this._player.SequenceStopped += p_sender => this.kz.Post(p_state => this.sequencePlayer_Stopped(p_sender), null);
+			this.tcTimeline.OnMouseDownTimeLine += this.GoToPosition;
+			this.InitComPorts();
+			this.mk(this, EventArgs.Empty);
+			this.RefreshDocumentsMenu();
+			this.RefreshControllerMenu(true);
+		}
+
 		private void ShowModePanel(Control p_mode)
 		{
 			foreach (Control control in this.ir.Controls)
@@ -30,13 +45,14 @@ namespace ZenvaTia
 			frmNewController frmNewController = new frmNewController();
 			if (p_copyCurrent)
 			{
-				frmNewController.SetClone(this.la);
+				frmNewController.SetClone(this._controller);
 			}
 			if (frmNewController.ShowDialog() != DialogResult.OK)
 			{
 				return false;
 			}
 			this.RefreshControllerMenu(true);
+			this.LoadControllerFile(frmNewController.GetNewController().FilePath);
 			return true;
 		}
 
@@ -102,7 +118,7 @@ namespace ZenvaTia
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo3.Name, this.kh.Images[0]);
 					toolStripMenuItem.ToolTipText = fileInfo3.FullName;
 					toolStripMenuItem.Tag = fileInfo3.FullName;
-					toolStripMenuItem.Click += this.ll;
+					toolStripMenuItem.Click += this.btnNewOpen_Click;
 					this.jg.DropDownItems.Add(toolStripMenuItem);
 					j++;
 				}
@@ -123,10 +139,10 @@ namespace ZenvaTia
 
 		private void OnPlayerTick(object p_sender, SequencePlayer.TickArgs e)
 		{
-			frmMain.k k = new frmMain.k();
-			k.mu = e;
-			k.mt = this;
-			this.kz.Post(new SendOrPostCallback(k.mv), null);
+			frmMain.TickHandler k = new frmMain.TickHandler();
+			k.Args = e;
+			k.Owner = this;
+			this.kz.Post(new SendOrPostCallback(k.Run), null);
 		}
 
 		private void OnPositionChanged(int p_pos)
@@ -135,33 +151,38 @@ namespace ZenvaTia
 
 		private void OnPlayerUpdate(object p_sender, EventArgs e)
 		{
-			this.kz.Post(new SendOrPostCallback(this.lg), null);
+			this.kz.Post(new SendOrPostCallback(this.ShowPlayerState), null);
+		}
+
+		private void ShowPlayerState(object p_state)
+		{
+			this.btnPlay.Image = this.imlMediaControl.Images[this._player.IsPlaying ? 1 : 0];
 		}
 
 		private void OnFormClosed(object p_sender, FormClosedEventArgs e)
 		{
 			try
 			{
-				bool flag = this.lc != null;
+				bool flag = this._serCom != null;
 				if (flag)
 				{
-					this.lc.Stop();
-					this.lc.NewMessage -= this.lg;
-					this.lc.Dispose();
-					this.lc = null;
+					this._serCom.Stop();
+					this._serCom.NewMessage -= this.SerialCom_NewMessage;
+					this._serCom.Dispose();
+					this._serCom = null;
 					return;
 				}
-				bool flag2 = this.lb != null;
+				bool flag2 = this._player != null;
 				if (flag2)
 				{
-					this.lb.Stop();
-					this.lb.Destroy();
+					this._player.Stop();
+					this._player.Destroy();
 				}
 			}
 			catch (Exception)
 			{
 			}
-			this.lb.Destroy();
+			this._player.Destroy();
 			Application.Exit();
 		}
 
@@ -173,46 +194,46 @@ namespace ZenvaTia
 		private void RefreshControllerView()
 		{
 			string text = string.Empty;
-			this.ip.Text = text;
-			bool flag = this.lb != null;
+			this.lblMsg.Text = text;
+			bool flag = this._player != null;
 			if (flag)
 			{
-				this.lb.Stop();
+				this._player.Stop();
 			}
-			this.la.RebuildTreeView(ref this.ii, this.ks);
-			this.it.SelectedObject = this.la;
-			this.jm.DataSource = this.la.Channels;
+			this._controller.RebuildTreeView(ref this.ii, this.ks);
+			this.ncProperties.SelectedObject = this._controller;
+			this.jm.DataSource = this._controller.Channels;
 			this.jm.ResetBindings(false);
-			this.jz.DataSource = this.la;
+			this.jz.DataSource = this._controller;
 			this.jz.ResetBindings(false);
-			this.ko.InitControl(this.la, this.ki, this);
+			this.mcMedia.InitControl(this._controller, this.ki, this);
 		}
 
 		private void UpdateSequenceNodeText()
 		{
-			this.ii.Nodes[0].Nodes[0].Text = this.la.Sequence.ToString();
+			this.ii.Nodes[0].Nodes[0].Text = this._controller.Sequence.ToString();
 		}
 
 		public void InitCurrentSequence()
 		{
-			Sequence sequence = this.la.Sequence;
+			Sequence sequence = this._controller.Sequence;
 			bool flag = sequence != null;
 			if (flag)
 			{
-				this.lb.Stop();
-				this.lb.Release();
-				this.lb.LoadContent(this.la.Sequence, this.la.Media.GetAudioFullPath());
+				this._player.Stop();
+				this._player.Release();
+				this._player.LoadContent(this._controller.Sequence, this._controller.Media.GetAudioFullPath());
 				this.OnPlayerUpdate(this, EventArgs.Empty);
-				this.lb.Stop();
-				this.lb.Volume = this.ih.Value;
-				this.ie.InitShowTracks(this.la, this.la.Sequence);
-				this.ie.CurPos = 0;
-				this.jn.DataSource = this.la.Sequence;
-				this.ie.Invalidate();
+				this._player.Stop();
+				this._player.Volume = this.tbVolume.Value;
+				this.tcTimeline.InitShowTracks(this._controller, this._controller.Sequence);
+				this.tcTimeline.CurPos = 0;
+				this.jn.DataSource = this._controller.Sequence;
+				this.tcTimeline.Invalidate();
 			}
 			else
 			{
-				this.ie.InitShowTracks(this.la, null);
+				this.tcTimeline.InitShowTracks(this._controller, null);
 			}
 		}
 
@@ -222,24 +243,31 @@ namespace ZenvaTia
 			{
 				return;
 			}
-			if (this.lb != null)
+			if (this._player != null)
 			{
-				this.lb.Stop();
-				this.lb.Release();
+				this._player.Stop();
+				this._player.Release();
 			}
-			this.la = ZenvaTiaController.Load(p_fileName);
-			bool flag = this.la.DisplayName == ac.zt(1141);
+			this._controller = ZenvaTiaController.Load(p_fileName);
+			bool flag = this._controller.DisplayName == ac.zt(1141);
 			if (flag)
 			{
 				MessageBox.Show(ac.zt(5725));
-				this.la.Sequence = null;
+				this._controller.Sequence = null;
 				return;
 			}
-			this.la.Sequence = this.la.Sequence;
-			this.la.FilePath = p_fileName;
+			this._controller.Sequence = this._controller.Sequence;
+			this._controller.FilePath = p_fileName;
 			this.RefreshControllerView();
 			this.InitCurrentSequence();
-			this.li(ac.zt(5747) + this.la.DisplayName);
+			this.ShowStatusMessage(ac.zt(5747) + this._controller.DisplayName);
+		}
+
+		// The channels changed: rebuild the tree, the bindings and the tracks
+		private void ReloadControllerView()
+		{
+			this.RefreshControllerView();
+			this.InitCurrentSequence();
 		}
 
 		private void UpdateState()
@@ -248,7 +276,7 @@ namespace ZenvaTia
 
 		private void OnFormKeyDown(object p_sender, KeyEventArgs e)
 		{
-			bool flag = this.it.ContainsFocus || this.kd.ContainsFocus || !this.ie.CanQueryKeys();
+			bool flag = this.ncProperties.ContainsFocus || this.dgvChannel.ContainsFocus || !this.tcTimeline.CanQueryKeys();
 			if (flag)
 			{
 				return;
@@ -298,7 +326,7 @@ namespace ZenvaTia
 				bool flag10 = e.KeyCode == Keys.Space;
 				if (flag10)
 				{
-					this.ln(this, EventArgs.Empty);
+					this.btnPlayPause_Click(this, EventArgs.Empty);
 				}
 				Application.DoEvents();
 				e.SuppressKeyPress = true;
@@ -307,12 +335,12 @@ namespace ZenvaTia
 			bool flag11 = e.KeyCode == Keys.Space;
 			if (flag11)
 			{
-				this.ln(this, EventArgs.Empty);
+				this.btnPlayPause_Click(this, EventArgs.Empty);
 			}
 			bool flag12 = e.KeyCode == Keys.R;
 			if (flag12)
 			{
-				this.lo(this, EventArgs.Empty);
+				this.RestartPlayback(this, EventArgs.Empty);
 			}
 		}
 
@@ -365,24 +393,31 @@ namespace ZenvaTia
 			e.SuppressKeyPress = true;
 		}
 
+		// Stop and rewind, then play again from the start
+		private void RestartPlayback(object p_sender, EventArgs e)
+		{
+			this.btnStop_Click(p_sender, e);
+			this.btnPlayPause_Click(p_sender, e);
+		}
+
 		private void OnSelectionChanged(object p_sender, EventArgs e)
 		{
 		}
 
 		private void GoToPosition(int p_pos, bool p_pause)
 		{
-			frmMain.l l = new frmMain.l();
-			l.mw = this;
-			l.mx = p_pos;
+			frmMain.SeekHandler l = new frmMain.SeekHandler();
+			l.Owner = this;
+			l.Position = p_pos;
 			bool flag = p_pause;
 			if (flag)
 			{
-				this.lb.Pause();
+				this._player.Pause();
 			}
-			bool flag2 = l.mx < 0;
+			bool flag2 = l.Position < 0;
 			if (!flag2)
 			{
-				this.kz.Post(new SendOrPostCallback(l.my), null);
+				this.kz.Post(new SendOrPostCallback(l.Run), null);
 			}
 		}
 	}

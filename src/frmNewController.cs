@@ -185,28 +185,28 @@ namespace ZenvaTia
             // 
             // colName
             // 
-            this.colName.DataPropertyName = "Name";
+            this.colName.DataPropertyName = "DisplayName";
             this.colName.HeaderText = "Name";
             this.colName.Name = "Name";
             this.colName.Width = 150;
             // 
             // colEnabled
             // 
-            this.colEnabled.DataPropertyName = "Enabled";
+            this.colEnabled.DataPropertyName = "HiOut";
             this.colEnabled.HeaderText = "On";
             this.colEnabled.Name = "colEnabled";
             this.colEnabled.Width = 40;
             // 
             // colColor
             // 
-            this.colColor.DataPropertyName = "Color";
+            this.colColor.DataPropertyName = "Sample";
             this.colColor.HeaderText = "Color";
             this.colColor.Name = "colColor";
             this.colColor.ReadOnly = true;
             // 
             // colDescription
             // 
-            this.colDescription.DataPropertyName = "Description";
+            this.colDescription.DataPropertyName = "Comment";
             this.colDescription.HeaderText = "Description";
             this.colDescription.Name = "Description";
             this.colDescription.Width = 350;
@@ -365,7 +365,7 @@ namespace ZenvaTia
             // lblMediaInfo
             // 
             this.lblMediaInfo.AutoSize = true;
-            this.lblMediaInfo.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.mediaBindingSource, "Description", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.lblMediaInfo.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.mediaBindingSource, "SerialMediaTypeDesc", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.lblMediaInfo.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
             this.lblMediaInfo.Location = new System.Drawing.Point(295, 41);
             this.lblMediaInfo.Name = "lblMediaInfo";
@@ -422,6 +422,8 @@ namespace ZenvaTia
             oController = Util.DeepClone<ZenvaTiaController>(clone);
             oController.Media.SetAmbientAudioFile(string.Empty);
             oController.Media.SetAudioFileName(string.Empty);
+            mediaBindingSource.DataSource = oController.Media;
+            mediaBindingSource.ResetBindings(false);
             channelBindingSource.DataSource = oController.Channels;
             channelBindingSource.ResetBindings(false);
         }
@@ -478,7 +480,7 @@ namespace ZenvaTia
                 DirectoryInfo newSeqFolder = new DirectoryInfo(CurritemFolder + Path.DirectorySeparatorChar + val);
 
                 if (newSeqFolder.Exists)
-                    throw new Exception("The folder" + val);
+                    throw new Exception("The folder " + val + " already exists");
 
                 // Create the folder.
                 newSeqFolder.Create();

@@ -7,7 +7,7 @@ using System.IO;
 
 namespace FMOD
 {
-    public enum RESULT { OK, ERR_FILE_NOTFOUND, ERR_FORMAT, ERR_INVALID_PARAM }
+    public enum RESULT { OK, ERR_FILE_NOTFOUND, ERR_FORMAT, ERR_INVALID_PARAM, ERR_INVALID_HANDLE }
 
     public enum INITFLAG { NORMAL = 0 }
 
@@ -72,6 +72,8 @@ namespace FMOD
 
         public RESULT playSound(CHANNELINDEX index, Sound sound, bool paused, ref Channel channel)
         {
+            if (sound.Released)
+                return RESULT.ERR_INVALID_HANDLE;
             channel = new Channel(sound.LengthMS, paused);
             return RESULT.OK;
         }
@@ -90,6 +92,7 @@ namespace FMOD
     public class Sound
     {
         internal readonly uint LengthMS;
+        internal bool Released;
 
         internal Sound(uint lengthMS)
         {
@@ -104,6 +107,7 @@ namespace FMOD
 
         public RESULT release()
         {
+            Released = true;
             return RESULT.OK;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace ZenvaTia.Data
 {
@@ -15,6 +16,7 @@ namespace ZenvaTia.Data
         /// <summary>
         /// The name given to the last SetDirty(prop) call.
         /// </summary>
+        [Browsable(false)]
         public string LastProperty
         {
             get { return _lastProperty; }

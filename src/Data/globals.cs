@@ -189,6 +189,10 @@ namespace ZenvaTia.Data
 
 
 
+      _checkUpdate = bool.Parse(Util.TryGetSetting("checkupdate", "True"));
+
+
+
       InitInfo();
 
 
@@ -198,10 +202,6 @@ namespace ZenvaTia.Data
 
 
       Util.ValidateOrCreateDirectory(_controllerDir);
-
-
-
-      _checkUpdate = bool.Parse(Util.TryGetSetting("checkupdate", "True"));
 
     }
 
@@ -815,6 +815,7 @@ namespace ZenvaTia.Data
 
       {
         strLastErr = exc.Message;
+        dt = null;
       }
 
 

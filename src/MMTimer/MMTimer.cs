@@ -51,7 +51,8 @@ namespace MMTimer
 				return;
 			if (Period <= 0)
 				throw new TimerStartException("Unable to start timer: the period must be positive.");
-			timer = new System.Threading.Timer(state => Tick?.Invoke(this, EventArgs.Empty), null, Period, Period);
+			// A callback already queued when Stop runs raises nothing.
+			timer = new System.Threading.Timer(state => { if (timer != null) Tick?.Invoke(this, EventArgs.Empty); }, null, Period, Period);
 		}
 
 		public void Stop()

@@ -44,5 +44,11 @@ namespace ZenvaTia.Properties {
 				return ((global::System.Drawing.Bitmap)(obj));
 			}
 		}
+		
+		internal static string AllChannels {
+			get {
+				return ResourceManager.GetString("AllChannels", resourceCulture);
+			}
+		}
 	}
 }
