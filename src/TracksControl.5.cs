@@ -120,8 +120,12 @@ namespace ZenvaTia {
                 pbTrackGrid.Width = pbWaveform.Width - tbTrackScroll.Width - 2;
                 pbTrackGrid.Height = us;
                 pbTrackNames.Height = us;
+                // Placed here, beside the grid: Mono does not move a hidden anchored control when
+                // its panel is scaled or resized.
+                tbTrackScroll.SetBounds(pbTrackGrid.Right + 2, 0, tbTrackScroll.Width, pnlTracks.Height);
                 tbTrackScroll.Maximum = us - pnlTracks.Height;
-                tbTrackScroll.Value = Math.Min(-pbTrackNames.Top, tbTrackScroll.Maximum);
+                // The inverse of ctxTracks_Scroll: Maximum is the top of the tracks.
+                tbTrackScroll.Value = Math.Min(tbTrackScroll.Maximum + pbTrackNames.Top, tbTrackScroll.Maximum);
             } else {
                 tbTrackScroll.Visible = false;
                 pbTrackGrid.Width = pbWaveform.Width;

@@ -142,6 +142,9 @@ namespace ZenvaTia
 		{
 			// The tooltips below attach to child controls, so this has to run first.
 			InitializeComponent();
+			// The grid takes its width from pbWaveform. Mono lays out pnlTracks before pbWaveform, so
+			// the grid is sized again once pbWaveform has its new width.
+			pbWaveform.Resize += new EventHandler(sqTrackView_Paint);
 			layoutFrame.DashStyle = DashStyle.Dot;
 			// Repaints the whole control on resize and draws into an off-screen buffer. Background
 			// erasing is skipped, so painting must cover the full client area.

@@ -48,6 +48,8 @@ def main():
     name = os.ttyname(slave)
     os.close(slave)
     if os.path.lexists(args.port):
+        if not os.path.islink(args.port):
+            sys.exit("%s exists and is not a link" % args.port)
         os.remove(args.port)
     os.symlink(name, args.port)
     log("board on %s (%s), version %s" % (args.port, name, args.version))
