@@ -49,8 +49,8 @@ public class UpdateTests : IDisposable
         Directory.CreateDirectory(g._downloadDir);
         Directory.CreateDirectory(g._backupDir);
         File.WriteAllText(dir + "Request.xml", List(new[] { "1.4", "", "", "" },
-            new[] { "1.4", "http://www.vendor.example/bugtracker/1.4", "", "Changes of 1.4" },
-            new[] { "1.3", "http://www.vendor.example/bugtracker/1.3", "", "Changes of 1.3" }));
+            new[] { "1.4", "", "http://www.vendor.example/bugtracker/1.4", "Changes of 1.4" },
+            new[] { "1.3", "", "http://www.vendor.example/bugtracker/1.3", "Changes of 1.3" }));
         // No update server unless a test serves one: the proxy is a closed port.
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
     }
@@ -138,7 +138,8 @@ public class UpdateTests : IDisposable
                 if (f.GetType().Name == "MessageBoxForm" && f.Visible && f.DialogResult == DialogResult.None)
                 {
                     shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                    f.DialogResult = queue.Dequeue();
+                    DialogResult answer = queue.Dequeue();
+                    f.Controls.OfType<Button>().First(b => b.Text == answer.ToString()).PerformClick();
                 }
                 else if (f is frmUpdate && updateText == null)
                 {
@@ -173,6 +174,33 @@ public class UpdateTests : IDisposable
         ConfigurationManager.RefreshSection("appSettings");
     }
 
+    // A restart: InitAll in a fresh AppDomain whose exe config is that file (Mono's
+    // ConfigurationManager does not read it again in this one).
+    bool CheckAfterRestart()
+    {
+        AppDomainSetup setup = new AppDomainSetup();
+        setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+        setup.ConfigurationFile = config;
+        AppDomain d = AppDomain.CreateDomain("restart", null, setup);
+        try
+        {
+            d.SetData("dir", dir);
+            d.DoCallBack(Restart);
+            return (bool)d.GetData("check");
+        }
+        finally { AppDomain.Unload(d); }
+    }
+
+    static void Restart()
+    {
+        globals g = globals.All;
+        string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+        g._exePath = dir; g._downloadDir = dir + "downloads"; g._backupDir = dir + "backups"; g._controllerDir = dir + "controllers";
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+        g.InitAll();
+        AppDomain.CurrentDomain.SetData("check", g._checkUpdate);
+    }
+
     [Fact]
     public void AboutListsVersionsFromRequestXmlAndShowsChangesOfSelectedRow()
     {
@@ -192,14 +220,16 @@ public class UpdateTests : IDisposable
         // A link the system can open here: a script that notes it ran.
         File.WriteAllText(dir + "open.sh", "#!/bin/sh\ntouch " + dir + "opened\n");
         System.Diagnostics.Process.Start("chmod", "+x " + dir + "open.sh").WaitForExit();
-        File.WriteAllText(dir + "Request.xml", List(new[] { "1.4", "", "", "" }, new[] { "1.4", dir + "open.sh", "", "" }));
+        File.WriteAllText(dir + "Request.xml", List(new[] { "1.4", "", "", "" }, new[] { "1.4", "", dir + "open.sh", "" }));
         using (frmAbout about = OpenAbout())
         {
             DataGridView grid = Find<DataGridView>(about, "dgvChanges");
+            Answer(DialogResult.OK);
             typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 0) });
             for (int i = 0; i < 50 && !File.Exists(dir + "opened"); i++) Thread.Sleep(100);
             Assert.True(File.Exists(dir + "opened"));
+            Assert.Empty(shown);
         }
     }
 
@@ -216,17 +246,13 @@ public class UpdateTests : IDisposable
             Assert.False(globals.All._checkUpdate);
             Assert.Equal(gls.str_db_update2, button.Text);
             Assert.Contains("key=\"checkupdate\" value=\"False\"", File.ReadAllText(config));
-            globals.All._checkUpdate = true;
-            globals.All.InitAll();                       // the restart reads it back
-            Assert.False(globals.All._checkUpdate);
+            Assert.False(CheckAfterRestart());
 
             button.PerformClick();                       // on? yes, check now? no
             Assert.True(globals.All._checkUpdate);
             Assert.Equal(gls.str_db_updated, button.Text);
             Assert.Contains("key=\"checkupdate\" value=\"True\"", File.ReadAllText(config));
-            globals.All._checkUpdate = false;
-            globals.All.InitAll();
-            Assert.True(globals.All._checkUpdate);
+            Assert.True(CheckAfterRestart());
             Assert.Equal(new[] { gls.msg_db_check2, gls.msg_db_check, gls.msg_db_update }, shown);
         }
     }

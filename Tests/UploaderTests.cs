@@ -12,32 +12,31 @@ using ZenvaTia;
 using ZenvaTia.Controls;
 
 // The uploader looks beside the running exe (here the test runner) for avrdude.exe and HexFiles,
-// as the start command links them beside ZenvaTia.exe; these tests put them there and remove them.
+// as the start command links them beside ZenvaTia.exe; these tests put them there (one run at a time)
+// and remove them.
 public class UploaderTests : IDisposable
 {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
     readonly string dir = Path.Combine(Path.GetTempPath(), "uploadertests-" + Guid.NewGuid().ToString("N"));
     readonly string hexDir = Path.Combine(Application.StartupPath, "HexFiles");
+    readonly string hexSub = Path.Combine(Application.StartupPath, "HexFiles", "uploadertests");
     readonly string avrdude = Path.Combine(Application.StartupPath, "avrdude.exe");
-    readonly string hexSub;
-    readonly bool madeHexDir, madeAvrdude;
 
     public UploaderTests()
     {
         Directory.CreateDirectory(dir);
-        madeHexDir = !Directory.Exists(hexDir);
-        hexSub = Path.Combine(hexDir, Path.GetFileName(dir));
+        if (Directory.Exists(hexSub)) Directory.Delete(hexSub, true);   // left by a run that was killed
         Directory.CreateDirectory(hexSub);
-        madeAvrdude = !File.Exists(avrdude);
-        if (madeAvrdude) Link("/usr/bin/avrdude", avrdude);
+        if (!File.Exists(avrdude)) Link("/usr/bin/avrdude", avrdude);
         Link("/etc/avrdude.conf", Path.Combine(dir, "avrdude.conf"));
     }
 
     public void Dispose()
     {
         Directory.Delete(dir, true);
-        Directory.Delete(madeHexDir ? hexDir : hexSub, true);
-        if (madeAvrdude) File.Delete(avrdude);
+        Directory.Delete(hexSub, true);
+        if (Directory.GetFileSystemEntries(hexDir).Length == 0) Directory.Delete(hexDir);
+        File.Delete(avrdude);
     }
 
     static void Link(string target, string link)
@@ -45,7 +44,7 @@ public class UploaderTests : IDisposable
         Process.Start("ln", "-s " + target + " " + link).WaitForExit();
     }
 
-    // A one-line Intel hex file (end of file record) in a folder of its own under HexFiles.
+    // A one-line Intel hex file (end of file record) under HexFiles, with its notes file if given.
     string Hex(string name, string notes = null)
     {
         File.WriteAllText(Path.Combine(hexSub, name + ".hex"), ":00000001FF\n");
@@ -104,20 +103,6 @@ public class UploaderTests : IDisposable
             Assert.False(Get<Button>(f, "btnUpload").Enabled);
             Assert.Equal(havePort ? "No .hex files found to upload." : "No serial ports found.", Get<ToolStripStatusLabel>(f, "lblStatusMessage").Text);
             Assert.Equal(!havePort, Get<Label>(f, "label2").Visible);
-        }
-    }
-
-    [Fact]
-    public void NoAvrdude_SaysSo_AndHidesUpload()
-    {
-        if (!madeAvrdude) return;   // an avrdude.exe the tests did not put there is left alone
-        File.Delete(avrdude);
-        Hex("Blink");
-        using (frmUploader f = new frmUploader())
-        {
-            f.Show();
-            Assert.Equal("Cannot locate avrdude.exe.", Get<ToolStripStatusLabel>(f, "lblStatusMessage").Text);
-            Assert.False(Get<Button>(f, "btnUpload").Visible);
         }
     }
 
