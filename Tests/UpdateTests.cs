@@ -34,6 +34,7 @@ public class UpdateTests : IDisposable
     readonly string config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).FilePath;
     readonly List<string> shown = new List<string>();
     string updateText;
+    bool usedConfig;
     System.Windows.Forms.Timer timer;
     HttpListener listener;
 
@@ -63,7 +64,8 @@ public class UpdateTests : IDisposable
         WebRequest.DefaultWebProxy = keptProxy;
         if (timer != null) timer.Dispose();
         if (listener != null) listener.Close();
-        if (File.Exists(config + ".kept")) File.Copy(config + ".kept", config, true);
+        if (File.Exists(config + ".kept")) { File.Copy(config + ".kept", config, true); File.Delete(config + ".kept"); }
+        else if (usedConfig) File.Delete(config);
         Directory.Delete(dir, true);
     }
 
@@ -171,7 +173,7 @@ public class UpdateTests : IDisposable
     {
         if (File.Exists(config)) File.Copy(config, config + ".kept", true);
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenvaTia.exe.config"), config, true);
-        ConfigurationManager.RefreshSection("appSettings");
+        usedConfig = true;
     }
 
     // A restart: InitAll in a fresh AppDomain whose exe config is that file (Mono's
