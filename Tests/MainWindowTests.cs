@@ -147,6 +147,15 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void Add4Channels_OnTheMasterNodeMenu_ShowsEightChannels()
+    {
+        Open();
+        Ctl<ToolStripMenuItem>("mnuAdd4").PerformClick();
+        Assert.Equal(8, Controller.Channels.Count);
+        Assert.Null(Ctl<TreeView>("ii").Nodes[0].Nodes[0].ContextMenuStrip);
+    }
+
+    [Fact]
     public void Save_WritesTheFileAndShowsTheStatus()
     {
         Open();
