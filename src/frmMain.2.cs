@@ -190,7 +190,8 @@ namespace ZenvaTia
                     lblComStatus.Text = "Connected";
                     lblComStatus.ForeColor = Color.Blue;
                     EnableControllerButtons();
-                    agv();
+                    if (_controller != null)
+                        agv();
                 }
                 else
                 {
