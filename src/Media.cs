@@ -38,6 +38,7 @@ namespace ZenvaTia
         public bool ScareAudioFileExists()
         {
             if (string.IsNullOrEmpty(_audioFileName)) return false;
+            if (pd == null) return false;
 
             string fpath = pd.ControllerDir() + "\\" + _audioFileName;
             if (string.IsNullOrEmpty(fpath)) return false;
