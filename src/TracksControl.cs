@@ -356,6 +356,14 @@ namespace ZenvaTia
 				else
 					g.DrawLine(Pens.Black, x, h * 3 / 4, x, h);
 			}
+			DrawEndAndPlayhead(g, h);
+		}
+
+		/// <summary>
+		/// The sequence end and the playhead, as lines across a strip of height h.
+		/// </summary>
+		private void DrawEndAndPlayhead(Graphics g, int h)
+		{
 			int end = msToCurX(m_sequence.EndMS);
 			g.DrawLine(redPen, end, 0, end, h);
 			int pos = msToCurX(to);
@@ -401,10 +409,7 @@ namespace ZenvaTia
 				int x1 = msToCurX(m_firstX);
 				g.FillRectangle(soloBrush, x1, 0, msToCurX(m_firstY) - x1, h);
 			}
-			int end = msToCurX(m_sequence.EndMS);
-			g.DrawLine(redPen, end, 0, end, h);
-			int pos = msToCurX(to);
-			g.DrawLine(m_bluePen, pos, 0, pos, h);
+			DrawEndAndPlayhead(g, h);
 		}
 
 		///<summary>
