@@ -187,6 +187,22 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void SendSequence_Of500EventsOrMore_IsRefusedWithItsMessage()
+    {
+        Open();
+        typeof(frmMain).GetField("_serCom", Any).SetValue(form, new SerialCom(new System.IO.Ports.SerialPort("/dev/null")));
+        Controller.Sequence.EndMS = 60000;
+        for (int i = 0; i < 500; i++)
+            Controller.Sequence.BaseChannelData[i] = (byte)(i % 2);
+        Ctl<TextBox>("txtDebug").Text = "before";
+        bool refused = false;
+        WhenShown(f => { refused = true; f.Close(); });
+        Call(form, "ml", form, EventArgs.Empty);
+        Assert.True(refused);
+        Assert.Equal("before", Ctl<TextBox>("txtDebug").Text);
+    }
+
+    [Fact]
     public void StatusMessage_ShowsThenClearsOnTheTimer()
     {
         Open();
