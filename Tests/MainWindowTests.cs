@@ -99,6 +99,17 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void Stop_WithNothingLoaded_DoesNothing()
+    {
+        form = new frmMain();
+        form.Show();
+        Ctl<ToolStripButton>("btnStop").PerformClick();
+        Key("OnFormKeyDown", Keys.R);
+        Assert.Null(Controller);
+        Assert.False(form.IsDisposed);
+    }
+
+    [Fact]
     public void TreeSelection_SwitchesThePanel_AndAClickSelectsTheTab()
     {
         Open();

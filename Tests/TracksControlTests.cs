@@ -124,8 +124,10 @@ public class TracksControlTests : IDisposable
     [Fact]
     public void DoubleClickTag_LocksChannel_WhichRefusesDrawingAndPaste()
     {
+        c.SetClean();
         Raise("pbTrackNames", "MouseDoubleClick", MouseButtons.Left, 20, Row(2));
         Assert.True(c.Sequence.LockedChannels[2]);
+        Assert.True(c.IsDirty());
 
         SetFrames(0, 22, 25);
         Drag("pbTrackGrid", MouseButtons.Left, Row(0), 100, 200);
@@ -208,8 +210,10 @@ public class TracksControlTests : IDisposable
         Raise("pbWaveform", "MouseDown", MouseButtons.Right, 150, 30);
         ToolStripItemCollection on = F<ToolStripMenuItem>("mnuItem10").DropDownItems, off = F<ToolStripMenuItem>("mnuItem12").DropDownItems;
         Assert.Equal(9, on.Count);
+        c.SetClean();
         on[1 + 3].PerformClick();
         Assert.Equal(Span(Frame(100), Frame(200)), Frames(3));
+        Assert.True(c.IsDirty());
         Assert.Empty(Frames(2));
         on[0].PerformClick();
         Assert.All(Enumerable.Range(0, 8), ch => Assert.Equal(Span(Frame(100), Frame(200)), Frames(ch)));

@@ -103,6 +103,8 @@ public class UploaderTests : IDisposable
             Assert.False(Get<Button>(f, "btnUpload").Enabled);
             Assert.Equal(havePort ? "No .hex files found to upload." : "No serial ports found.", Get<ToolStripStatusLabel>(f, "lblStatusMessage").Text);
             Assert.Equal(!havePort, Get<Label>(f, "label2").Visible);
+            Call(f, "EvtBtn_Refresh");
+            Assert.False(Get<Button>(f, "btnUpload").Enabled);
         }
     }
 

@@ -190,6 +190,7 @@ namespace ZenvaTia {
             // Double-click toggles the lock on the channel under the pointer.
             m_sequence.LockedChannels[iChannel] = !m_sequence.LockedChannels[iChannel];
             pbTrackGrid.Invalidate();
+            NotifySequenceEdited();
         }
 
         public void ClearChannels() {
@@ -307,6 +308,7 @@ namespace ZenvaTia {
 
                     pbTrackGrid.Invalidate();
                 }
+                NotifySequenceEdited();
             }
             catch ( Exception ) {
             }

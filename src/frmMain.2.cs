@@ -79,7 +79,7 @@ namespace ZenvaTia
 
 		private void btnStop_Click(object sender, EventArgs e)
 		{
-			if(_player == null) return;
+			if(_player == null || _controller == null) return;
 
 			_player.Stop();
             tcTimeline.Paused = true;

@@ -38,34 +38,42 @@ namespace FMOD
         {
             if (!File.Exists(name))
                 return RESULT.ERR_FILE_NOTFOUND;
-            using (BinaryReader br = new BinaryReader(File.OpenRead(name)))
+            try
             {
-                if (br.BaseStream.Length < 12 || new string(br.ReadChars(4)) != "RIFF")
-                    return RESULT.ERR_FORMAT;
-                br.ReadInt32();
-                if (new string(br.ReadChars(4)) != "WAVE")
-                    return RESULT.ERR_FORMAT;
-                int byteRate = 0;
-                while (br.BaseStream.Position + 8 <= br.BaseStream.Length)
+                using (BinaryReader br = new BinaryReader(File.OpenRead(name)))
                 {
-                    string id = new string(br.ReadChars(4));
-                    int size = br.ReadInt32();
-                    if (id == "fmt ")
+                    if (br.BaseStream.Length < 12 || new string(br.ReadChars(4)) != "RIFF")
+                        return RESULT.ERR_FORMAT;
+                    br.ReadInt32();
+                    if (new string(br.ReadChars(4)) != "WAVE")
+                        return RESULT.ERR_FORMAT;
+                    int byteRate = 0;
+                    while (br.BaseStream.Position + 8 <= br.BaseStream.Length)
                     {
-                        br.ReadBytes(8);
-                        byteRate = br.ReadInt32();
-                        br.ReadBytes(size - 12 + (size & 1));
-                    }
-                    else if (id == "data" && byteRate > 0)
-                    {
-                        sound = new Sound((uint)(size * 1000L / byteRate));
-                        return RESULT.OK;
-                    }
-                    else
-                    {
-                        br.ReadBytes(size + (size & 1));
+                        string id = new string(br.ReadChars(4));
+                        int size = br.ReadInt32();
+                        if (id == "fmt ")
+                        {
+                            br.ReadBytes(8);
+                            byteRate = br.ReadInt32();
+                            br.ReadBytes(size - 12 + (size & 1));
+                        }
+                        else if (id == "data" && byteRate > 0)
+                        {
+                            sound = new Sound((uint)(size * 1000L / byteRate));
+                            return RESULT.OK;
+                        }
+                        else
+                        {
+                            br.ReadBytes(size + (size & 1));
+                        }
                     }
                 }
+            }
+            catch (Exception)
+            {
+                // Not a readable WAV (a chunk name that does not decode, a bad chunk size, a
+                // cut-off header): the engine's answer is the format error.
             }
             return RESULT.ERR_FORMAT;
         }

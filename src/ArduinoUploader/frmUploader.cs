@@ -188,7 +188,7 @@ namespace ArduinoUploader
             this.cboSerialPort.SelectedIndex = this.cboSerialPort.Items.Count - 1;
 
             //enable upload button
-            this.btnUpload.Enabled = this.cboSerialPort.Items.Count > 0;
+            this.btnUpload.Enabled = this.cboSerialPort.Items.Count > 0 && this.cboHexFile.Items.Count > 0;
 
             //show the warning when no serial port is available
             this.label2.Visible = this.cboSerialPort.Items.Count == 0 ;
@@ -206,6 +206,7 @@ namespace ArduinoUploader
             if (radio9600.Checked)
             {
                 MessageBox.Show("Please select clock speed","Error");
+                return;
             }
 
             string arguments = "-C avrdude.conf -v -p atmega328p -c arduino -b 57600";
