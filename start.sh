@@ -13,5 +13,5 @@ mkdir -p HexFiles
 eval "$("$here/stubs/board/start.sh" | grep '^export')"
 export "$("$here/stubs/updateserver/start.sh")"
 export MONO_IOMAP=all
-trap 'kill $(cat /tmp/zenvatia-board/board.pid) $(cat /tmp/updateserver.pid) 2>/dev/null' EXIT
+trap 'kill $(cat "${BOARD_DIR:-/tmp/zenvatia-board}/board.pid") $(cat /tmp/updateserver.pid) 2>/dev/null' EXIT
 if [ -n "$DISPLAY" ]; then mono ZenvaTia.exe; else xvfb-run -a mono ZenvaTia.exe; fi

@@ -7,10 +7,14 @@ here=$(cd "$(dirname "$0")" && pwd)
 out="$here/out-tests"
 dotnet build "$here/Tests/Tests.csproj" -o "$out" -v q -nologo
 gcc -shared -fPIC -o "$out/ioctlshim.so" "$here/stubs/board/ioctlshim.c" -ldl
-runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net452/xunit.console.exe"
+# The runner runs from a copy in the output, so what the tests write beside it stays there. The
+# firmware uploader runs avrdude.exe beside it with -C avrdude.conf, linked as start.sh does.
+cp "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net452/"* "$out/"
 cd "$out"
+ln -sf "$(command -v avrdude)" avrdude.exe
+ln -sf /etc/avrdude.conf avrdude.conf
 set +e
-LD_PRELOAD="$out/ioctlshim.so" MONO_IOMAP=all xvfb-run -a mono "$runner" Tests.dll -parallel none "$@" >test.log 2>&1
+LD_PRELOAD="$out/ioctlshim.so" MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Tests.dll -parallel none "$@" >test.log 2>&1
 rc=$?
 set -e
 grep -v "^ALSA lib" test.log

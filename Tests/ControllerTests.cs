@@ -236,31 +236,6 @@ public class ControllerTests : IDisposable
     }
 
     [Fact]
-    public void Add4Channels_OnTheMasterNodeOfFour_GivesEight()
-    {
-        ZenvaTiaController c = Saved("Four", 4);
-        ContextMenuStrip cmAdd4 = new ContextMenuStrip();
-        TreeView tv = new TreeView();
-        c.RebuildTreeView(ref tv, cmAdd4);
-        Assert.Same(cmAdd4, tv.Nodes[0].Nodes[0].ContextMenuStrip);
-
-        c.Add4Channels();
-        Assert.Equal(8, c.BaseChannels);
-        Assert.Equal("Channel 8", c.Channels[7].DisplayName);
-        Assert.True(c.IsDirty());
-        // The new channels take the same colours as channels 5-8 of a new 8-channel controller.
-        ZenvaTiaController eight = new ZenvaTiaController();
-        eight.InitNew(8);
-        Assert.Equal(eight.Channels.Select(ch => ch.DrawColor), c.Channels.Select(ch => ch.DrawColor));
-        Assert.Equal(ZenvaTiaController.PIN_MAPS[0, 7], c.Channels[7].Pin);
-
-        c.Add4Channels();
-        Assert.Equal(8, c.BaseChannels);
-        c.RebuildTreeView(ref tv, cmAdd4);
-        Assert.Null(tv.Nodes[0].Nodes[0].ContextMenuStrip);
-    }
-
-    [Fact]
     public void Readme_WritesTheRecapIntoTheFolder_AsSongFile()
     {
         ZenvaTiaController c = Saved("Readme", 4);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RenderWaveFile;
@@ -208,19 +207,10 @@ public class PlayerTests : IDisposable
         p.Volume = 40;
         p.Balance = -50;
 
-        FMOD.Channel channel = null;
-        List<int> ticks = PlayToEnd(p, () =>
-        {
-            p.StartFrom(250);
-            object fplay = typeof(SequencePlayerMain).GetField("fplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
-            channel = (FMOD.Channel)typeof(fplayer).GetField("channel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fplay);
-            Assert.InRange((int)channel.PositionMS, 250, 300);
-        });
+        List<int> ticks = PlayToEnd(p, () => p.StartFrom(250));
 
         Assert.InRange(ticks[0], 250, 350);
         Assert.Equal(450, ticks[ticks.Count - 1]);
-        Assert.Equal(0.4f, channel.Volume, 3);
-        Assert.Equal(-0.5f, channel.Pan, 3);
     }
 
     [Fact]

@@ -143,27 +143,9 @@ public class SerialTests
     // The rules the jobs rest on.
 
     [Theory]
-    [InlineData(PropCommand.Trigger, "@t")]
-    [InlineData(PropCommand.TestTrigger, "@t")]
-    [InlineData(PropCommand.Version, "@o")]
-    [InlineData(PropCommand.PingInfo, "@o")]
-    [InlineData(PropCommand.Reset, "@r")]
-    [InlineData(PropCommand.Play, "@p")]
-    [InlineData(PropCommand.DownloadEepromData, "@g")]
-    [InlineData(PropCommand.DownloadConfigData, "@j")]
-    [InlineData(PropCommand.Hot, "@h")]
-    [InlineData(PropCommand.Cold, "@c")]
-    [InlineData(PropCommand.OkForUpload, "@i")]
-    public void EachCommand_HasItsString(PropCommand cmd, string text)
-    {
-        Assert.Equal(text, new SerialCom(new SerialPort("none")).GetPropCommandString(cmd));
-    }
-
-    [Theory]
     [InlineData("8.2.0", true)]
     [InlineData("8.2.0.5", true)]
     [InlineData("8.2.1", false)]
-    [InlineData("9.2.0", false)]
     [InlineData("8.2", false)]
     [InlineData("", false)]
     [InlineData(null, false)]

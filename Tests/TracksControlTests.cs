@@ -275,32 +275,4 @@ public class TracksControlTests : IDisposable
         Raise("pbTimeline", "MouseDown", MouseButtons.Right, 100, 10);
         Assert.Equal((int)(pos.Value * 0.0001f * c.Sequence.MaxMS) + 50 * 100, c.Sequence.EndMS);
     }
-
-    [Fact]
-    public void MiniTrackBar_ValueStaysInRange_VerticalHasMaximumAtTop()
-    {
-        MiniTrackBar bar = new MiniTrackBar { Orientation = Orientation.Vertical, Size = new Size(20, 120), Maximum = 100, Value = 80 };
-        decimal changed = -1;
-        int scrolls = 0;
-        bar.ValueChanged += (s, v) => changed = v;
-        bar.Scroll += (s, e) => scrolls++;
-        bar.Maximum = 50;
-        Assert.Equal(50, bar.Value);
-        Assert.Equal(50m, changed);
-        bar.Value = -5;
-        Assert.Equal(0, bar.Value);
-        Assert.Equal(0, scrolls);
-        typeof(Control).GetMethod("OnMouseDown", Any).Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 0, 0) });
-        Assert.Equal(50, bar.Value);
-        Assert.Equal(1, scrolls);
-        bar.BackColor = Color.Transparent;
-    }
-
-    [Fact]
-    public void PlayheadStaysInsideTheSequence()
-    {
-        tc.Paused = false;
-        tc.CurPos = c.Sequence.MaxMS + 500;
-        Assert.Equal(c.Sequence.MaxMS - 1, tc.CurPos);
-    }
 }

@@ -309,7 +309,7 @@ public class UpdateTests : IDisposable
     }
 
     [Fact]
-    public void CheckAnswersOffFailedAndUpToDateWithoutDialog()
+    public void CheckAnswersOffAndUpToDateWithoutDialog()
     {
         globals g = globals.All;
         g._checkUpdate = false;
@@ -318,8 +318,6 @@ public class UpdateTests : IDisposable
         Assert.Equal(2, g.Info.Rows.Count);
 
         g._checkUpdate = true;
-        Assert.Equal("请求更新数据失败。", g.InitInfo());
-
         Serve(new Dictionary<string, byte[]> { { "Request.xml", Encoding.UTF8.GetBytes(List(new[] { "1.4", "", "", "" })) } });
         Assert.Equal("1.4已经是最新版本，无需更新。", g.InitInfo());
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
@@ -11,24 +10,21 @@ using Xunit;
 using ZenvaTia;
 using ZenvaTia.Controls;
 
-// The uploader looks beside the running exe (here the test runner) for avrdude.exe and HexFiles,
-// as the start command links them beside ZenvaTia.exe; these tests put them there (one run at a time)
-// and remove them.
+// The uploader looks beside the running exe (here the test runner, which test.sh copies into the test
+// output) for avrdude.exe and HexFiles. test.sh links avrdude.exe and avrdude.conf there, as the start
+// command does beside ZenvaTia.exe; these tests put HexFiles there (one run at a time) and remove it.
 public class UploaderTests : IDisposable
 {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
     readonly string dir = Path.Combine(Path.GetTempPath(), "uploadertests-" + Guid.NewGuid().ToString("N"));
     readonly string hexDir = Path.Combine(Application.StartupPath, "HexFiles");
     readonly string hexSub = Path.Combine(Application.StartupPath, "HexFiles", "uploadertests");
-    readonly string avrdude = Path.Combine(Application.StartupPath, "avrdude.exe");
 
     public UploaderTests()
     {
         Directory.CreateDirectory(dir);
         if (Directory.Exists(hexSub)) Directory.Delete(hexSub, true);   // left by a run that was killed
         Directory.CreateDirectory(hexSub);
-        if (!File.Exists(avrdude)) Link("/usr/bin/avrdude", avrdude);
-        Link("/etc/avrdude.conf", Path.Combine(dir, "avrdude.conf"));
     }
 
     public void Dispose()
@@ -36,12 +32,6 @@ public class UploaderTests : IDisposable
         Directory.Delete(dir, true);
         Directory.Delete(hexSub, true);
         if (Directory.GetFileSystemEntries(hexDir).Length == 0) Directory.Delete(hexDir);
-        File.Delete(avrdude);
-    }
-
-    static void Link(string target, string link)
-    {
-        Process.Start("ln", "-s " + target + " " + link).WaitForExit();
     }
 
     // A one-line Intel hex file (end of file record) under HexFiles, with its notes file if given.
@@ -135,19 +125,13 @@ public class UploaderTests : IDisposable
     {
         string hex = Hex("Blink");
         string port = Path.Combine(dir, "ttyNoBoard");
-        string cwd = Environment.CurrentDirectory;
         using (frmUploader f = new frmUploader())
         {
             f.Show();
             ComboBox ports = Get<ComboBox>(f, "cboSerialPort");
             ports.SelectedIndex = ports.Items.Add(port);
             Assert.True(Get<Button>(f, "btnUpload").Enabled);
-            try
-            {
-                Environment.CurrentDirectory = dir;   // avrdude reads -C avrdude.conf from here
-                Call(f, "EvtBtn_Click");
-            }
-            finally { Environment.CurrentDirectory = cwd; }
+            Call(f, "EvtBtn_Click");   // avrdude reads -C avrdude.conf from the working folder, as test.sh leaves it
 
             string[] lines = Get<TextBox>(f, "txtOutput").Lines;
             Assert.Equal("-C avrdude.conf -v -p atmega328p -c arduino -b 115200 -P " + port + " -Uflash:w:\"" + hex + "\":i", lines[0]);

@@ -6,8 +6,6 @@ namespace ZenvaTia
 {
     public delegate void ValueChangedHandler(object sender, decimal value);
 
-    public delegate void ClickTimeLineEventHandler(int ms, bool pause);
-
     /// <summary>
     /// A small trackbar drawn with DrawMiniStyleHelper. A vertical bar has its Maximum at the top.
     /// The mouse moves the tracker to the pointer on a press and while dragging, raising Scroll;

@@ -74,6 +74,7 @@ namespace ZenvaTia
 		int m_scrollY;
 		int m_dragTrack;
 		int m_hoverTrack;
+		public delegate void ClickTimeLineEventHandler(int ms, bool pause);
 		public event ClickTimeLineEventHandler OnMouseDownTimeLine;
 		[NonSerialized]
 		Channel m_channel;

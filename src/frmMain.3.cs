@@ -78,7 +78,7 @@ namespace ZenvaTia
         // Enable the controller buttons once a controller is available
         private void EnableControllerButtons()
         {
-            // Returns early once kc is enabled, so repeated calls do nothing.
+            // Returns early once btnOpen is enabled, so repeated calls do nothing.
             if (btnOpen.Enabled)
                 return;
 

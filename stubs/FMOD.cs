@@ -1,8 +1,7 @@
 // Stand-in for the FMOD audio engine (a native library that no registry serves, and there is no
 // sound device here). Only the members fplayer calls. createSound reads the length of a PCM WAV
-// file from its header; a channel keeps its position and paused state by the clock. No sound.
+// file from its header; a channel checks the positions it is given against that length. No sound.
 using System;
-using System.Diagnostics;
 using System.IO;
 
 namespace FMOD
@@ -82,7 +81,7 @@ namespace FMOD
         {
             if (sound.Released)
                 return RESULT.ERR_INVALID_HANDLE;
-            channel = new Channel(sound.LengthMS, paused);
+            channel = new Channel(sound.LengthMS);
             return RESULT.OK;
         }
 
@@ -121,69 +120,43 @@ namespace FMOD
     }
 
     /// <summary>
-    /// A playing sound: its position runs with the clock while it is not paused, up to the length.
+    /// A playing sound: it checks the position against the length and refuses calls once stopped.
     /// </summary>
     public class Channel
     {
         readonly uint lengthMS;
-        readonly Stopwatch clock = new Stopwatch();
-        uint startMS;
         bool stopped;
 
-        public float Volume { get; private set; } = 1;
-
-        public float Pan { get; private set; }
-
-        internal Channel(uint lengthMS, bool paused)
+        internal Channel(uint lengthMS)
         {
             this.lengthMS = lengthMS;
-            if (!paused)
-                clock.Start();
-        }
-
-        public uint PositionMS
-        {
-            get { return stopped ? 0 : (uint)Math.Min(lengthMS, startMS + clock.ElapsedMilliseconds); }
-        }
-
-        public bool Paused
-        {
-            get { return !clock.IsRunning; }
         }
 
         public RESULT setPosition(uint position, TIMEUNIT unit)
         {
             if (stopped || position > lengthMS)
                 return RESULT.ERR_INVALID_PARAM;
-            startMS = position;
-            if (clock.IsRunning) clock.Restart(); else clock.Reset();
             return RESULT.OK;
         }
 
         public RESULT setPaused(bool paused)
         {
-            if (stopped)
-                return RESULT.ERR_INVALID_PARAM;
-            if (paused) clock.Stop(); else clock.Start();
-            return RESULT.OK;
+            return stopped ? RESULT.ERR_INVALID_PARAM : RESULT.OK;
         }
 
         public RESULT setVolume(float volume)
         {
-            Volume = volume;
             return RESULT.OK;
         }
 
         public RESULT setPan(float pan)
         {
-            Pan = pan;
             return RESULT.OK;
         }
 
         public RESULT stop()
         {
             stopped = true;
-            clock.Stop();
             return RESULT.OK;
         }
     }

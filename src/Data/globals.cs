@@ -111,20 +111,16 @@ namespace ZenvaTia.Data
 
 
 
-    /// <summary>
     /// The folder new controllers are created in.
-    /// </summary>
     public string SequencePath()
     {
       return _controllerDir;
     }
 
-    /// <summary>
-    /// File dialog filter for the audio pickers.
-    /// </summary>
+    /// File dialog filter for the audio pickers, after their "Support Audio Files: " label.
     public static string AudioFileFilter()
     {
-      return "Audio files (*.wav;*.mp3)|*.wav;*.mp3|All files (*.*)|*.*";
+      return "(*.wav;*.mp3)|*.wav;*.mp3";
     }
 
     public DataTable Info

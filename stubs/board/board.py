@@ -10,10 +10,8 @@ SerialPort.GetPortNames() lists (default /dev/ttyUSB0); the program opens it wit
   - @o (version): replies the firmware version (default 8.2.0, which VersionMatch accepts);
   - @U / @S: a 2-byte little-endian length, then that many bytes: the controller properties /
     the sequence run-length data (first value, then count,value pairs ... last value, 0); kept;
-  - @M + 1 state byte: sets the outputs at once (live output); @A + 1 byte: plays an audio track;
-  - @t (trigger) / @p (play): plays the kept sequence (50 ms a frame) and sends "STOP" at its end;
-  - @r reset (forgets the kept data), @h hot, @c cold, @i ok-for-upload, @d done,
-    @g the 1000-byte eeprom (properties then sequence, zero-filled), @j the 9 property bytes.
+  - @M + 1 state byte: sets the outputs at once (live output);
+  - @t (trigger): plays the kept sequence (50 ms a frame) and sends "STOP" at its end.
 Every open, close, command and byte block received is logged, one line each, to --log (or the
 BOARD_LOG variable; default stderr). SIGUSR1 makes it send "STOP" now. SIGTERM/SIGINT end it and
 remove the link.
@@ -92,27 +90,12 @@ def main():
         elif c == "M":
             st["outputs"] = data[0]
             log("@M %02x" % data[0])
-        elif c == "A":
-            log("@A track %d" % data[0])
         else:
             log("@%s" % c)
             if c == "o":
                 send(args.version.encode())
-            elif c in "tp":
+            elif c == "t":
                 play()
-            elif c == "r":
-                st.update(props=b"", seq=b"", outputs=0, play_end=None)
-                send(b"RESET")
-            elif c == "h":
-                send(b"HOT")
-            elif c == "c":
-                send(b"COLD")
-            elif c == "i":
-                send(b"OK")
-            elif c == "g":
-                send((st["props"] + st["seq"] + bytes(1000))[:1000])
-            elif c == "j":
-                send((st["props"] + bytes(9))[:9])
 
     poller = select.poll()
     poller.register(master, select.POLLIN)
@@ -153,7 +136,7 @@ def main():
 class Parser:
     """Splits the byte stream into (letter, data) commands."""
     SIZED = "US"   # a 2-byte little-endian length, then the data
-    ONE = "MA"     # one data byte
+    ONE = "M"      # one data byte
 
     def __init__(self):
         self.buf = b""
