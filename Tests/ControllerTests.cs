@@ -282,4 +282,23 @@ public class ControllerTests : IDisposable
         Assert.Equal(new byte[] { 1, 255, 1, 45, 0, 0 }, c.GetSeqData());
         Assert.Equal(3, c.Sequence.GetEventFrameCount());
     }
+
+    [Fact]
+    public void SequenceData_EndAtTheEndOfTheData_FinalValueIsTheLastFrame()
+    {
+        ZenvaTiaController c = new ZenvaTiaController();
+        c.InitNew(8);
+        c.Sequence.BaseChannelData[c.MaxFrames - 1] = 6;
+        // As a right-click on the ruler past the last frame sets it.
+        c.Sequence.EndMS = c.MaxMS;
+        byte[] data = c.GetSeqData();
+        Assert.Equal(new byte[] { 6, 1, 6, 0 }, data.Skip(data.Length - 4));
+    }
+
+    [Fact]
+    public void LoadedSequence_DrawColourIsPicked()
+    {
+        ZenvaTiaController back = ZenvaTiaController.Load(Saved("Colour", 8).FilePath);
+        Assert.Equal(255, back.Sequence.DrawColor().A);
+    }
 }

@@ -52,7 +52,7 @@ namespace ZenvaTia {
 			get {
 				System.TimeSpan ts = new System.TimeSpan(0, 0, 0, 0, this.EndMS);
 				// The milliseconds are cut to two digits, so 1250 ms shows as "00:01.25".
-				return string.Format("{0:00}:{1:00}.{2:00}", ts.Minutes, ts.Seconds, ts.Milliseconds.ToString().PadRight(2, '0').Substring(0, 2));
+				return string.Format("{0:00}:{1:00}.{2:00}", ts.Minutes, ts.Seconds, ts.Milliseconds / 10);
 			}
 		}
 		
@@ -159,7 +159,8 @@ namespace ZenvaTia {
 		
 		public System.Drawing.Color DrawColor() {
 			// Black means no colour has been picked yet.
-			if (this._drawColor == Color.Black) {
+			// A loaded sequence holds Empty instead, since the colour is not saved.
+			if (this._drawColor == Color.Black || this._drawColor.IsEmpty) {
 				this._drawColor = Util.StandardScrollingColor();
 			}
 			return this._drawColor;
@@ -168,7 +169,8 @@ namespace ZenvaTia {
 		/// <summary>
 		/// The output is the first value, then count and value pairs, then a final value and 0. A
 		/// frame is 50 ms, and runs split at 255. For example, frames 3,3,5 with EndMS 150 give
-		/// 3,2,5,1, then the value at frame 3, then 0.
+		/// 3,2,5,1, then the value at frame 3, then 0. When EndMS reaches the end of the data, the
+		/// final value is that of the last frame.
 		/// </summary>
 		public byte[] GetEventData() {
 			List<byte> buf = new List<byte>();
@@ -210,7 +212,7 @@ namespace ZenvaTia {
 				buf.Add(count);
 				break;
 			}
-			buf.Add(this._baseChannelData[this._endMS / 50]);
+			buf.Add(this._baseChannelData[Math.Min(this._endMS / 50, length - 1)]);
 			buf.Add(0);
 			return buf.ToArray();
 		}
