@@ -81,6 +81,18 @@ public class TracksControlTests : IDisposable
     }
 
     [Fact]
+    public void DrawMode_LeftwardDragIntoAnotherChannel_StartsAfreshThere()
+    {
+        DrawMode();
+        Raise("pbTrackGrid", "MouseDown", MouseButtons.Left, 200, Row(1));
+        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 150, Row(1));
+        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 120, Row(0));
+        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 100, Row(0));
+        Assert.Equal(Span(Frame(150), Frame(200)), Frames(1));
+        Assert.Equal(Span(Frame(100), Frame(120)), Frames(0));
+    }
+
+    [Fact]
     public void Editing_OnlyWhilePaused()
     {
         DrawMode();
@@ -119,6 +131,23 @@ public class TracksControlTests : IDisposable
         Assert.Empty(Frames(4));
         Assert.Empty(Frames(5));
         Assert.Equal(Span(22, 25), Frames(0));
+    }
+
+    [Fact]
+    public void SelectMode_UpwardDragCopiesTheSameChannels()
+    {
+        SetFrames(0, 22, 25);
+        SetFrames(1, 30, 31);
+        Raise("pbTrackGrid", "MouseDown", MouseButtons.Left, 100, Row(1));
+        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 200, Row(0));
+        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 150, Row(0));
+        Assert.True(F<ContextMenuStrip>("ctxMenu5").Visible);
+        Click("mnuItem23");
+        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
+        Click("mnuItem25");
+        int shift = Frame(300) - Frame(100);
+        Assert.Equal(Span(22 + shift, 25 + shift), Frames(4));
+        Assert.Equal(Span(30 + shift, 31 + shift), Frames(5));
     }
 
     [Fact]

@@ -84,12 +84,16 @@ namespace ZenvaTia {
                 // moves only extend the far corner.
                 if ( m_prevWidth < 0 ) {
                     m_prevWidth = GetClickedChannelIndex( e.Location );
+                    m_dragTrack = m_prevWidth;
                     m_secoundX = dragEndMS;
                     pbTrackGrid.Invalidate();
                     return;
                 }
 
                 m_prevHeight = GetClickedChannelIndex( e.Location );
+                // Dragged upward, the anchor channel m_dragTrack becomes the last channel.
+                m_prevWidth = Math.Min( m_dragTrack, m_prevHeight );
+                m_prevHeight = Math.Max( m_dragTrack, m_prevHeight );
                 // The selection end is clamped to the data length; for example, 400 events at 25
                 // ms each cap it at 10000 ms.
                 m_secoundY = Math.Min( dragEndMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT );
@@ -111,6 +115,7 @@ namespace ZenvaTia {
             if ( newChannelIndex != selChannelIndex ) {
                 mousePt = e.Location;
                 dragStartMS = curXToMs( mousePt.X );
+                dragEndMS = dragStartMS;
             }
 
             // With Ctrl held, -1 means writing to every unlocked channel at once.
@@ -310,7 +315,10 @@ namespace ZenvaTia {
                 }
                 NotifySequenceEdited();
             }
-            catch ( Exception ) {
+            catch ( Exception ex ) {
+                // The events before the failing one are already written.
+                NotifySequenceEdited();
+                MessageBox.Show( ex.Message, ac.zt( 67 ) );
             }
         }
 
