@@ -77,6 +77,7 @@ namespace ZenvaTia
 
 				var brush = new SolidBrush(_drawColor);
 				g.FillRectangle(brush, 26, 2, 22, 22);
+				brush.Dispose();
 
 				g.DrawLine(Pens.Black, 12, 2, 12, 22);
 
@@ -154,6 +155,7 @@ namespace ZenvaTia
 		{
 			rTag = new RectangleF(left, top, width, _renderHeight);
 			// Cleared so DrawTag rebuilds the rounded path for the new bounds.
+			gpTag?.Dispose();
 			gpTag = null;
 			// Square indicator inset 2 at the right end; e.g. left 0, width 100, height 20 gives x
 			// 78, size 16.

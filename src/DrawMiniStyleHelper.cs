@@ -60,6 +60,7 @@ namespace ZenvaTia
             // blend colors fall just outside the pill. Coordinates are truncated to whole pixels.
             bgr.InterpolationColors = backCb;
             DrawMiniStyleHelper.FillPill(bgr, drawRectF, g);
+            bgr.Dispose();
 
             //2.绘制主体
             clUpperMiddle = Color.White;
@@ -81,6 +82,7 @@ namespace ZenvaTia
             // Inflating by -3 shrinks each side by 3 and leaves a rim of background. A 100 x 20
             // bar gives a 94 x 14 body offset by 3, 3.
             DrawMiniStyleHelper.FillPill(bgr, RectangleF.Inflate(drawRectF, -3, -3), g);
+            bgr.Dispose();
 
         }
 
@@ -114,6 +116,7 @@ namespace ZenvaTia
                 bgr = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top), new Point((int)drawRectF.Left + (int)drawRectF.Width, (int)drawRectF.Top), clStart, clEnd);
             bgr.InterpolationColors = backCb;
             DrawMiniStyleHelper.FillPill(bgr, drawRectF, g);
+            bgr.Dispose();
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace ZenvaTia {
                 m_channel.DrawColor = colorDiag.Color;
                 pbTrackGrid.Invalidate();
             }
-
+            colorDiag.Dispose();
         }
         void mnuSelectRangeInsert_Click(object sender, EventArgs e) {
             reCalcScaling();

@@ -426,6 +426,8 @@ namespace ZenvaTia
 				{
 					components.Dispose();
 				}
+				foreach (IDisposable d in new IDisposable[] { m_bluePen, redPen, selectionBounds, m_otherPen, groupFramePen, layoutFrame, m_blankBrush, stringFormat, soloBrush, hatchBrush, RedhatchBrush })
+					d.Dispose();
 			}
 			// Always called, whichever path was taken, so the base control can release its window
 			// handle.
