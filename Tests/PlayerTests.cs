@@ -258,6 +258,29 @@ public class PlayerTests : IDisposable
     }
 
     [Fact]
+    public void Fplayer_LoadingAgainStopsAndReleasesTheOldSong_AndReleasedFieldsAreCleared()
+    {
+        Func<fplayer, string, object> field = (p, name) =>
+            typeof(fplayer).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(p);
+        fplayer f = new fplayer();
+        f.LoadSong(WriteWav("a.wav", 8000, 16, 500, 100));
+        f.Play();
+        FMOD.Channel playing = (FMOD.Channel)field(f, "channel");
+        FMOD.Sound first = (FMOD.Sound)field(f, "sound");
+
+        f.LoadSong(WriteWav("b.wav", 8000, 16, 300, 100));
+        Assert.Equal(300u, f.SongLen);
+        Assert.NotEqual(FMOD.RESULT.OK, playing.setPaused(false));
+        FMOD.Channel again = null;
+        Assert.NotEqual(FMOD.RESULT.OK, new FMOD.System().playSound(FMOD.CHANNELINDEX.FREE, first, true, ref again));
+
+        // Nothing is left for the finalizer or a second Release to release again.
+        f.Release();
+        Assert.Null(field(f, "sound"));
+        Assert.Null(field(f, "system"));
+    }
+
+    [Fact]
     public void Timer_RefusesANonPositivePeriodAndTicksUntilStopped()
     {
         MMTimer.Timer t = new MMTimer.Timer { Period = 0 };

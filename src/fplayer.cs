@@ -128,6 +128,8 @@ namespace ZenvaTia
         {
             // This is the same teardown as the finalizer but can be called directly. Errors are
             // ignored.
+            // The fields are cleared, so neither the finalizer nor a second call releases them
+            // again.
             try
             {
                 //释放资源
@@ -135,6 +137,7 @@ namespace ZenvaTia
                 {
                     result = sound.release();
                     ERRCHECK(result);
+                    sound = null;
                 }
                 if (system != null)
                 {
@@ -142,6 +145,8 @@ namespace ZenvaTia
                     ERRCHECK(result);
                     result = system.release();
                     ERRCHECK(result);
+                    system = null;
+                    channel = null;
                 }
             }
             catch (Exception)
@@ -156,6 +161,9 @@ namespace ZenvaTia
         /// <param name="mediaPath">歌曲路径</param>
         public void LoadSong(String mediaPath)
         {
+            //释放上一首歌曲及其FMOD系统
+            Release();
+
             //设置FMOD系统
             InitSystem();
 

@@ -1,7 +1,9 @@
 // Stand-in for the FMOD audio engine (a native library that no registry serves, and there is no
 // sound device here). Only the members fplayer calls. createSound reads the length of a PCM WAV
-// file from its header; a channel checks the positions it is given against that length. No sound.
+// file from its header; a channel checks the positions it is given against that length; closing
+// the system stops the channels it played. No sound.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace FMOD
@@ -28,6 +30,8 @@ namespace FMOD
 
     public class System
     {
+        readonly List<Channel> channels = new List<Channel>();
+
         public RESULT init(int maxchannels, INITFLAG flags, IntPtr extradriverdata)
         {
             return maxchannels > 0 ? RESULT.OK : RESULT.ERR_INVALID_PARAM;
@@ -82,11 +86,15 @@ namespace FMOD
             if (sound.Released)
                 return RESULT.ERR_INVALID_HANDLE;
             channel = new Channel(sound.LengthMS);
+            channels.Add(channel);
             return RESULT.OK;
         }
 
         public RESULT close()
         {
+            foreach (Channel c in channels)
+                c.stop();
+            channels.Clear();
             return RESULT.OK;
         }
 
