@@ -223,14 +223,14 @@ namespace ZenvaTia
             //获取时间
             channel.setPosition(temp, TIMEUNIT.MS);
 
-            //开始播放
-            channel.setPaused(false);
-
             //设置音量
             channel.setVolume(backvolume);
 
             //设置平衡
             channel.setPan(backbalance);
+
+            //开始播放
+            channel.setPaused(false);
         }
 
         /// <summary>
