@@ -200,7 +200,7 @@ namespace ZenvaTia
                 TimeSpan ts = new TimeSpan(0, 0, 0, 0, this.AudioMS);
                 // Only the first two digits of the milliseconds are shown, so 83450 ms displays as
                 // "01:23.45".
-                return string.Format("{0:00}:{1:00}.{2:00}", ts.Minutes, ts.Seconds, ts.Milliseconds.ToString().PadRight(2, '0').Substring(0, 2));
+                return string.Format("{0:00}:{1:00}.{2:00}", ts.Minutes, ts.Seconds, ts.Milliseconds.ToString().PadLeft(3, '0').Substring(0, 2));
             }
         }
 

@@ -100,6 +100,7 @@ namespace ZenvaTia.Controls
                 {
                     frmAudio audioForm = new frmAudio(this.fhandler);
                     audioForm.ShowDialog();
+                    audioForm.Dispose();
                 }
                 catch (Exception exception)
                 {
