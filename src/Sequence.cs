@@ -52,7 +52,7 @@ namespace ZenvaTia {
 			get {
 				System.TimeSpan ts = new System.TimeSpan(0, 0, 0, 0, this.EndMS);
 				// The milliseconds are cut to two digits, so 1250 ms shows as "00:01.25".
-				return string.Format("{0:00}:{1:00}.{2:00}", ts.Minutes, ts.Seconds, ts.Milliseconds / 10);
+				return string.Format("{0:00}:{1:00}.{2:00}", ts.Minutes, ts.Seconds, ts.Milliseconds.ToString().PadLeft(3, '0').Substring(0, 2));
 			}
 		}
 		
