@@ -60,7 +60,7 @@ public class SerialTests
         using (var com = Connect(board))
         {
             // As the window does: the ready check (the board answers the version) comes first.
-            Task answer = board.Answer("@@o", "8.2.0");
+            Task answer = board.Answer("@o", "8.2.0");
             Assert.True(com.IsReady());
             answer.Wait();
             var pb = new ToolStripProgressBar();
@@ -80,7 +80,7 @@ public class SerialTests
         {
             com.SendCommand(PropCommand.TestTrigger);
             com.SendCommand(PropCommand.PingInfo);
-            Assert.Equal("@@t@@o", Encoding.ASCII.GetString(board.Receive(6)));
+            Assert.Equal("@t@o", Encoding.ASCII.GetString(board.Receive(4)));
         }
     }
 
@@ -132,7 +132,7 @@ public class SerialTests
         using (var board = new Board())
         using (var com = Connect(board))
         {
-            Task answer = board.Answer("@@o", "8.1.0\0");
+            Task answer = board.Answer("@o", "8.1.0\0");
             string version = com.GetBoardVersion();
             answer.Wait();
             Assert.Equal("8.1.0", version);

@@ -148,8 +148,8 @@ namespace ZenvaTia
         /// <param name="cmd"></param>
         public void SendCommand(PropCommand cmd)
         {
-            // The string from GetPropCommandString is sent as ASCII behind this "@" prefix.
-            SendMessage(System.Text.Encoding.ASCII.GetBytes("@" + GetPropCommandString(cmd)));
+            // The string from GetPropCommandString already holds the "@" prefix and is sent as ASCII.
+            SendMessage(System.Text.Encoding.ASCII.GetBytes(GetPropCommandString(cmd)));
         }
 
         /// <summary>

@@ -5,8 +5,7 @@ It opens a pty pair and links the program's end as a serial port name that Mono'
 SerialPort.GetPortNames() lists (default /dev/ttyUSB0); the program opens it with the ioctl shim
 (ioctlshim.c) preloaded. It speaks the protocol as SerialCom and its callers use it:
   - on each open of the port it sends the greeting ZenvaTiaController.Extension() + ';' (".altd;");
-  - commands are '@' + letter; SerialCom.SendCommand puts one more '@' in front ("@@o"), extra '@'s
-    are skipped;
+  - commands are '@' + letter (SerialCom.GetPropCommandString's strings, sent as they are);
   - @o (version): replies the firmware version (default 8.2.0, which VersionMatch accepts);
   - @U / @S: a 2-byte little-endian length, then that many bytes: the controller properties /
     the sequence run-length data (first value, then count,value pairs ... last value, 0); kept;
@@ -152,9 +151,7 @@ class Parser:
                 log("stray %s" % b[:i].hex(" "))
                 self.buf = b[i:]
                 continue
-            j = 0
-            while j < len(b) and b[j] == 0x40:
-                j += 1
+            j = 1
             if j == len(b):
                 break
             c = chr(b[j])
