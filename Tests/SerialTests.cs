@@ -85,15 +85,19 @@ public class SerialTests
     }
 
     [Fact]
-    public void BoardMessages_ReachNewMessage()
+    public void BoardMessages_ReachNewMessage_AlsoAfterASubscriberThrew()
     {
         using (var board = new Board())
         using (var com = Connect(board))
         {
             var got = new BlockingCollection<SerialMessageArgs>();
             com.NewMessage += got.Add;
-            board.Send("STOP");
+            com.NewMessage += m => { if (m.Msg == "PLAY") throw new InvalidOperationException(); };
+            board.Send("PLAY");
             SerialMessageArgs msg;
+            Assert.True(got.TryTake(out msg, 3000));
+            Assert.Equal("PLAY", msg.Msg);
+            board.Send("STOP");
             Assert.True(got.TryTake(out msg, 3000));
             Assert.Equal("STOP", msg.Msg);
             Assert.Equal(ResponseType.Normal, msg.MsgType);

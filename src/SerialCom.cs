@@ -99,7 +99,11 @@ namespace ZenvaTia
                 _serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
             }
             catch (Exception)
-            { }
+            {
+                // A failed read or a throwing subscriber must not leave an open port unheard.
+                if (_serialPort != null && _serialPort.IsOpen)
+                    _serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
+            }
         }
         #endregion
 
