@@ -553,6 +553,7 @@ namespace ZenvaTia
                 _serialPort = null;
             }
 
+            timer.Dispose();
             GC.SuppressFinalize(this);
         }
 
