@@ -239,6 +239,8 @@ public class UpdateTests : IDisposable
     public void UpdateButtonSwitchesTheCheckInTheExeConfigAndItSurvivesARestart()
     {
         UseProgramConfig();
+        // A config without the key yet: the first switch adds it, the second changes it.
+        File.WriteAllText(config, File.ReadAllText(config).Replace("<add key=\"checkupdate\" value=\"True\" />", ""));
         using (frmAbout about = OpenAbout())
         {
             Button button = Find<Button>(about, "btnUpdate");

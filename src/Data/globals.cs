@@ -883,6 +883,8 @@ namespace ZenvaTia.Data
 
 
 
+      if (settings[key] == null)
+        settings.Add(key, value);
       settings[key].Value = value;
 
 
