@@ -460,7 +460,7 @@ namespace ZenvaTia.Data
 
 
 
-        wc.DownloadFile(new Uri(package_url), filein);
+        using (wc) wc.DownloadFile(new Uri(package_url), filein);
 
 
 
@@ -765,7 +765,8 @@ namespace ZenvaTia.Data
 
 
 
-          infoDataSet.ReadXml(sr);
+          try { infoDataSet.ReadXml(sr); }
+          catch { sr.Close(); throw; }
 
 
 
@@ -847,7 +848,8 @@ namespace ZenvaTia.Data
 
 
 
-      infoDataSet.ReadXml(sr);
+      try { infoDataSet.ReadXml(sr); }
+      catch { sr.Close(); throw; }
 
 
 
