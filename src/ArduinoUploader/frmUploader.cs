@@ -245,6 +245,8 @@ namespace ArduinoUploader
                 //Collect everything written to the standard output and error streams
                 avrDudeProcess.OutputDataReceived += (outputSender, outputArgs) =>
                 {
+                    // Each stream ends with a null line, which adds nothing to the log.
+                    if (outputArgs.Data == null) return;
                     // The data handlers run on thread-pool threads, so appends to the shared
                     // StringBuilder are serialized.
                     lock (output)
@@ -254,6 +256,7 @@ namespace ArduinoUploader
                 };
                 avrDudeProcess.ErrorDataReceived += (errorSender, errorArgs) =>
                 {
+                    if (errorArgs.Data == null) return;
                     lock (output)
                     {
                         output.AppendLine("ERROR: " + errorArgs.Data);
@@ -276,6 +279,7 @@ namespace ArduinoUploader
                     this.lblStatusMessage.Text = "Upload failed. See the output for details.";
                     SystemSounds.Hand.Play();
                 }
+                avrDudeProcess.Dispose();
 
                 // The upload log replaces any notes shown for the hex file.
                 txtOutput.Text = output.ToString();
@@ -305,7 +309,7 @@ namespace ArduinoUploader
                 FileInfo hexFile = (FileInfo)cboHexFile.SelectedValue;
                 // The notes file sits beside the hex file under the same name, for example
                 // Blink.hex and Blink.txt.
-                txtOutput.Text = Util.GetFileText(hexFile.FullName.Replace(".hex", ".txt"));
+                txtOutput.Text = Util.GetFileText(Path.ChangeExtension(hexFile.FullName, ".txt"));
 
                 if (txtOutput.Text.Contains("OSCCAL"))
                 {
