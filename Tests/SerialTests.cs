@@ -60,7 +60,7 @@ public class SerialTests
         using (var com = Connect(board))
         {
             // As the window does: the ready check (the board answers the version) comes first.
-            Task answer = board.Answer("@@o", "8.2.0");
+            Task answer = board.Answer("@o", "8.2.0");
             Assert.True(com.IsReady());
             answer.Wait();
             var pb = new ToolStripProgressBar();
@@ -80,20 +80,24 @@ public class SerialTests
         {
             com.SendCommand(PropCommand.TestTrigger);
             com.SendCommand(PropCommand.PingInfo);
-            Assert.Equal("@@t@@o", Encoding.ASCII.GetString(board.Receive(6)));
+            Assert.Equal("@t@o", Encoding.ASCII.GetString(board.Receive(4)));
         }
     }
 
     [Fact]
-    public void BoardMessages_ReachNewMessage()
+    public void BoardMessages_ReachNewMessage_AlsoAfterASubscriberThrew()
     {
         using (var board = new Board())
         using (var com = Connect(board))
         {
             var got = new BlockingCollection<SerialMessageArgs>();
             com.NewMessage += got.Add;
-            board.Send("STOP");
+            com.NewMessage += m => { if (m.Msg == "PLAY") throw new InvalidOperationException(); };
+            board.Send("PLAY");
             SerialMessageArgs msg;
+            Assert.True(got.TryTake(out msg, 3000));
+            Assert.Equal("PLAY", msg.Msg);
+            board.Send("STOP");
             Assert.True(got.TryTake(out msg, 3000));
             Assert.Equal("STOP", msg.Msg);
             Assert.Equal(ResponseType.Normal, msg.MsgType);
@@ -132,7 +136,7 @@ public class SerialTests
         using (var board = new Board())
         using (var com = Connect(board))
         {
-            Task answer = board.Answer("@@o", "8.1.0\0");
+            Task answer = board.Answer("@o", "8.1.0\0");
             string version = com.GetBoardVersion();
             answer.Wait();
             Assert.Equal("8.1.0", version);

@@ -99,7 +99,11 @@ namespace ZenvaTia
                 _serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
             }
             catch (Exception)
-            { }
+            {
+                // A failed read or a throwing subscriber must not leave an open port unheard.
+                if (_serialPort != null && _serialPort.IsOpen)
+                    _serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
+            }
         }
         #endregion
 
@@ -148,8 +152,8 @@ namespace ZenvaTia
         /// <param name="cmd"></param>
         public void SendCommand(PropCommand cmd)
         {
-            // The string from GetPropCommandString is sent as ASCII behind this "@" prefix.
-            SendMessage(System.Text.Encoding.ASCII.GetBytes("@" + GetPropCommandString(cmd)));
+            // The string from GetPropCommandString already holds the "@" prefix and is sent as ASCII.
+            SendMessage(System.Text.Encoding.ASCII.GetBytes(GetPropCommandString(cmd)));
         }
 
         /// <summary>
@@ -549,6 +553,7 @@ namespace ZenvaTia
                 _serialPort = null;
             }
 
+            timer.Dispose();
             GC.SuppressFinalize(this);
         }
 
