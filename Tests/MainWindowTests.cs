@@ -267,7 +267,7 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
-    public void RecordKeys_SetBitsUnderTheCursor_ButNotOnLockedChannels()
+    public void RecordKeys_SetBitsUnderTheCursor_ButNotOnLockedChannelsNorPastTheEnd()
     {
         Open();
         Ctl<ToolStripButton>("io").Checked = true;
@@ -282,6 +282,10 @@ public class MainWindowTests : IDisposable
         Tick(1000);
         byte frame = Controller.Sequence.BaseChannelData[1000 / Controller.MS_PER_EVENT];
         Assert.Equal(1, frame);
+
+        // A sequence that ends with the timeline: its last tick is one frame past the data.
+        Controller.Sequence.EndMS = Controller.MaxMS;
+        Assert.Null(Record.Exception(() => Tick(Controller.MaxMS)));
     }
 
     [Fact]

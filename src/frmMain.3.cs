@@ -175,7 +175,8 @@ namespace ZenvaTia
                 // Integer division truncates, e.g. with MS_PER_EVENT of 50, 1230 ms maps to event
                 // 24.
                 int timelinePosition = miliseconds / Owner._controller.MS_PER_EVENT;
-                if (Owner.io.Checked)
+                // Like live output below, positions past the end of the channel data are skipped.
+                if (Owner.io.Checked && timelinePosition < Owner._controller.Sequence.BaseChannelData.Length)
                 {
                     // Recording only sets bits for channels that are on and unlocked; off channels
                     // leave the stored bits unchanged, so recording never clears an event.
