@@ -190,6 +190,33 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void SaveChosenOnClosingOrOpeningAnother_WhenItFails_KeepsTheWindowAndTheChanges()
+    {
+        Open();
+        ToolStripMenuItem other = new ToolStripMenuItem { Tag = SaveController(Path.Combine(dir, "Other.altd"), "Other") };
+        Controller.DisplayName = "Renamed";
+        // Yes to each save prompt, then OK to the save error.
+        watch.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => !(x is frmMain) && x.Visible).ToArray())
+            {
+                f.DialogResult = DialogResult.Yes;
+                f.Close();
+            }
+        };
+        watch.Start();
+        using (File.Open(Controller.FilePath, FileMode.Open, FileAccess.Read, FileShare.None))
+        {
+            form.Close();
+            Call(form, "btnNewOpen_Click", other, EventArgs.Empty);
+        }
+        Application.DoEvents();
+        Assert.False(form.IsDisposed);
+        Assert.Equal("Renamed", Controller.DisplayName);
+        Assert.True(Controller.IsDirty());
+    }
+
+    [Fact]
     public void Exit_ClosesTheWindow()
     {
         Open();

@@ -66,8 +66,8 @@ namespace ZenvaTia
         }
 
         /// <summary>
-        /// Cancel keeps the form open. Yes saves first, and a failed save is swallowed so the
-        /// window still closes. No closes without saving.
+        /// Cancel keeps the form open. Yes saves first, and a save that fails or is cancelled
+        /// keeps the form open with its changes. No closes without saving.
         /// </summary>
         private void lg(object sender, FormClosingEventArgs e)
         {
@@ -85,8 +85,14 @@ namespace ZenvaTia
                     {
                         btnOpen_Click(this, EventArgs.Empty);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
+                    }
+                    if (_controller.IsDirty())
+                    {
+                        e.Cancel = true;
+                        return;
                     }
                 }
             }

@@ -64,10 +64,11 @@ namespace ZenvaTia
 			{
 				if(_controller.IsDirty())
 				{
-					// The open below goes ahead whatever the save outcome.
+					// A save that fails or is cancelled keeps this controller and opens nothing.
 					if(MessageBox.Show("Would you like to store sequence file first?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
 						btnOpen_Click(this, EventArgs.Empty);
+						if(_controller.IsDirty()) return;
 					}
 				}
 			}
@@ -316,6 +317,7 @@ namespace ZenvaTia
 					if(MessageBox.Show("Would you like to store sequence file first?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
 						btnOpen_Click(this, EventArgs.Empty);
+						if(_controller.IsDirty()) return;
 					}
 				}
 			}
