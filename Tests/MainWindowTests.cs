@@ -158,6 +158,30 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void CopyCurrent_SavesTheMediaTypeChosenInTheDialog()
+    {
+        Open("Haunt");
+        Controller.Media.SerialMediaType = SerialMediaType.Video;
+        string name = null;
+        WhenShown(f =>
+        {
+            ((TextBox)f.GetType().GetField("txtFolderName", Any).GetValue(f)).Text = name;
+            if (name.StartsWith("Picked")) ((ComboBox)f.GetType().GetField("cboType", Any).GetValue(f)).SelectedItem = "Picture";
+            Call(f, "btnAddFolder_Click", f, EventArgs.Empty);
+        });
+        // The copy keeps the source's type unless another is picked.
+        foreach (string copy in new[] { "Kept ", "Picked " })
+        {
+            name = copy + Guid.NewGuid().ToString("N").Substring(0, 6);
+            watch.Start();
+            Ctl<ToolStripMenuItem>("mnuCopyCurrent").PerformClick();
+            Assert.Equal(name, Controller.DisplayName);
+            Assert.Equal(name.StartsWith("Picked") ? SerialMediaType.Picture : SerialMediaType.Video, ZenvaTiaController.Load(Controller.FilePath).Media.SerialMediaType);
+            Directory.Delete(Path.GetDirectoryName(Controller.FilePath), true);
+        }
+    }
+
+    [Fact]
     public void Add4Channels_OnTheMasterNodeMenu_ShowsEightChannels()
     {
         Open();

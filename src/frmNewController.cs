@@ -485,6 +485,9 @@ namespace ZenvaTia
                 // Create the folder.
                 newSeqFolder.Create();
 
+                // A pick in the type list raises no TextChanged under Mono, so the binding is
+                // written here.
+                cboType.DataBindings["Text"].WriteValue();
                 // The display name keeps the text as typed, not the sanitised form.
                 oController.DisplayName = txtFolderName.Text;
                 oController.Comments = txtComments.Text;
