@@ -170,7 +170,6 @@ namespace ZenvaTia
 					this._serCom.NewMessage -= this.SerialCom_NewMessage;
 					this._serCom.Dispose();
 					this._serCom = null;
-					return;
 				}
 				bool flag2 = this._player != null;
 				if (flag2)
@@ -182,7 +181,6 @@ namespace ZenvaTia
 			catch (Exception)
 			{
 			}
-			this._player.Destroy();
 			Application.Exit();
 		}
 
