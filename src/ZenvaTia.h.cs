@@ -31,6 +31,7 @@ namespace ZenvaTia
                     jm.ResetBindings(false);
                     tcTimeline.DrawAll();
                 }
+                colorDialog.Dispose();
             }
             if (e.ColumnIndex == 2)
             {
@@ -187,7 +188,10 @@ namespace ZenvaTia
 
         private void md(object sender, EventArgs e)
         {
-            new frmAbout().ShowDialog();
+            using (frmAbout frmAbout = new frmAbout())
+            {
+                frmAbout.ShowDialog();
+            }
         }
 
         private void me(object sender, EventArgs e)

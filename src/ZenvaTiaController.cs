@@ -511,6 +511,8 @@ namespace ZenvaTia
         {
             try
             {
+                // Without the controller's file there is no folder to write into.
+                if (ControllerDir() == String.Empty) return false;
                 String spath = ControllerDir() + @"\readme.txt";
                 if (File.Exists(spath))
                 {

@@ -62,7 +62,7 @@ namespace ZenvaTia
 			try
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5696));
-				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFileSystemInfos(ac.zt(5703));
+				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFiles(ac.zt(5703));
 				for (int i = 0; i < fileSystemInfos.Length; i++)
 				{
 					FileInfo fileInfo2 = (FileInfo)fileSystemInfos[i];

@@ -442,6 +442,7 @@ namespace ZenvaTia
                     ch.DrawColor = dlg.Color;                    
                     channelBindingSource.ResetBindings(false);                    
                 }
+                dlg.Dispose();
             }
             if (e.ColumnIndex == 1) {
                 // Commits the checkbox at once instead of when the cell loses focus.
@@ -538,6 +539,7 @@ namespace ZenvaTia
                 iMedia = new FileInfo(dlog.FileName);
                 lblAudioFile.Text = iMedia.Name;
             }
+            dlog.Dispose();
 
         }
 
@@ -563,6 +565,7 @@ namespace ZenvaTia
                 iAmbientMedia = new FileInfo(dlog.FileName);
                 lblAmbientAudio.Text = iAmbientMedia.Name;
             }
+            dlog.Dispose();
         }
 
         private void btnSelectColor_Click(object sender, EventArgs e)
@@ -577,6 +580,7 @@ namespace ZenvaTia
                 // them.
                 channelBindingSource.ResetBindings(false);            
             }
+            cDlg.Dispose();
         }
 
         private void btnStandardColors_Click(object sender, EventArgs e)
