@@ -158,6 +158,30 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void CopyCurrent_SavesTheMediaTypeChosenInTheDialog()
+    {
+        Open("Haunt");
+        Controller.Media.SerialMediaType = SerialMediaType.Video;
+        string name = null;
+        WhenShown(f =>
+        {
+            ((TextBox)f.GetType().GetField("txtFolderName", Any).GetValue(f)).Text = name;
+            if (name.StartsWith("Picked")) ((ComboBox)f.GetType().GetField("cboType", Any).GetValue(f)).SelectedItem = "Picture";
+            Call(f, "btnAddFolder_Click", f, EventArgs.Empty);
+        });
+        // The copy keeps the source's type unless another is picked.
+        foreach (string copy in new[] { "Kept ", "Picked " })
+        {
+            name = copy + Guid.NewGuid().ToString("N").Substring(0, 6);
+            watch.Start();
+            Ctl<ToolStripMenuItem>("mnuCopyCurrent").PerformClick();
+            Assert.Equal(name, Controller.DisplayName);
+            Assert.Equal(name.StartsWith("Picked") ? SerialMediaType.Picture : SerialMediaType.Video, ZenvaTiaController.Load(Controller.FilePath).Media.SerialMediaType);
+            Directory.Delete(Path.GetDirectoryName(Controller.FilePath), true);
+        }
+    }
+
+    [Fact]
     public void Add4Channels_OnTheMasterNodeMenu_ShowsEightChannels()
     {
         Open();
@@ -187,6 +211,33 @@ public class MainWindowTests : IDisposable
         Application.DoEvents();
         Assert.True(prompted);
         Assert.False(form.IsDisposed);
+    }
+
+    [Fact]
+    public void SaveChosenOnClosingOrOpeningAnother_WhenItFails_KeepsTheWindowAndTheChanges()
+    {
+        Open();
+        ToolStripMenuItem other = new ToolStripMenuItem { Tag = SaveController(Path.Combine(dir, "Other.altd"), "Other") };
+        Controller.DisplayName = "Renamed";
+        // Yes to each save prompt, then OK to the save error.
+        watch.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => !(x is frmMain) && x.Visible).ToArray())
+            {
+                f.DialogResult = DialogResult.Yes;
+                f.Close();
+            }
+        };
+        watch.Start();
+        using (File.Open(Controller.FilePath, FileMode.Open, FileAccess.Read, FileShare.None))
+        {
+            form.Close();
+            Call(form, "btnNewOpen_Click", other, EventArgs.Empty);
+        }
+        Application.DoEvents();
+        Assert.False(form.IsDisposed);
+        Assert.Equal("Renamed", Controller.DisplayName);
+        Assert.True(Controller.IsDirty());
     }
 
     [Fact]
@@ -267,7 +318,7 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
-    public void RecordKeys_SetBitsUnderTheCursor_ButNotOnLockedChannels()
+    public void RecordKeys_SetBitsUnderTheCursor_ButNotOnLockedChannelsNorPastTheEnd()
     {
         Open();
         Ctl<ToolStripButton>("io").Checked = true;
@@ -282,6 +333,10 @@ public class MainWindowTests : IDisposable
         Tick(1000);
         byte frame = Controller.Sequence.BaseChannelData[1000 / Controller.MS_PER_EVENT];
         Assert.Equal(1, frame);
+
+        // A sequence that ends with the timeline: its last tick is one frame past the data.
+        Controller.Sequence.EndMS = Controller.MaxMS;
+        Assert.Null(Record.Exception(() => Tick(Controller.MaxMS)));
     }
 
     [Fact]

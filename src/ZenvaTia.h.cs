@@ -31,6 +31,7 @@ namespace ZenvaTia
                     jm.ResetBindings(false);
                     tcTimeline.DrawAll();
                 }
+                colorDialog.Dispose();
             }
             if (e.ColumnIndex == 2)
             {
@@ -66,8 +67,8 @@ namespace ZenvaTia
         }
 
         /// <summary>
-        /// Cancel keeps the form open. Yes saves first, and a failed save is swallowed so the
-        /// window still closes. No closes without saving.
+        /// Cancel keeps the form open. Yes saves first, and a save that fails or is cancelled
+        /// keeps the form open with its changes. No closes without saving.
         /// </summary>
         private void lg(object sender, FormClosingEventArgs e)
         {
@@ -85,8 +86,14 @@ namespace ZenvaTia
                     {
                         btnOpen_Click(this, EventArgs.Empty);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
+                    }
+                    if (_controller.IsDirty())
+                    {
+                        e.Cancel = true;
+                        return;
                     }
                 }
             }
@@ -181,7 +188,10 @@ namespace ZenvaTia
 
         private void md(object sender, EventArgs e)
         {
-            new frmAbout().ShowDialog();
+            using (frmAbout frmAbout = new frmAbout())
+            {
+                frmAbout.ShowDialog();
+            }
         }
 
         private void me(object sender, EventArgs e)

@@ -62,7 +62,7 @@ namespace ZenvaTia
 			try
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5696));
-				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFileSystemInfos(ac.zt(5703));
+				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFiles(ac.zt(5703));
 				for (int i = 0; i < fileSystemInfos.Length; i++)
 				{
 					FileInfo fileInfo2 = (FileInfo)fileSystemInfos[i];
@@ -170,7 +170,6 @@ namespace ZenvaTia
 					this._serCom.NewMessage -= this.SerialCom_NewMessage;
 					this._serCom.Dispose();
 					this._serCom = null;
-					return;
 				}
 				bool flag2 = this._player != null;
 				if (flag2)
@@ -182,7 +181,6 @@ namespace ZenvaTia
 			catch (Exception)
 			{
 			}
-			this._player.Destroy();
 			Application.Exit();
 		}
 
