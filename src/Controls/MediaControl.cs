@@ -40,7 +40,7 @@ namespace ZenvaTia.Controls
         private void Button_AUDIOimport_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "AUDIO Files (*.aac, *wav)|*.aac;*.wav";
+            dialog.Filter = "AUDIO Files (*.aac, *.wav)|*.aac;*.wav";
             dialog.Title = "SELECT AMBIENT AUDIO";
             dialog.RestoreDirectory = true;
             if (dialog.ShowDialog() != DialogResult.OK)
@@ -64,7 +64,7 @@ namespace ZenvaTia.Controls
         {
             FileInfo finfo = null;
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "AUDIO Files (*.aac, *wav)|*.aac;*.wav";
+            dialog.Filter = "AUDIO Files (*.aac, *.wav)|*.aac;*.wav";
             dialog.Title = "SELECT VIDEO";
             dialog.RestoreDirectory = true;
             if (dialog.ShowDialog() == DialogResult.OK)
