@@ -106,48 +106,35 @@ public class TracksControlTests : IDisposable
     {
         SetFrames(0, 22, 25);
         SetFrames(1, 30, 31);
-        // Select channels 0-1 from x 100 to 200, then right-click inside: the copy menu.
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Left, 100, Row(0));
-        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 150, Row(0));
-        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 200, Row(1));
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 150, Row(0));
-        Assert.True(F<ContextMenuStrip>("ctxMenu5").Visible);
-        Click("mnuItem23");
+        // Channels 0-1 from x 100 to 200, dragged downward and then upward: the same block each time.
+        foreach (int[] rows in new[] { new[] { 0, 1 }, new[] { 1, 0 } })
+        {
+            // Select, then right-click inside: the copy menu.
+            Raise("pbTrackGrid", "MouseDown", MouseButtons.Left, 100, Row(rows[0]));
+            Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 150, Row(rows[0]));
+            Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 200, Row(rows[1]));
+            Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 150, Row(0));
+            Assert.True(F<ContextMenuStrip>("ctxMenu5").Visible);
+            Click("mnuItem23");
 
-        // Right-click on channel 4 at x 300: the paste menu; the block lands there, shifted by the same channels.
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
-        Assert.True(F<ContextMenuStrip>("ctxMenu6").Visible);
-        Assert.Equal(Ms(300), tc.CurPos);
-        Assert.Equal(Ms(300) + " pause", timeline.Last());
-        Click("mnuItem25");
-        int shift = Frame(300) - Frame(100);
-        Assert.Equal(Span(22 + shift, 25 + shift), Frames(4));
-        Assert.Equal(Span(30 + shift, 31 + shift), Frames(5));
-        Assert.Equal(Span(22, 25), Frames(0));
+            // Right-click on channel 4 at x 300: the paste menu; the block lands there, shifted by the same channels.
+            Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
+            Assert.True(F<ContextMenuStrip>("ctxMenu6").Visible);
+            Assert.Equal(Ms(300), tc.CurPos);
+            Assert.Equal(Ms(300) + " pause", timeline.Last());
+            Click("mnuItem25");
+            int shift = Frame(300) - Frame(100);
+            Assert.Equal(Span(22 + shift, 25 + shift), Frames(4));
+            Assert.Equal(Span(30 + shift, 31 + shift), Frames(5));
+            Assert.Equal(Span(22, 25), Frames(0));
 
-        // The undo item shows once a paste can be undone.
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
-        Click("mnuItem26");
-        Assert.Empty(Frames(4));
-        Assert.Empty(Frames(5));
-        Assert.Equal(Span(22, 25), Frames(0));
-    }
-
-    [Fact]
-    public void SelectMode_UpwardDragCopiesTheSameChannels()
-    {
-        SetFrames(0, 22, 25);
-        SetFrames(1, 30, 31);
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Left, 100, Row(1));
-        Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 200, Row(0));
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 150, Row(0));
-        Assert.True(F<ContextMenuStrip>("ctxMenu5").Visible);
-        Click("mnuItem23");
-        Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
-        Click("mnuItem25");
-        int shift = Frame(300) - Frame(100);
-        Assert.Equal(Span(22 + shift, 25 + shift), Frames(4));
-        Assert.Equal(Span(30 + shift, 31 + shift), Frames(5));
+            // The undo item shows once a paste can be undone.
+            Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
+            Click("mnuItem26");
+            Assert.Empty(Frames(4));
+            Assert.Empty(Frames(5));
+            Assert.Equal(Span(22, 25), Frames(0));
+        }
     }
 
     [Fact]

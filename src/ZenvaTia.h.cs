@@ -188,9 +188,9 @@ namespace ZenvaTia
 
         private void md(object sender, EventArgs e)
         {
-            using (frmAbout frmAbout = new frmAbout())
+            using (frmAbout about = new frmAbout())
             {
-                frmAbout.ShowDialog();
+                about.ShowDialog();
             }
         }
 
