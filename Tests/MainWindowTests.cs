@@ -344,8 +344,8 @@ public class MainWindowTests : IDisposable
     {
         Open();
         TracksControl tl = Ctl<TracksControl>("tcTimeline");
-        typeof(TracksControl).GetField("m_firstX", Any).SetValue(tl, 1000);
-        typeof(TracksControl).GetField("m_firstY", Any).SetValue(tl, 2000);
+        typeof(TracksControl).GetField("m_rangeStartMS", Any).SetValue(tl, 1000);
+        typeof(TracksControl).GetField("m_rangeEndMS", Any).SetValue(tl, 2000);
         Player.Start();
         Tick(2000);
         Assert.True(Player.IsPaused);

@@ -64,7 +64,7 @@ public class TracksControlTests : IDisposable
             c.Sequence.BaseChannelData[f] = Util.SetBit(c.Sequence.BaseChannelData[f], ch, true);
     }
 
-    void DrawMode() { F<CheckBox>("chkToggle1").Checked = true; }
+    void DrawMode() { F<CheckBox>("chkDrawMode").Checked = true; }
 
     [Fact]
     public void DrawMode_LeftDragSetsExactlyThoseFrames_RightDragClears()
@@ -114,15 +114,15 @@ public class TracksControlTests : IDisposable
             Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 150, Row(rows[0]));
             Raise("pbTrackGrid", "MouseMove", MouseButtons.Left, 200, Row(rows[1]));
             Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 150, Row(0));
-            Assert.True(F<ContextMenuStrip>("ctxMenu5").Visible);
-            Click("mnuItem23");
+            Assert.True(F<ContextMenuStrip>("ctxSelection").Visible);
+            Click("mnuCopy");
 
             // Right-click on channel 4 at x 300: the paste menu; the block lands there, shifted by the same channels.
             Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
-            Assert.True(F<ContextMenuStrip>("ctxMenu6").Visible);
+            Assert.True(F<ContextMenuStrip>("ctxPaste").Visible);
             Assert.Equal(Ms(300), tc.CurPos);
             Assert.Equal(Ms(300) + " pause", timeline.Last());
-            Click("mnuItem25");
+            Click("mnuPaste");
             int shift = Frame(300) - Frame(100);
             Assert.Equal(Span(22 + shift, 25 + shift), Frames(4));
             Assert.Equal(Span(30 + shift, 31 + shift), Frames(5));
@@ -130,7 +130,7 @@ public class TracksControlTests : IDisposable
 
             // The undo item shows once a paste can be undone.
             Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(4));
-            Click("mnuItem26");
+            Click("mnuUndo");
             Assert.Empty(Frames(4));
             Assert.Empty(Frames(5));
             Assert.Equal(Span(22, 25), Frames(0));
@@ -148,9 +148,9 @@ public class TracksControlTests : IDisposable
         SetFrames(0, 22, 25);
         Drag("pbTrackGrid", MouseButtons.Left, Row(0), 100, 200);
         Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 150, Row(0));
-        Click("mnuItem23");
+        Click("mnuCopy");
         Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(2));
-        Click("mnuItem25");
+        Click("mnuPaste");
         Assert.Empty(Frames(2));
 
         DrawMode();
@@ -166,8 +166,8 @@ public class TracksControlTests : IDisposable
     {
         TextBox box = F<TextBox>("txtTrackName");
         Raise("pbTrackNames", "MouseDown", MouseButtons.Right, 20, Row(3));
-        Assert.True(F<ContextMenuStrip>("ctxMenu1").Visible);
-        Click("mnuItem1");
+        Assert.True(F<ContextMenuStrip>("ctxChannel").Visible);
+        Click("mnuRenameChannel");
         Assert.True(box.Visible);
         Assert.Equal("Channel 4", box.Text);
         Assert.False(tc.CanQueryKeys());
@@ -183,7 +183,7 @@ public class TracksControlTests : IDisposable
         Assert.Equal("Channel 1", c.Channels[0].DisplayName);
 
         Raise("pbTrackNames", "MouseDown", MouseButtons.Right, 20, Row(0));
-        Click("mnuItem1");
+        Click("mnuRenameChannel");
         box.Text = "Smoke";
         typeof(Control).GetMethod("OnLeave", Any).Invoke(box, new object[] { EventArgs.Empty });
         Assert.Equal("Smoke", c.Channels[0].DisplayName);
@@ -193,22 +193,22 @@ public class TracksControlTests : IDisposable
     public void RightClickTag_SelectRanges()
     {
         Raise("pbTrackNames", "MouseDown", MouseButtons.Right, 20, Row(2));
-        Click("mnuItem6");
+        Click("mnuSelectChannelWhole");
         Assert.True(tc.HasSelRect());
         SetFrames(2, 5, 9);
         SetFrames(3, 5, 9);
-        Click("mnuItem23");
+        Click("mnuCopy");
         Raise("pbTrackGrid", "MouseDown", MouseButtons.Right, 300, Row(6));
-        Click("mnuItem25");
+        Click("mnuPaste");
         // The whole of channel 2, and only it, is copied to channel 6 from x 300 on.
         Assert.Equal(Span(5 + Frame(300), 9 + Frame(300)), Frames(6));
         Assert.Empty(Frames(7));
 
         Raise("pbTrackNames", "MouseDown", MouseButtons.Right, 20, Row(2));
-        Click("mnuItem8");
+        Click("mnuSelectAllChannelsView");
         Assert.True(tc.HasSelRect());
-        Assert.Equal(0, F<int>("m_prevWidth"));
-        Assert.Equal(7, F<int>("m_prevHeight"));
+        Assert.Equal(0, F<int>("m_selFirstChannel"));
+        Assert.Equal(7, F<int>("m_selLastChannel"));
     }
 
     [Fact]
@@ -224,7 +224,7 @@ public class TracksControlTests : IDisposable
         Assert.Equal(Ms(200), tc.EndPosition);
 
         Raise("pbWaveform", "MouseDown", MouseButtons.Right, 150, 30);
-        ToolStripItemCollection on = F<ToolStripMenuItem>("mnuItem10").DropDownItems, off = F<ToolStripMenuItem>("mnuItem12").DropDownItems;
+        ToolStripItemCollection on = F<ToolStripMenuItem>("mnuRangeOn").DropDownItems, off = F<ToolStripMenuItem>("mnuRangeOff").DropDownItems;
         Assert.Equal(9, on.Count);
         c.SetClean();
         on[1 + 3].PerformClick();
@@ -244,11 +244,11 @@ public class TracksControlTests : IDisposable
         // One peak per 10 ms: loud (200) from 1000 ms to 1500 ms, quiet (20) elsewhere.
         byte[] peaks = Enumerable.Range(0, 1200).Select(i => (byte)(i >= 100 && i < 150 ? 200 : 20)).ToArray();
         c.Media.AudioData = new[] { peaks, peaks };
-        F<ToolStripMenuItem>("mnuItem14").Checked = true;
+        F<ToolStripMenuItem>("mnuAudioThreshold").Checked = true;
         F<MiniTrackBar>("tbVertical").Value = 155;
         Drag("pbWaveform", MouseButtons.Left, 30, 47, 147);
         Raise("pbWaveform", "MouseDown", MouseButtons.Right, 100, 30);
-        F<ToolStripMenuItem>("mnuItem10").DropDownItems[1].PerformClick();
+        F<ToolStripMenuItem>("mnuRangeOn").DropDownItems[1].PerformClick();
         Assert.Equal(Span(20, 29), Frames(0));
     }
 
@@ -257,8 +257,8 @@ public class TracksControlTests : IDisposable
     {
         tc.CurPos = 2500;
         Raise("pbWaveform", "MouseDown", MouseButtons.Right, 100, 30);
-        Assert.True(F<ContextMenuStrip>("ctxMenu3").Visible);
-        Click("mnuItem15");
+        Assert.True(F<ContextMenuStrip>("ctxCursor").Visible);
+        Click("mnuRangeToCursor");
         Assert.True(tc.HasRange);
         Assert.Equal(0, tc.StartPosition);
         Assert.Equal(2500, tc.EndPosition);

@@ -12,29 +12,29 @@ namespace ZenvaTia {
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TracksControl));
-            this.ctxMenu1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.mnuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem5 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem6 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem7 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem8 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem9 = new System.Windows.Forms.ToolStripMenuItem();
-            this.ctxMenu2 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.mnuItem10 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem11 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem12 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem13 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.mnuItem14 = new System.Windows.Forms.ToolStripMenuItem();
+            this.ctxChannel = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuRenameChannel = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuDrawColor = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelect = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelectChannel = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelectChannelView = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelectChannelWhole = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelectAllChannels = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelectAllChannelsView = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSelectAllChannelsWhole = new System.Windows.Forms.ToolStripMenuItem();
+            this.ctxRange = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuRangeOn = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRangeOnChannel = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRangeOff = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRangeOffChannel = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRangeSeparator = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuAudioThreshold = new System.Windows.Forms.ToolStripMenuItem();
             this.txtTrackName = new System.Windows.Forms.TextBox();
-            this.ctxMenu3 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.mnuItem15 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem16 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem17 = new System.Windows.Forms.ToolStripMenuItem();
-            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.ctxCursor = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuRangeToCursor = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRangeFromCursor = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRangeAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.imlToggles = new System.Windows.Forms.ImageList(this.components);
             this.pnlTracks = new System.Windows.Forms.Panel();
             this.tbTrackScroll = new MiniTrackBar();
             this.pbTrackGrid = new System.Windows.Forms.PictureBox();
@@ -45,170 +45,170 @@ namespace ZenvaTia {
             this.mnuItem20 = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuItem21 = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuItem22 = new System.Windows.Forms.ToolStripMenuItem();
-            this.ctxMenu5 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.mnuItem23 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem24 = new System.Windows.Forms.ToolStripMenuItem();
-            this.ctxMenu6 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.mnuItem25 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItem26 = new System.Windows.Forms.ToolStripMenuItem();
-            this.chkToggle1 = new System.Windows.Forms.CheckBox();
+            this.ctxSelection = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuCopy = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuClearSelection = new System.Windows.Forms.ToolStripMenuItem();
+            this.ctxPaste = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnuPaste = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuUndo = new System.Windows.Forms.ToolStripMenuItem();
+            this.chkDrawMode = new System.Windows.Forms.CheckBox();
             this.pbCorner = new System.Windows.Forms.PictureBox();
             this.pbWaveform = new System.Windows.Forms.PictureBox();
             this.pbTimeline = new System.Windows.Forms.PictureBox();
-            this.chkToggle2 = new System.Windows.Forms.CheckBox();
+            this.chkRightChannel = new System.Windows.Forms.CheckBox();
             this.lblStatus = new System.Windows.Forms.Label();
             this.tbPosition = new MiniTrackBar();
             this.tbZoom = new MiniTrackBar();
             this.tbVertical = new MiniTrackBar();
-            this.ctxMenu1.SuspendLayout();
-            this.ctxMenu2.SuspendLayout();
-            this.ctxMenu3.SuspendLayout();
+            this.ctxChannel.SuspendLayout();
+            this.ctxRange.SuspendLayout();
+            this.ctxCursor.SuspendLayout();
             this.pnlTracks.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbTrackGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTrackNames)).BeginInit();
             this.ctxMenu4.SuspendLayout();
-            this.ctxMenu5.SuspendLayout();
-            this.ctxMenu6.SuspendLayout();
+            this.ctxSelection.SuspendLayout();
+            this.ctxPaste.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbCorner)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbWaveform)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTimeline)).BeginInit();
             this.SuspendLayout();
             // 
-            // ctxMenu1
+            // ctxChannel
             // 
-            this.ctxMenu1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem1,
-            this.mnuItem2,
-            this.mnuItem3});
-            this.ctxMenu1.Name = ac.zt(16404);
-            this.ctxMenu1.Size = new System.Drawing.Size(139, 70);
+            this.ctxChannel.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuRenameChannel,
+            this.mnuDrawColor,
+            this.mnuSelect});
+            this.ctxChannel.Name = ac.zt(16404);
+            this.ctxChannel.Size = new System.Drawing.Size(139, 70);
             // 
-            // mnuItem1
+            // mnuRenameChannel
             // 
-            this.mnuItem1.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16422));
-            this.mnuItem1.Name = ac.zt(16452);
-            this.mnuItem1.Size = new System.Drawing.Size(138, 22);
-            this.mnuItem1.Text = ac.zt(16476);
-            this.mnuItem1.Click += new System.EventHandler(this.tsmi_ctxtname_Click);
+            this.mnuRenameChannel.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16422));
+            this.mnuRenameChannel.Name = ac.zt(16452);
+            this.mnuRenameChannel.Size = new System.Drawing.Size(138, 22);
+            this.mnuRenameChannel.Text = ac.zt(16476);
+            this.mnuRenameChannel.Click += new System.EventHandler(this.mnuRenameChannel_Click);
             // 
-            // mnuItem2
+            // mnuDrawColor
             // 
-            this.mnuItem2.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16483));
-            this.mnuItem2.Name = ac.zt(16515);
-            this.mnuItem2.Size = new System.Drawing.Size(138, 22);
-            this.mnuItem2.Text = ac.zt(16541);
-            this.mnuItem2.Click += new System.EventHandler(this.mnuDrawColor_Click);
+            this.mnuDrawColor.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16483));
+            this.mnuDrawColor.Name = ac.zt(16515);
+            this.mnuDrawColor.Size = new System.Drawing.Size(138, 22);
+            this.mnuDrawColor.Text = ac.zt(16541);
+            this.mnuDrawColor.Click += new System.EventHandler(this.mnuDrawColor_Click);
             // 
-            // mnuItem3
+            // mnuSelect
             // 
-            this.mnuItem3.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem4,
-            this.mnuItem7});
-            this.mnuItem3.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16551));
-            this.mnuItem3.Name = ac.zt(16586);
-            this.mnuItem3.Size = new System.Drawing.Size(138, 22);
-            this.mnuItem3.Text = ac.zt(16615);
+            this.mnuSelect.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuSelectChannel,
+            this.mnuSelectAllChannels});
+            this.mnuSelect.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16551));
+            this.mnuSelect.Name = ac.zt(16586);
+            this.mnuSelect.Size = new System.Drawing.Size(138, 22);
+            this.mnuSelect.Text = ac.zt(16615);
             // 
-            // mnuItem4
+            // mnuSelectChannel
             // 
-            this.mnuItem4.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem5,
-            this.mnuItem6});
-            this.mnuItem4.Name = ac.zt(16628);
-            this.mnuItem4.Size = new System.Drawing.Size(165, 22);
-            this.mnuItem4.Text = ac.zt(16657);
+            this.mnuSelectChannel.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuSelectChannelView,
+            this.mnuSelectChannelWhole});
+            this.mnuSelectChannel.Name = ac.zt(16628);
+            this.mnuSelectChannel.Size = new System.Drawing.Size(165, 22);
+            this.mnuSelectChannel.Text = ac.zt(16657);
             // 
-            // mnuItem5
+            // mnuSelectChannelView
             // 
-            this.mnuItem5.Name = ac.zt(16674);
-            this.mnuItem5.Size = new System.Drawing.Size(145, 22);
-            this.mnuItem5.Text = ac.zt(16705);
-            this.mnuItem5.Click += new System.EventHandler(this.mnuSelectRangeInsert_Click);
+            this.mnuSelectChannelView.Name = ac.zt(16674);
+            this.mnuSelectChannelView.Size = new System.Drawing.Size(145, 22);
+            this.mnuSelectChannelView.Text = ac.zt(16705);
+            this.mnuSelectChannelView.Click += new System.EventHandler(this.mnuSelectChannelView_Click);
             // 
-            // mnuItem6
+            // mnuSelectChannelWhole
             // 
-            this.mnuItem6.Name = ac.zt(16720);
-            this.mnuItem6.Size = new System.Drawing.Size(145, 22);
-            this.mnuItem6.Text = ac.zt(16747);
-            this.mnuItem6.Click += new System.EventHandler(this.mnuSelectRangeSelectAll_Click);
+            this.mnuSelectChannelWhole.Name = ac.zt(16720);
+            this.mnuSelectChannelWhole.Size = new System.Drawing.Size(145, 22);
+            this.mnuSelectChannelWhole.Text = ac.zt(16747);
+            this.mnuSelectChannelWhole.Click += new System.EventHandler(this.mnuSelectChannelWhole_Click);
             // 
-            // mnuItem7
+            // mnuSelectAllChannels
             // 
-            this.mnuItem7.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem8,
-            this.mnuItem9});
-            this.mnuItem7.Name = ac.zt(16758);
-            this.mnuItem7.Size = new System.Drawing.Size(165, 22);
-            this.mnuItem7.Text = ac.zt(16779);
+            this.mnuSelectAllChannels.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuSelectAllChannelsView,
+            this.mnuSelectAllChannelsWhole});
+            this.mnuSelectAllChannels.Name = ac.zt(16758);
+            this.mnuSelectAllChannels.Size = new System.Drawing.Size(165, 22);
+            this.mnuSelectAllChannels.Text = ac.zt(16779);
             // 
-            // mnuItem8
+            // mnuSelectAllChannelsView
             // 
-            this.mnuItem8.Name = ac.zt(16792);
-            this.mnuItem8.Size = new System.Drawing.Size(145, 22);
-            this.mnuItem8.Text = ac.zt(16705);
-            this.mnuItem8.Click += new System.EventHandler(this.mnuSelectRangeRemove_Click);
+            this.mnuSelectAllChannelsView.Name = ac.zt(16792);
+            this.mnuSelectAllChannelsView.Size = new System.Drawing.Size(145, 22);
+            this.mnuSelectAllChannelsView.Text = ac.zt(16705);
+            this.mnuSelectAllChannelsView.Click += new System.EventHandler(this.mnuSelectAllChannelsView_Click);
             // 
-            // mnuItem9
+            // mnuSelectAllChannelsWhole
             // 
-            this.mnuItem9.Name = ac.zt(16824);
-            this.mnuItem9.Size = new System.Drawing.Size(145, 22);
-            this.mnuItem9.Text = ac.zt(16747);
-            this.mnuItem9.Click += new System.EventHandler(this.mnuSelectRangeSelectAll_Click_1);
+            this.mnuSelectAllChannelsWhole.Name = ac.zt(16824);
+            this.mnuSelectAllChannelsWhole.Size = new System.Drawing.Size(145, 22);
+            this.mnuSelectAllChannelsWhole.Text = ac.zt(16747);
+            this.mnuSelectAllChannelsWhole.Click += new System.EventHandler(this.mnuSelectAllChannelsWhole_Click);
             // 
-            // ctxMenu2
+            // ctxRange
             // 
-            this.ctxMenu2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem10,
-            this.mnuItem12,
-            this.mnuSeparator1,
-            this.mnuItem14});
-            this.ctxMenu2.Name = ac.zt(16852);
-            this.ctxMenu2.Size = new System.Drawing.Size(153, 76);
+            this.ctxRange.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuRangeOn,
+            this.mnuRangeOff,
+            this.mnuRangeSeparator,
+            this.mnuAudioThreshold});
+            this.ctxRange.Name = ac.zt(16852);
+            this.ctxRange.Size = new System.Drawing.Size(153, 76);
             // 
-            // mnuItem10
+            // mnuRangeOn
             // 
-            this.mnuItem10.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem11});
-            this.mnuItem10.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16863));
-            this.mnuItem10.Name = ac.zt(16894);
-            this.mnuItem10.Size = new System.Drawing.Size(152, 22);
-            this.mnuItem10.Text = ac.zt(16919);
+            this.mnuRangeOn.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuRangeOnChannel});
+            this.mnuRangeOn.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16863));
+            this.mnuRangeOn.Name = ac.zt(16894);
+            this.mnuRangeOn.Size = new System.Drawing.Size(152, 22);
+            this.mnuRangeOn.Text = ac.zt(16919);
             // 
-            // mnuItem11
+            // mnuRangeOnChannel
             // 
-            this.mnuItem11.Name = ac.zt(16928);
-            this.mnuItem11.Size = new System.Drawing.Size(106, 22);
-            this.mnuItem11.Text = ac.zt(16951);
+            this.mnuRangeOnChannel.Name = ac.zt(16928);
+            this.mnuRangeOnChannel.Size = new System.Drawing.Size(106, 22);
+            this.mnuRangeOnChannel.Text = ac.zt(16951);
             // 
-            // mnuItem12
+            // mnuRangeOff
             // 
-            this.mnuItem12.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem13});
-            this.mnuItem12.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16957));
-            this.mnuItem12.Name = ac.zt(16989);
-            this.mnuItem12.Size = new System.Drawing.Size(152, 22);
-            this.mnuItem12.Text = ac.zt(17015);
+            this.mnuRangeOff.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuRangeOffChannel});
+            this.mnuRangeOff.Image = (System.Drawing.Image)resources.GetObject(ac.zt(16957));
+            this.mnuRangeOff.Name = ac.zt(16989);
+            this.mnuRangeOff.Size = new System.Drawing.Size(152, 22);
+            this.mnuRangeOff.Text = ac.zt(17015);
             // 
-            // mnuItem13
+            // mnuRangeOffChannel
             // 
-            this.mnuItem13.Name = ac.zt(17025);
-            this.mnuItem13.Size = new System.Drawing.Size(117, 22);
-            this.mnuItem13.Text = ac.zt(17050);
-            this.mnuItem13.Click += new System.EventHandler(this.miSetRangeRight_Click);
+            this.mnuRangeOffChannel.Name = ac.zt(17025);
+            this.mnuRangeOffChannel.Size = new System.Drawing.Size(117, 22);
+            this.mnuRangeOffChannel.Text = ac.zt(17050);
+            this.mnuRangeOffChannel.Click += new System.EventHandler(this.mnuRangeOffChannel_Click);
             // 
-            // mnuSeparator1
+            // mnuRangeSeparator
             // 
-            this.mnuSeparator1.Name = ac.zt(4698);
-            this.mnuSeparator1.Size = new System.Drawing.Size(149, 6);
+            this.mnuRangeSeparator.Name = ac.zt(4698);
+            this.mnuRangeSeparator.Size = new System.Drawing.Size(149, 6);
             // 
-            // mnuItem14
+            // mnuAudioThreshold
             // 
-            this.mnuItem14.CheckOnClick = true;
-            this.mnuItem14.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17058));
-            this.mnuItem14.Name = ac.zt(17073);
-            this.mnuItem14.Size = new System.Drawing.Size(152, 22);
-            this.mnuItem14.Text = ac.zt(17082);
-            this.mnuItem14.Click += new System.EventHandler(this.ctxt_Opening);
+            this.mnuAudioThreshold.CheckOnClick = true;
+            this.mnuAudioThreshold.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17058));
+            this.mnuAudioThreshold.Name = ac.zt(17073);
+            this.mnuAudioThreshold.Size = new System.Drawing.Size(152, 22);
+            this.mnuAudioThreshold.Text = ac.zt(17082);
+            this.mnuAudioThreshold.Click += new System.EventHandler(this.mnuAudioThreshold_Click);
             // 
             // txtTrackName
             // 
@@ -218,50 +218,50 @@ namespace ZenvaTia {
             this.txtTrackName.Size = new System.Drawing.Size(122, 20);
             this.txtTrackName.TabIndex = 28;
             this.txtTrackName.Visible = false;
-            this.txtTrackName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbControlEdit_KeyDown);
-            this.txtTrackName.Leave += new System.EventHandler(this.tbControlEdit_LostFocus);
+            this.txtTrackName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtTrackName_KeyDown);
+            this.txtTrackName.Leave += new System.EventHandler(this.txtTrackName_Leave);
             // 
-            // ctxMenu3
+            // ctxCursor
             // 
-            this.ctxMenu3.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem15,
-            this.mnuItem16,
-            this.mnuItem17});
-            this.ctxMenu3.Name = ac.zt(17108);
-            this.ctxMenu3.Size = new System.Drawing.Size(175, 70);
+            this.ctxCursor.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuRangeToCursor,
+            this.mnuRangeFromCursor,
+            this.mnuRangeAll});
+            this.ctxCursor.Name = ac.zt(17108);
+            this.ctxCursor.Size = new System.Drawing.Size(175, 70);
             // 
-            // mnuItem15
+            // mnuRangeToCursor
             // 
-            this.mnuItem15.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17116));
-            this.mnuItem15.Name = ac.zt(17157);
-            this.mnuItem15.Size = new System.Drawing.Size(174, 22);
-            this.mnuItem15.Text = ac.zt(17192);
-            this.mnuItem15.Click += new System.EventHandler(this.mnuPlaceCursor_Click);
+            this.mnuRangeToCursor.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17116));
+            this.mnuRangeToCursor.Name = ac.zt(17157);
+            this.mnuRangeToCursor.Size = new System.Drawing.Size(174, 22);
+            this.mnuRangeToCursor.Text = ac.zt(17192);
+            this.mnuRangeToCursor.Click += new System.EventHandler(this.mnuRangeToCursor_Click);
             // 
-            // mnuItem16
+            // mnuRangeFromCursor
             // 
-            this.mnuItem16.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17213));
-            this.mnuItem16.Name = ac.zt(17252);
-            this.mnuItem16.Size = new System.Drawing.Size(174, 22);
-            this.mnuItem16.Text = ac.zt(17285);
-            this.mnuItem16.Click += new System.EventHandler(this.mnuPlaceCursorAtEnd_Click);
+            this.mnuRangeFromCursor.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17213));
+            this.mnuRangeFromCursor.Name = ac.zt(17252);
+            this.mnuRangeFromCursor.Size = new System.Drawing.Size(174, 22);
+            this.mnuRangeFromCursor.Text = ac.zt(17285);
+            this.mnuRangeFromCursor.Click += new System.EventHandler(this.mnuRangeFromCursor_Click);
             // 
-            // mnuItem17
+            // mnuRangeAll
             // 
-            this.mnuItem17.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17304));
-            this.mnuItem17.Name = ac.zt(17337);
-            this.mnuItem17.Size = new System.Drawing.Size(174, 22);
-            this.mnuItem17.Text = ac.zt(17364);
-            this.mnuItem17.Click += new System.EventHandler(this.mnuPlaceCursorAll_Click);
+            this.mnuRangeAll.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17304));
+            this.mnuRangeAll.Name = ac.zt(17337);
+            this.mnuRangeAll.Size = new System.Drawing.Size(174, 22);
+            this.mnuRangeAll.Text = ac.zt(17364);
+            this.mnuRangeAll.Click += new System.EventHandler(this.mnuRangeAll_Click);
             // 
-            // imageList1
+            // imlToggles
             // 
-            this.imageList1.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject(ac.zt(17375));
-            this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, ac.zt(17391));
-            this.imageList1.Images.SetKeyName(1, ac.zt(17403));
-            this.imageList1.Images.SetKeyName(2, ac.zt(17426));
-            this.imageList1.Images.SetKeyName(3, ac.zt(17438));
+            this.imlToggles.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject(ac.zt(17375));
+            this.imlToggles.TransparentColor = System.Drawing.Color.Transparent;
+            this.imlToggles.Images.SetKeyName(0, ac.zt(17391));
+            this.imlToggles.Images.SetKeyName(1, ac.zt(17403));
+            this.imlToggles.Images.SetKeyName(2, ac.zt(17426));
+            this.imlToggles.Images.SetKeyName(3, ac.zt(17438));
             // 
             // pnlTracks
             // 
@@ -276,7 +276,7 @@ namespace ZenvaTia {
             this.pnlTracks.Name = ac.zt(17450);
             this.pnlTracks.Size = new System.Drawing.Size(542, 132);
             this.pnlTracks.TabIndex = 34;
-            this.pnlTracks.Resize += new System.EventHandler(this.sqTrackView_Paint);
+            this.pnlTracks.Resize += new System.EventHandler(this.pnlTracks_Resize);
             // 
             // tbTrackScroll
             // 
@@ -305,7 +305,7 @@ namespace ZenvaTia {
             this.tbTrackScroll.TrackLineColor = System.Drawing.Color.Black;
             this.tbTrackScroll.TrackLineHeight = 3;
             this.tbTrackScroll.Value = 50;
-            this.tbTrackScroll.Scroll += new System.EventHandler(this.ctxTracks_Scroll);
+            this.tbTrackScroll.Scroll += new System.EventHandler(this.tbTrackScroll_Scroll);
             // 
             // pbTrackGrid
             // 
@@ -318,10 +318,10 @@ namespace ZenvaTia {
             this.pbTrackGrid.Size = new System.Drawing.Size(381, 129);
             this.pbTrackGrid.TabIndex = 24;
             this.pbTrackGrid.TabStop = false;
-            this.pbTrackGrid.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox3_Paint_1);
-            this.pbTrackGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picData_MouseDown);
-            this.pbTrackGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.picData_MouseMove);
-            this.pbTrackGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctxTracks_MouseUp);
+            this.pbTrackGrid.Paint += new System.Windows.Forms.PaintEventHandler(this.pbTrackGrid_Paint);
+            this.pbTrackGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbTrackGrid_MouseDown);
+            this.pbTrackGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbTrackGrid_MouseMove);
+            this.pbTrackGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pbTracks_MouseUp);
             // 
             // pbTrackNames
             // 
@@ -331,12 +331,12 @@ namespace ZenvaTia {
             this.pbTrackNames.Size = new System.Drawing.Size(131, 129);
             this.pbTrackNames.TabIndex = 25;
             this.pbTrackNames.TabStop = false;
-            this.pbTrackNames.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox3_Paint_2);
-            this.pbTrackNames.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.picTags_MouseDoubleClick);
-            this.pbTrackNames.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picTags_MouseDown);
+            this.pbTrackNames.Paint += new System.Windows.Forms.PaintEventHandler(this.pbTrackNames_Paint);
+            this.pbTrackNames.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseDoubleClick);
+            this.pbTrackNames.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseDown);
             this.pbTrackNames.MouseLeave += new System.EventHandler(this.pbTrackNames_MouseLeave);
-            this.pbTrackNames.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ctxTracks_MouseMove);
-            this.pbTrackNames.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctxTracks_MouseUp);
+            this.pbTrackNames.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbTrackNames_MouseMove);
+            this.pbTrackNames.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pbTracks_MouseUp);
             // 
             // ctxMenu4
             // 
@@ -380,65 +380,65 @@ namespace ZenvaTia {
             this.mnuItem22.Size = new System.Drawing.Size(241, 22);
             this.mnuItem22.Text = ac.zt(17736);
             // 
-            // ctxMenu5
+            // ctxSelection
             // 
-            this.ctxMenu5.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem23,
-            this.mnuItem24});
-            this.ctxMenu5.Name = ac.zt(17759);
-            this.ctxMenu5.Size = new System.Drawing.Size(103, 48);
+            this.ctxSelection.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuCopy,
+            this.mnuClearSelection});
+            this.ctxSelection.Name = ac.zt(17759);
+            this.ctxSelection.Size = new System.Drawing.Size(103, 48);
             // 
-            // mnuItem23
+            // mnuCopy
             // 
-            this.mnuItem23.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17770));
-            this.mnuItem23.Name = ac.zt(17797);
-            this.mnuItem23.Size = new System.Drawing.Size(102, 22);
-            this.mnuItem23.Text = ac.zt(17818);
-            this.mnuItem23.Click += new System.EventHandler(this.mnuCopyPasteRangeApply_Click);
+            this.mnuCopy.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17770));
+            this.mnuCopy.Name = ac.zt(17797);
+            this.mnuCopy.Size = new System.Drawing.Size(102, 22);
+            this.mnuCopy.Text = ac.zt(17818);
+            this.mnuCopy.Click += new System.EventHandler(this.mnuCopy_Click);
             // 
-            // mnuItem24
+            // mnuClearSelection
             // 
-            this.mnuItem24.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17822));
-            this.mnuItem24.Name = ac.zt(17850);
-            this.mnuItem24.Size = new System.Drawing.Size(102, 22);
-            this.mnuItem24.Text = ac.zt(17872);
-            this.mnuItem24.Click += new System.EventHandler(this.mnuItem24_Click);
+            this.mnuClearSelection.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17822));
+            this.mnuClearSelection.Name = ac.zt(17850);
+            this.mnuClearSelection.Size = new System.Drawing.Size(102, 22);
+            this.mnuClearSelection.Text = ac.zt(17872);
+            this.mnuClearSelection.Click += new System.EventHandler(this.mnuClearSelection_Click);
             // 
-            // ctxMenu6
+            // ctxPaste
             // 
-            this.ctxMenu6.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuItem25,
-            this.mnuItem26});
-            this.ctxMenu6.Name = ac.zt(17877);
-            this.ctxMenu6.Size = new System.Drawing.Size(131, 48);
+            this.ctxPaste.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuPaste,
+            this.mnuUndo});
+            this.ctxPaste.Name = ac.zt(17877);
+            this.ctxPaste.Size = new System.Drawing.Size(131, 48);
             // 
-            // mnuItem25
+            // mnuPaste
             // 
-            this.mnuItem25.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17885));
-            this.mnuItem25.Name = ac.zt(17918);
-            this.mnuItem25.Size = new System.Drawing.Size(130, 22);
-            this.mnuItem25.Text = ac.zt(17945);
-            this.mnuItem25.Click += new System.EventHandler(this.mnuCopyPasteRangeApply_Click_1);
+            this.mnuPaste.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17885));
+            this.mnuPaste.Name = ac.zt(17918);
+            this.mnuPaste.Size = new System.Drawing.Size(130, 22);
+            this.mnuPaste.Text = ac.zt(17945);
+            this.mnuPaste.Click += new System.EventHandler(this.mnuPaste_Click);
             // 
-            // mnuItem26
+            // mnuUndo
             // 
-            this.mnuItem26.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17956));
-            this.mnuItem26.Name = ac.zt(17984);
-            this.mnuItem26.Size = new System.Drawing.Size(130, 22);
-            this.mnuItem26.Text = ac.zt(18006);
-            this.mnuItem26.Click += new System.EventHandler(this.mnuItem26_Click);
+            this.mnuUndo.Image = (System.Drawing.Image)resources.GetObject(ac.zt(17956));
+            this.mnuUndo.Name = ac.zt(17984);
+            this.mnuUndo.Size = new System.Drawing.Size(130, 22);
+            this.mnuUndo.Text = ac.zt(18006);
+            this.mnuUndo.Click += new System.EventHandler(this.mnuUndo_Click);
             // 
-            // chkToggle1
+            // chkDrawMode
             // 
-            this.chkToggle1.Appearance = System.Windows.Forms.Appearance.Button;
-            this.chkToggle1.ImageIndex = 1;
-            this.chkToggle1.ImageList = this.imageList1;
-            this.chkToggle1.Location = new System.Drawing.Point(11, 65);
-            this.chkToggle1.Name = ac.zt(18011);
-            this.chkToggle1.Size = new System.Drawing.Size(34, 32);
-            this.chkToggle1.TabIndex = 39;
-            this.chkToggle1.UseVisualStyleBackColor = true;
-            this.chkToggle1.CheckedChanged += new System.EventHandler(this.chkLockTracks_CheckedChanged);
+            this.chkDrawMode.Appearance = System.Windows.Forms.Appearance.Button;
+            this.chkDrawMode.ImageIndex = 1;
+            this.chkDrawMode.ImageList = this.imlToggles;
+            this.chkDrawMode.Location = new System.Drawing.Point(11, 65);
+            this.chkDrawMode.Name = ac.zt(18011);
+            this.chkDrawMode.Size = new System.Drawing.Size(34, 32);
+            this.chkDrawMode.TabIndex = 39;
+            this.chkDrawMode.UseVisualStyleBackColor = true;
+            this.chkDrawMode.CheckedChanged += new System.EventHandler(this.chkDrawMode_CheckedChanged);
             // 
             // pbCorner
             // 
@@ -449,7 +449,7 @@ namespace ZenvaTia {
             this.pbCorner.Size = new System.Drawing.Size(135, 26);
             this.pbCorner.TabIndex = 22;
             this.pbCorner.TabStop = false;
-            this.pbCorner.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox3_Paint);
+            this.pbCorner.Paint += new System.Windows.Forms.PaintEventHandler(this.pbCorner_Paint);
             // 
             // pbWaveform
             // 
@@ -463,9 +463,9 @@ namespace ZenvaTia {
             this.pbWaveform.TabIndex = 19;
             this.pbWaveform.TabStop = false;
             this.pbWaveform.Paint += new System.Windows.Forms.PaintEventHandler(this.pbWaveform_Paint);
-            this.pbWaveform.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseDown);
-            this.pbWaveform.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseMove);
-            this.pbWaveform.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseClick);
+            this.pbWaveform.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbWaveform_MouseDown);
+            this.pbWaveform.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbWaveform_MouseMove);
+            this.pbWaveform.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pbWaveform_MouseUp);
             // 
             // pbTimeline
             // 
@@ -480,21 +480,21 @@ namespace ZenvaTia {
             this.pbTimeline.TabIndex = 17;
             this.pbTimeline.TabStop = false;
             this.pbTimeline.Paint += new System.Windows.Forms.PaintEventHandler(this.pbTimeline_Paint);
-            this.pbTimeline.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseDown2);
-            this.pbTimeline.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox3_MouseDown2);
+            this.pbTimeline.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbTimeline_MouseDown);
+            this.pbTimeline.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbTimeline_MouseDown);
             // 
-            // chkToggle2
+            // chkRightChannel
             // 
-            this.chkToggle2.Appearance = System.Windows.Forms.Appearance.Button;
-            this.chkToggle2.ImageIndex = 2;
-            this.chkToggle2.ImageList = this.imageList1;
-            this.chkToggle2.Location = new System.Drawing.Point(80, 65);
-            this.chkToggle2.Name = ac.zt(18042);
-            this.chkToggle2.Size = new System.Drawing.Size(34, 32);
-            this.chkToggle2.TabIndex = 40;
-            this.chkToggle2.UseVisualStyleBackColor = true;
-            this.chkToggle2.Visible = false;
-            this.chkToggle2.CheckedChanged += new System.EventHandler(this.chkClearTracks_CheckedChanged);
+            this.chkRightChannel.Appearance = System.Windows.Forms.Appearance.Button;
+            this.chkRightChannel.ImageIndex = 2;
+            this.chkRightChannel.ImageList = this.imlToggles;
+            this.chkRightChannel.Location = new System.Drawing.Point(80, 65);
+            this.chkRightChannel.Name = ac.zt(18042);
+            this.chkRightChannel.Size = new System.Drawing.Size(34, 32);
+            this.chkRightChannel.TabIndex = 40;
+            this.chkRightChannel.UseVisualStyleBackColor = true;
+            this.chkRightChannel.Visible = false;
+            this.chkRightChannel.CheckedChanged += new System.EventHandler(this.chkRightChannel_CheckedChanged);
             // 
             // lblStatus
             // 
@@ -533,7 +533,7 @@ namespace ZenvaTia {
             this.tbPosition.TrackLineColor = System.Drawing.Color.Black;
             this.tbPosition.TrackLineHeight = 3;
             this.tbPosition.Value = 1;
-            this.tbPosition.ValueChanged += new ValueChangedHandler(this.numericValueChanged);
+            this.tbPosition.ValueChanged += new ValueChangedHandler(this.tbPosition_ValueChanged);
             this.tbPosition.Scroll += new System.EventHandler(this.tbPosition_Scroll);
             // 
             // tbZoom
@@ -561,7 +561,7 @@ namespace ZenvaTia {
             this.tbZoom.TrackLineColor = System.Drawing.Color.Black;
             this.tbZoom.TrackLineHeight = 3;
             this.tbZoom.Value = 1;
-            this.tbZoom.Scroll += new System.EventHandler(this.trackBarPosition_Scroll);
+            this.tbZoom.Scroll += new System.EventHandler(this.tbZoom_Scroll);
             // 
             // tbVertical
             // 
@@ -590,7 +590,7 @@ namespace ZenvaTia {
             this.tbVertical.TrackLineHeight = 3;
             this.tbVertical.Value = 1;
             this.tbVertical.Visible = false;
-            this.tbVertical.Scroll += new System.EventHandler(this.picCtxTracks_Paint);
+            this.tbVertical.Scroll += new System.EventHandler(this.tbVertical_Scroll);
             // 
             // TracksControl
             // 
@@ -598,8 +598,8 @@ namespace ZenvaTia {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.Controls.Add(this.lblStatus);
-            this.Controls.Add(this.chkToggle2);
-            this.Controls.Add(this.chkToggle1);
+            this.Controls.Add(this.chkRightChannel);
+            this.Controls.Add(this.chkDrawMode);
             this.Controls.Add(this.tbPosition);
             this.Controls.Add(this.tbZoom);
             this.Controls.Add(this.pnlTracks);
@@ -611,17 +611,17 @@ namespace ZenvaTia {
             this.MinimumSize = new System.Drawing.Size(300, 120);
             this.Name = ac.zt(18104);
             this.Size = new System.Drawing.Size(542, 253);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.sqTrackView_MouseMove);
-            this.ctxMenu1.ResumeLayout(false);
-            this.ctxMenu2.ResumeLayout(false);
-            this.ctxMenu3.ResumeLayout(false);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.TracksControl_MouseMove);
+            this.ctxChannel.ResumeLayout(false);
+            this.ctxRange.ResumeLayout(false);
+            this.ctxCursor.ResumeLayout(false);
             this.pnlTracks.ResumeLayout(false);
             this.pnlTracks.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbTrackGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTrackNames)).EndInit();
             this.ctxMenu4.ResumeLayout(false);
-            this.ctxMenu5.ResumeLayout(false);
-            this.ctxMenu6.ResumeLayout(false);
+            this.ctxSelection.ResumeLayout(false);
+            this.ctxPaste.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pbCorner)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbWaveform)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTimeline)).EndInit();

@@ -13,7 +13,7 @@ namespace ZenvaTia
 
     public partial class TracksControl : System.Windows.Forms.UserControl
     {
-        private void pictureBox3_MouseDown(object sender, MouseEventArgs e)
+        private void pbWaveform_MouseDown(object sender, MouseEventArgs e)
         {
             
             if (m_sequence == null)
@@ -37,38 +37,38 @@ namespace ZenvaTia
             int ms = curXToMs(e.X);
             if (e.Button == MouseButtons.Right)
             {
-                // The context menus are only offered after a drag has set m_trackMouseDown.
-                if (!m_trackMouseDown)
+                // The context menus are only offered after a drag has set m_paused.
+                if (!m_paused)
                 {
                     return;
                 }
                 if (HasRange == false)
                 {
-                    ctxMenu3.Show(pbWaveform, e.Location);
+                    ctxCursor.Show(pbWaveform, e.Location);
                     return;
                 }
 
                 //reset contextmenu
-                mnuItem12.DropDownItems.Clear();
-                mnuItem10.DropDownItems.Clear();
+                mnuRangeOff.DropDownItems.Clear();
+                mnuRangeOn.DropDownItems.Clear();
                 // Index -1 is the "all channels" entry. Each item's Tag carries the channel index,
                 // or -1, for the click handlers.
                 for (int i = -1; i < m_controller.Channels.Count; i++)
                 {
                     ToolStripMenuItem newitem =
-                        new ToolStripMenuItem(i < 0 ? Properties.Resources.AllChannels : m_controller.Channels[i].DisplayName, null, miSetRangeRight_Click);
+                        new ToolStripMenuItem(i < 0 ? Properties.Resources.AllChannels : m_controller.Channels[i].DisplayName, null, mnuRangeOffChannel_Click);
                     newitem.Tag = i;
-                    mnuItem12.DropDownItems.Add(newitem);
+                    mnuRangeOff.DropDownItems.Add(newitem);
 
                     ToolStripMenuItem newchannelitem =
-                        new ToolStripMenuItem((i < 0 ?  Properties.Resources.AllChannels : m_controller.Channels[i].DisplayName), null, miSetRangeLeft_Click);
+                        new ToolStripMenuItem((i < 0 ?  Properties.Resources.AllChannels : m_controller.Channels[i].DisplayName), null, mnuRangeOnChannel_Click);
                     newchannelitem.Tag = i;
-                    mnuItem10.DropDownItems.Add(newchannelitem);
+                    mnuRangeOn.DropDownItems.Add(newchannelitem);
 
 
                 }
 
-                ctxMenu2.Show(pbWaveform, e.Location);
+                ctxRange.Show(pbWaveform, e.Location);
                 return;
             }
 
@@ -76,18 +76,18 @@ namespace ZenvaTia
             this.OnMouseDownTimeLine(ms, e.Button == MouseButtons.Right);
             // A press starts a new range anchored at ms. Its end stays unset until a drag or click
             // supplies one.
-            this.m_firstY = -1;
-            m_firstX = ms;
+            this.m_rangeEndMS = -1;
+            m_rangeStartMS = ms;
             CurPos = ms;
         }
 
         /// <summary>
-        /// Maps a pixel column to milliseconds: tq is the first visible ms and tw the ms per pixel.
-        /// With tq = 1000 and tw = 20, x = 50 gives 2000.
+        /// Maps a pixel column to milliseconds: m_viewStartMS is the first visible ms and m_msPerPixel the ms per pixel.
+        /// With m_viewStartMS = 1000 and m_msPerPixel = 20, x = 50 gives 2000.
         /// </summary>
         private int curXToMs(int curx)
         {
-            return this.tq + curx * this.tw;
+            return this.m_viewStartMS + curx * this.m_msPerPixel;
         }
 
         /// <summary>
@@ -96,10 +96,10 @@ namespace ZenvaTia
         /// </summary>
         private int msToCurX(int msx)
         {
-            return (msx - this.tq) / this.tw;
+            return (msx - this.m_viewStartMS) / this.m_msPerPixel;
         }
 
-        private void pictureBox3_MouseMove(object sender, MouseEventArgs mouseEventArgs)
+        private void pbWaveform_MouseMove(object sender, MouseEventArgs mouseEventArgs)
         {
             if (m_sequence == null)
             {
@@ -136,29 +136,29 @@ namespace ZenvaTia
                 return;
             }
 
-            // The range only extends to the right of its anchor. Positions left of m_firstX are ignored.
-            if (this.m_firstX > ms)
+            // The range only extends to the right of its anchor. Positions left of m_rangeStartMS are ignored.
+            if (this.m_rangeStartMS > ms)
             {
                 return;
             }
-            this.m_firstY = ms;
+            this.m_rangeEndMS = ms;
 
             if (HasRange == false)
             {
-                this.m_firstX = -1;
-                this.m_firstY = -1;
+                this.m_rangeStartMS = -1;
+                this.m_rangeEndMS = -1;
                 this.pbWaveform.Invalidate();
             }
             else
             {
-                this.m_trackMouseDown = true;
-                this.OnMouseDownTimeLine(this.m_firstX, true);
+                this.m_paused = true;
+                this.OnMouseDownTimeLine(this.m_rangeStartMS, true);
                 this.pbWaveform.Invalidate();
             }
 
         }
 
-        private void pictureBox3_MouseClick(object sender, MouseEventArgs e)
+        private void pbWaveform_MouseUp(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
             {
@@ -179,18 +179,18 @@ namespace ZenvaTia
                 return;
             }
 
-            if (this.m_firstX > ms)
+            if (this.m_rangeStartMS > ms)
             {
                 return;
             }
 
-            this.m_firstY = ms;
+            this.m_rangeEndMS = ms;
 
             this.pbWaveform.Invalidate();
             this.pbTrackGrid.Invalidate();
         }
 
-        private void trackBarScale_Scroll(object sender, ScrollEventArgs e)
+        private void ScrollToPosition(object sender, ScrollEventArgs e)
         {
 
             if (m_sequence == null)
@@ -209,35 +209,35 @@ namespace ZenvaTia
         {
 
             
-            // Each zoom step adds 10 ms per pixel, so tk = 3 gives 30 ms per pixel.
-            this.tw = 10 * tk;
+            // Each zoom step adds 10 ms per pixel, so m_zoomStep = 3 gives 30 ms per pixel.
+            this.m_msPerPixel = 10 * m_zoomStep;
 
             // tbPosition.Value is in ten-thousandths of MaxMS. A value of 2500 starts the view a quarter
             // of the way in.
-            tq =  (int) ( tbPosition.Value*0.0001f * m_sequence.MaxMS);
+            m_viewStartMS =  (int) ( tbPosition.Value*0.0001f * m_sequence.MaxMS);
 
-            // ts is the visible span in ms. A 500 px view at tk = 1 covers 5000 ms.
-            this.ts = pbWaveform.Width * 10 * tk;
-            this.tr = this.tq + this.ts;
-            this.tt = pbWaveform.Width;
+            // m_viewSpanMS is the visible span in ms. A 500 px view at m_zoomStep = 1 covers 5000 ms.
+            this.m_viewSpanMS = pbWaveform.Width * 10 * m_zoomStep;
+            this.m_viewEndMS = this.m_viewStartMS + this.m_viewSpanMS;
+            this.m_viewWidthPx = pbWaveform.Width;
 
-            // When the view would run past the sequence, tr is clamped to MaxMS - 1 and tt becomes
-            // the pixel width actually used. Paint_1 tests for this exact value to shade the area
+            // When the view would run past the sequence, m_viewEndMS is clamped to MaxMS - 1 and m_viewWidthPx becomes
+            // the pixel width actually used. pbTrackGrid_Paint tests for this exact value to shade the area
             // past the end.
-            if (tr > m_sequence.MaxMS)
+            if (m_viewEndMS > m_sequence.MaxMS)
             {
-                this.tr = m_sequence.MaxMS - 1;
-                this.tt = (tr - tq) / this.tw;
+                this.m_viewEndMS = m_sequence.MaxMS - 1;
+                this.m_viewWidthPx = (m_viewEndMS - m_viewStartMS) / this.m_msPerPixel;
             }
            
         }
-        private void pictureBox3_Paint(object sender, PaintEventArgs e)
+        private void pbCorner_Paint(object sender, PaintEventArgs e)
         {
             String s;
             e.Graphics.Clear(Color.Black);
             
             // The current time is drawn even when there is no timeline.
-            s = curTimeMS(this.to);
+            s = curTimeMS(this.m_curPosMS);
             e.Graphics.DrawString(s, this.Font, Brushes.Lime, new PointF( 5,5));
             if (m_sequence == null)
             {
@@ -247,7 +247,7 @@ namespace ZenvaTia
             e.Graphics.DrawString(s, this.Font, Brushes.Red, new PointF(65, 5));
         }
 
-        private void pictureBox3_MouseUp(object sender, MouseEventArgs e)
+        private void pbTimeline_MouseUp(object sender, MouseEventArgs e)
         {
             if (m_sequence == null)
             {
@@ -275,7 +275,7 @@ namespace ZenvaTia
             OnEndMSChanged();
         }
         
-        private void pictureBox3_MouseDown2(object sender, MouseEventArgs e)
+        private void pbTimeline_MouseDown(object sender, MouseEventArgs e)
         {
 
             if (m_sequence == null)
@@ -308,7 +308,7 @@ namespace ZenvaTia
             OnEndMSChanged();
         }
 
-        private void pictureBox3_Paint_1(object sender, PaintEventArgs e)
+        private void pbTrackGrid_Paint(object sender, PaintEventArgs e)
         {
 
             if (m_sequence == null)
@@ -318,16 +318,16 @@ namespace ZenvaTia
 
             Graphics g = e.Graphics;
             g.Clear(this.BackColor);
-            int h1 = this.m_selectedTrack;
+            int rowTop = this.m_trackSpacing;
             reCalcScaling();
 
             // These are the first and last event indices in view. x2width is the pixel width of
             // one event: 20 ms events at 10 ms per pixel are 2 px wide.
-            int curChannelX = tq / m_controller.MS_PER_EVENT;
-            int curChannelXEnd = tr / m_controller.MS_PER_EVENT;
-            float x2width = (float)m_controller.MS_PER_EVENT / (float)tw;
+            int curChannelX = m_viewStartMS / m_controller.MS_PER_EVENT;
+            int curChannelXEnd = m_viewEndMS / m_controller.MS_PER_EVENT;
+            float x2width = (float)m_controller.MS_PER_EVENT / (float)m_msPerPixel;
             SolidBrush textBackColor = new SolidBrush(this.ForeColor);
-            m_notesOnScreenCache.Clear();
+            m_trackRows.Clear();
             m_noteUINotes.Clear();
             int curRectTop = 0;
             int curRectEnd = 0;
@@ -335,20 +335,20 @@ namespace ZenvaTia
            
             for (int i = 0; i < m_controller.Channels.Count; i++)
             {
-                // Each channel gets a header strip of height m_selectedTrack above its row. h1 always points
+                // Each channel gets a header strip of height m_trackSpacing above its row. rowTop always points
                 // just below the current strip.
-                g.FillRectangle((Brush)textBackColor, new Rectangle(0, h1 - this.m_selectedTrack, this.pbTrackGrid.Width, this.m_selectedTrack));
+                g.FillRectangle((Brush)textBackColor, new Rectangle(0, rowTop - this.m_trackSpacing, this.pbTrackGrid.Width, this.m_trackSpacing));
 
-                Rectangle rectangle = new Rectangle(0, h1, this.pbTrackGrid.Width, this.m_controller.Channels[i].RenderHeight);
-                // m_notesOnScreenCache holds one row rectangle per channel, in channel order.
-                this.m_notesOnScreenCache.Add(rectangle);
+                Rectangle rectangle = new Rectangle(0, rowTop, this.pbTrackGrid.Width, this.m_controller.Channels[i].RenderHeight);
+                // m_trackRows holds one row rectangle per channel, in channel order.
+                this.m_trackRows.Add(rectangle);
                 if (m_sequence.LockedChannels[i])
                 {
                     g.FillRectangle((Brush)this.hatchBrush, rectangle);
                 }
 
                 // Event bars are inset 4 px from the top and bottom of the row.
-                RectangleF[] rectFs = this.m_sequence.CalcTangles(i, curChannelX, curChannelXEnd, x2width, h1 + 4, rectangle.Height - 8);
+                RectangleF[] rectFs = this.m_sequence.CalcTangles(i, curChannelX, curChannelXEnd, x2width, rowTop + 4, rectangle.Height - 8);
                 if (rectFs != null && rectFs.Length > 0)
                 {
 
@@ -360,53 +360,53 @@ namespace ZenvaTia
 
                 if (hasSelRect == true)
                 {
-                    if (i == this.m_prevWidth)
+                    if (i == this.m_selFirstChannel)
                     {
-                        curRectTop = h1;
+                        curRectTop = rowTop;
                     }
-                    if (i == this.m_prevHeight)
+                    if (i == this.m_selLastChannel)
                     {
-                        curRectEnd = h1 + rectangle.Height;
+                        curRectEnd = rowTop + rectangle.Height;
                     }
                 }
 
-                h1 += this.m_selectedTrack + rectangle.Height;
+                rowTop += this.m_trackSpacing + rectangle.Height;
             }
-            g.FillRectangle((Brush)textBackColor, new Rectangle(0, h1 - this.m_selectedTrack, pbTrackGrid.Width, this.m_selectedTrack));
-            g.FillRectangle(this.m_blankBrush, new Rectangle(0, h1, this.pbTrackGrid.Width, this.pbTrackGrid.Height - h1));
+            g.FillRectangle((Brush)textBackColor, new Rectangle(0, rowTop - this.m_trackSpacing, pbTrackGrid.Width, this.m_trackSpacing));
+            g.FillRectangle(this.m_blankBrush, new Rectangle(0, rowTop, this.pbTrackGrid.Width, this.pbTrackGrid.Height - rowTop));
 
             textBackColor.Dispose();
           
             // The end marker is drawn only when EndMS lies in the visible window.
-            if (this.m_sequence.EndMS >= this.tq && this.m_sequence.EndMS <= this.tr + 1)
+            if (this.m_sequence.EndMS >= this.m_viewStartMS && this.m_sequence.EndMS <= this.m_viewEndMS + 1)
             {
                 int x = this.msToCurX(this.m_sequence.EndMS);
-                g.DrawLine(this.redPen, (float)x, 0.0f, (float)x, (float)h1);
+                g.DrawLine(this.redPen, (float)x, 0.0f, (float)x, (float)rowTop);
             }
-            // A time range spans the full height. A selection rectangle covers only rows m_prevWidth
-            // through m_prevHeight.
+            // A time range spans the full height. A selection rectangle covers only rows m_selFirstChannel
+            // through m_selLastChannel.
             if (this.HasRange)
             {
-                int num8 = this.msToCurX(this.m_firstX);
-                int num9 = this.msToCurX(this.m_firstY);
-                g.FillRectangle((Brush)this.soloBrush, new Rectangle(num8, 0, num9 - num8, this.pbTrackGrid.Height));
+                int rangeLeft = this.msToCurX(this.m_rangeStartMS);
+                int rangeRight = this.msToCurX(this.m_rangeEndMS);
+                g.FillRectangle((Brush)this.rangeBrush, new Rectangle(rangeLeft, 0, rangeRight - rangeLeft, this.pbTrackGrid.Height));
             }
             else if (hasSelRect)
             {
-                int num11 = this.msToCurX(this.m_secoundX);
-                int num12 = this.msToCurX(this.m_secoundY);
-                Rectangle rect = new Rectangle(num11, curRectTop, num12 - num11, curRectEnd - curRectTop);
-                g.FillRectangle((Brush)this.soloBrush, rect);
+                int selLeft = this.msToCurX(this.m_selStartMS);
+                int selRight = this.msToCurX(this.m_selEndMS);
+                Rectangle rect = new Rectangle(selLeft, curRectTop, selRight - selLeft, curRectEnd - curRectTop);
+                g.FillRectangle((Brush)this.rangeBrush, rect);
                 g.DrawRectangle(this.layoutFrame, rect);
             }
 
-            int num13 = this.msToCurX(this.to);
-            g.DrawLine(this.m_bluePen, (float)num13, 0.0f, (float)num13, (float)h1);
+            int playheadX = this.msToCurX(this.m_curPosMS);
+            g.DrawLine(this.m_playheadPen, (float)playheadX, 0.0f, (float)playheadX, (float)rowTop);
 
-            if (this.tr == this.m_sequence.MaxMS - 1)
+            if (this.m_viewEndMS == this.m_sequence.MaxMS - 1)
             {
-                int endX = this.msToCurX(this.tr);
-                g.FillRectangle((Brush)this.RedhatchBrush, endX + 1, 0, this.pbTrackGrid.Width - endX, this.pbTrackGrid.Height);
+                int endX = this.msToCurX(this.m_viewEndMS);
+                g.FillRectangle((Brush)this.pastEndBrush, endX + 1, 0, this.pbTrackGrid.Width - endX, this.pbTrackGrid.Height);
             }
         }
 
@@ -414,11 +414,11 @@ namespace ZenvaTia
         public bool HasSelRect()
         {
             if (!this.SelectionBlocked())
-                return this.m_secoundX >= 0 && (this.m_secoundY > this.m_secoundX && this.m_prevHeight >= this.m_prevWidth);
+                return this.m_selStartMS >= 0 && (this.m_selEndMS > this.m_selStartMS && this.m_selLastChannel >= this.m_selFirstChannel);
             return false;
         }
 
-        private void pictureBox3_Paint_2(object sender, PaintEventArgs e)
+        private void pbTrackNames_Paint(object sender, PaintEventArgs e)
         {
             if (m_sequence == null)
             {
@@ -429,12 +429,12 @@ namespace ZenvaTia
             g.SmoothingMode = SmoothingMode.AntiAlias;
             g.Clear(this.BackColor);
 
-            int curChannelX = to / m_controller.MS_PER_EVENT;
+            int curChannelX = m_curPosMS / m_controller.MS_PER_EVENT;
             int i = 0;
             for (; (i >= this.m_controller.Channels.Count ? 0 : 1) != 0; ++i)
             {
                 this.m_controller.Channels[i].DrawTag(g);
-                if (!this.m_trackMouseDown)
+                if (!this.m_paused)
                 {
                     // Bit i of the event under the playhead tells whether channel i's indicator is
                     // lit.
@@ -446,10 +446,10 @@ namespace ZenvaTia
             }
         }
 
-        private void trackBarPosition_Scroll(object sender, EventArgs e)
+        private void tbZoom_Scroll(object sender, EventArgs e)
         {
-            this.tk = tbZoom.Value;
-            this.tu = -1;
+            this.m_zoomStep = tbZoom.Value;
+            this.m_zoomMark = -1;
             this.RefreshAllRenderObjects();
             this.DrawAll();
         }

@@ -29,21 +29,21 @@ namespace ZenvaTia {
         }
 
         private bool GetDragWritesOn() {
-            return chkToggle1.Checked;
+            return chkDrawMode.Checked;
         }
 
-        private void picData_MouseMove( object sender, MouseEventArgs e ) {
+        private void pbTrackGrid_MouseMove( object sender, MouseEventArgs e ) {
             int dragEndMS = 0, dragStartMS = 0;
             bool writesOn;
 
-            if ( !m_trackMouseDown )
+            if ( !m_paused )
                 return;
 
             if ( m_sequence == null )
                 return;
 
             bool isMovingOverRect = false;
-            foreach ( Rectangle r in m_notesOnScreenCache ) {
+            foreach ( Rectangle r in m_trackRows ) {
                 if ( r.Contains( e.Location ) ) {
                     pbTrackGrid.Cursor = GetDragWritesOn() ? Cursors.Hand : Cursors.Cross;
                     isMovingOverRect = true;
@@ -61,11 +61,11 @@ namespace ZenvaTia {
             // While the pointer is outside every track rectangle in write mode, the anchor follows
             // it, so a drag that comes back in starts fresh from the entry point.
             if ( !isMovingOverRect && GetDragWritesOn() )
-                mousePt = e.Location;
+                m_dragAnchor = e.Location;
 
             reCalcScaling();
             dragEndMS = curXToMs( e.X );
-            dragStartMS = curXToMs( mousePt.X );
+            dragStartMS = curXToMs( m_dragAnchor.X );
             writesOn = ( e.Button == MouseButtons.Left );
 
             // Swap so the range always runs from the earlier to the later time, whichever way the
@@ -82,21 +82,21 @@ namespace ZenvaTia {
 
                 // Select mode: the first move records the anchor channel and start time; later
                 // moves only extend the far corner.
-                if ( m_prevWidth < 0 ) {
-                    m_prevWidth = GetClickedChannelIndex( e.Location );
-                    m_dragTrack = m_prevWidth;
-                    m_secoundX = dragEndMS;
+                if ( m_selFirstChannel < 0 ) {
+                    m_selFirstChannel = GetClickedChannelIndex( e.Location );
+                    m_selAnchorChannel = m_selFirstChannel;
+                    m_selStartMS = dragEndMS;
                     pbTrackGrid.Invalidate();
                     return;
                 }
 
-                m_prevHeight = GetClickedChannelIndex( e.Location );
-                // Dragged upward, the anchor channel m_dragTrack becomes the last channel.
-                m_prevWidth = Math.Min( m_dragTrack, m_prevHeight );
-                m_prevHeight = Math.Max( m_dragTrack, m_prevHeight );
+                m_selLastChannel = GetClickedChannelIndex( e.Location );
+                // Dragged upward, the anchor channel m_selAnchorChannel becomes the last channel.
+                m_selFirstChannel = Math.Min( m_selAnchorChannel, m_selLastChannel );
+                m_selLastChannel = Math.Max( m_selAnchorChannel, m_selLastChannel );
                 // The selection end is clamped to the data length; for example, 400 events at 25
                 // ms each cap it at 10000 ms.
-                m_secoundY = Math.Min( dragEndMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT );
+                m_selEndMS = Math.Min( dragEndMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT );
                 pbTrackGrid.Invalidate();
                 return;
             }
@@ -104,7 +104,7 @@ namespace ZenvaTia {
             if ( !isMovingOverRect )
                 return;
 
-            int selChannelIndex = GetClickedChannelIndex( mousePt );
+            int selChannelIndex = GetClickedChannelIndex( m_dragAnchor );
             int newChannelIndex = GetClickedChannelIndex( e.Location );
             if ( newChannelIndex < 0 ) {
                 return;
@@ -113,8 +113,8 @@ namespace ZenvaTia {
             // When the drag crosses into another channel, the range restarts at the current point,
             // so the earlier span is not copied onto the new channel.
             if ( newChannelIndex != selChannelIndex ) {
-                mousePt = e.Location;
-                dragStartMS = curXToMs( mousePt.X );
+                m_dragAnchor = e.Location;
+                dragStartMS = curXToMs( m_dragAnchor.X );
                 dragEndMS = dragStartMS;
             }
 
@@ -125,50 +125,50 @@ namespace ZenvaTia {
             DrawChannelDataArray( dragStartMS, dragEndMS, newChannelIndex, writesOn );
         }
 
-        private void picData_MouseDown( object sender, MouseEventArgs e ) {
+        private void pbTrackGrid_MouseDown( object sender, MouseEventArgs e ) {
             // Ignore all clicks on pictures if sequence is null.
             if ( m_sequence == null )
                 return;
 
-            if ( !m_trackMouseDown )
+            if ( !m_paused )
                 return;
 
             if ( e.Button == MouseButtons.Right && !GetDragWritesOn() ) {
                 int clickMS = curXToMs( e.X );
-                m_prevMouseX = GetClickedChannelIndex( e.Location );
+                m_pasteChannel = GetClickedChannelIndex( e.Location );
                 // The bounds are inclusive in both time and channel; with no selection all four
                 // bounds are -1.
-                bool inSelection = clickMS >= m_secoundX && clickMS <= m_secoundY && m_prevMouseX >= m_prevWidth && m_prevMouseX <= m_prevHeight;
+                bool inSelection = clickMS >= m_selStartMS && clickMS <= m_selEndMS && m_pasteChannel >= m_selFirstChannel && m_pasteChannel <= m_selLastChannel;
 
                 if ( HasSelRect() && inSelection ) {
-                    ctxMenu5.Show( pbTrackGrid, e.Location );
+                    ctxSelection.Show( pbTrackGrid, e.Location );
                     return;
                 }
 
-                if ( keys.Length == 0 || clickMS >= m_sequence.MaxMS )
+                if ( m_copyBuffer.Length == 0 || clickMS >= m_sequence.MaxMS )
                     return;
 
                 if ( OnMouseDownTimeLine != null )
                     OnMouseDownTimeLine( clickMS, e.Button == System.Windows.Forms.MouseButtons.Right );
 
-                // m_firstX holds the clicked time and m_firstY is set to -1; both are used later as the event
+                // m_rangeStartMS holds the clicked time and m_rangeEndMS is set to -1; both are used later as the event
                 // range by SetChannelBitAtIndex.
-                m_firstY = -1;
-                m_firstX = clickMS;
+                m_rangeEndMS = -1;
+                m_rangeStartMS = clickMS;
                 CurPos = clickMS;
-                mnuItem26.Visible = undoKeys.Count > 0;
-                ctxMenu6.Show( pbTrackGrid, e.Location );
+                mnuUndo.Visible = m_undoSnapshots.Count > 0;
+                ctxPaste.Show( pbTrackGrid, e.Location );
                 return;
             }
 
             // The anchor is set and the old selection cleared before the move handler runs, so a
             // plain click without dragging still writes or selects at the click point.
-            mousePt = e.Location;
+            m_dragAnchor = e.Location;
             ClearChannels();
-            picData_MouseMove( sender, e );
+            pbTrackGrid_MouseMove( sender, e );
         }
 
-        private void picTags_MouseDown( object sender, MouseEventArgs e ) {
+        private void pbTrackNames_MouseDown( object sender, MouseEventArgs e ) {
             int iChannel = GetClickedChannelIndex( e.Location );
             txtTrackName.Visible = false;
             if ( iChannel < 0 )
@@ -181,10 +181,10 @@ namespace ZenvaTia {
             txtTrackName.Top = pbTrackNames.Top + (int)m_channel.rTag.Top + 2;
 
             if ( e.Button == MouseButtons.Right )
-                ctxMenu1.Show( pbTrackNames, e.Location );
+                ctxChannel.Show( pbTrackNames, e.Location );
         }
 
-        private void picTags_MouseDoubleClick( object sender, MouseEventArgs e ) {
+        private void pbTrackNames_MouseDoubleClick( object sender, MouseEventArgs e ) {
             int iChannel = GetClickedChannelIndex( e.Location );
             if ( iChannel < 0 )
                 return;
@@ -203,10 +203,10 @@ namespace ZenvaTia {
                 return;
 
             // Clear selection.
-            m_prevWidth = -1;
-            m_prevHeight = -1;
-            m_secoundX = -1;
-            m_secoundY = -1;
+            m_selFirstChannel = -1;
+            m_selLastChannel = -1;
+            m_selStartMS = -1;
+            m_selEndMS = -1;
             for ( int i = 0; i < m_controller.Channels.Count; i++ ) {
                 m_controller.Channels[i].isSelected = false;
             }
@@ -244,7 +244,7 @@ namespace ZenvaTia {
         #endregion
         #region Update_AudioSync_Points
 
-        private void miSetRangeLeft_Click( object sender, System.EventArgs e ) {
+        private void mnuRangeOnChannel_Click( object sender, System.EventArgs e ) {
             ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
 
             try {
@@ -255,8 +255,8 @@ namespace ZenvaTia {
                     if ( m_sequence.LockedChannels[iIndex] )
                         return;
 
-                // chkToggle2 picks which audio channel supplies the loudness samples.
-                if ( chkToggle2.Checked )
+                // chkRightChannel picks which audio channel supplies the loudness samples.
+                if ( chkRightChannel.Checked )
                     SetChannelBitAtIndex( iIndex, true, RenderWaveFile.AudioChannel.Right );
                 else
                     SetChannelBitAtIndex( iIndex, true, RenderWaveFile.AudioChannel.Left );
@@ -265,7 +265,7 @@ namespace ZenvaTia {
             }
         }
 
-        private void miSetRangeRight_Click( object sender, System.EventArgs e ) {
+        private void mnuRangeOffChannel_Click( object sender, System.EventArgs e ) {
             ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
 
             try {
@@ -274,7 +274,7 @@ namespace ZenvaTia {
                     if ( m_sequence.LockedChannels[iIndex] )
                         return;
 
-                if ( chkToggle2.Checked )
+                if ( chkRightChannel.Checked )
                     SetChannelBitAtIndex( iIndex, false, RenderWaveFile.AudioChannel.Right );
                 else
                     SetChannelBitAtIndex( iIndex, false, RenderWaveFile.AudioChannel.Left );
@@ -287,13 +287,13 @@ namespace ZenvaTia {
 
         private void SetChannelBitAtIndex( int iIndex, bool bOn, RenderWaveFile.AudioChannel AudioChannel ) {
             try {
-                int iFirstEvent = m_firstX / m_controller.MS_PER_EVENT;
-                int iLastEvent = m_firstY / m_controller.MS_PER_EVENT;
+                int iFirstEvent = m_rangeStartMS / m_controller.MS_PER_EVENT;
+                int iLastEvent = m_rangeEndMS / m_controller.MS_PER_EVENT;
 
                 for ( int iEvent = iFirstEvent; iEvent <= iLastEvent; iEvent++ ) {
                     bool bOnValue = bOn;
 
-                    if ( mnuItem14.Checked ) {
+                    if ( mnuAudioThreshold.Checked ) {
                         // Audio samples are taken as one per 10 ms; for example, event 7 at 25 ms
                         // per event gives 175 / 10 = 17.
                         int SampleIndex = iEvent * m_controller.MS_PER_EVENT / 10;
@@ -326,7 +326,7 @@ namespace ZenvaTia {
         #endregion
         #region Edit Control Names
 
-        void tsmi_ctxtname_Click( object sender, System.EventArgs e ) {
+        void mnuRenameChannel_Click( object sender, System.EventArgs e ) {
             txtTrackName.Text = m_channel.DisplayName;
             txtTrackName.Top = (int)m_channel.rTag.Top + pbTrackNames.Top;
             txtTrackName.Visible = true;
@@ -334,12 +334,12 @@ namespace ZenvaTia {
             txtTrackName.Focus();
         }
 
-        void tbControlEdit_KeyDown( object sender, KeyEventArgs e ) {
+        void txtTrackName_KeyDown( object sender, KeyEventArgs e ) {
             if ( e.KeyCode == Keys.Enter )
                 EditControlNameFinish();
         }
 
-        void tbControlEdit_LostFocus( object sender, EventArgs e ) {
+        void txtTrackName_Leave( object sender, EventArgs e ) {
             EditControlNameFinish();
         }
 
@@ -355,11 +355,11 @@ namespace ZenvaTia {
         #endregion
         #region Menu Enable/Disables
 
-        private void ctxt_Opening( object sender, System.EventArgs e ) {
+        private void mnuAudioThreshold_Click( object sender, System.EventArgs e ) {
             pbWaveform.Invalidate();
             // Threshold and channel choice only matter when audio inversion is on.
-            tbVertical.Visible = mnuItem14.Checked;
-            chkToggle2.Visible = mnuItem14.Checked;
+            tbVertical.Visible = mnuAudioThreshold.Checked;
+            chkRightChannel.Visible = mnuAudioThreshold.Checked;
         }
         #endregion
     }

@@ -16,52 +16,52 @@ namespace ZenvaTia {
             }
             colorDiag.Dispose();
         }
-        void mnuSelectRangeInsert_Click(object sender, EventArgs e) {
+        void mnuSelectChannelView_Click(object sender, EventArgs e) {
             reCalcScaling();
-            SetSelectRange(tq, tr, m_controller.Channels.IndexOf(m_channel), false);
+            SetSelectRange(m_viewStartMS, m_viewEndMS, m_controller.Channels.IndexOf(m_channel), false);
         }
 
-        private void mnuSelectRangeSelectAll_Click(object sender, EventArgs e) {
+        private void mnuSelectChannelWhole_Click(object sender, EventArgs e) {
             SetSelectRange(0, m_sequence.MaxMS, m_controller.Channels.IndexOf(m_channel), false);
 
 
         }
 
-        private void mnuSelectRangeRemove_Click(object sender, EventArgs e) {
+        private void mnuSelectAllChannelsView_Click(object sender, EventArgs e) {
             reCalcScaling();
-            SetSelectRange(tq, tr, -1, false);
+            SetSelectRange(m_viewStartMS, m_viewEndMS, -1, false);
         }
 
-        private void mnuSelectRangeSelectAll_Click_1(object sender, EventArgs e) {
+        private void mnuSelectAllChannelsWhole_Click(object sender, EventArgs e) {
             SetSelectRange(0, m_sequence.MaxMS, -1, false);
 
         }
 
-        private void mnuPlaceCursor_Click(object sender, EventArgs e) {
-            m_firstX = 0;
-            m_firstY = to;
+        private void mnuRangeToCursor_Click(object sender, EventArgs e) {
+            m_rangeStartMS = 0;
+            m_rangeEndMS = m_curPosMS;
 
             DrawAll();
         }
-        private void mnuPlaceCursorAtEnd_Click(object sender, EventArgs e) {
-            // Does nothing when to lies beyond the audio length.
-            if (to > m_controller.Media.AudioMS) return;
-            m_firstX = to;
-            m_firstY = m_controller.Media.AudioMS;
+        private void mnuRangeFromCursor_Click(object sender, EventArgs e) {
+            // Does nothing when m_curPosMS lies beyond the audio length.
+            if (m_curPosMS > m_controller.Media.AudioMS) return;
+            m_rangeStartMS = m_curPosMS;
+            m_rangeEndMS = m_controller.Media.AudioMS;
 
             DrawAll();
         }
-        private void mnuPlaceCursorAll_Click(object sender, EventArgs e) {
-            if (to > m_controller.Media.AudioMS) return; 
-            m_firstX = 0;
-            m_firstY = m_controller.Media.AudioMS;
-            to = 0;
+        private void mnuRangeAll_Click(object sender, EventArgs e) {
+            if (m_curPosMS > m_controller.Media.AudioMS) return; 
+            m_rangeStartMS = 0;
+            m_rangeEndMS = m_controller.Media.AudioMS;
+            m_curPosMS = 0;
 
             DrawAll();
 
 
         }
-        private void ctxTracks_MouseMove(object sender, MouseEventArgs e) {
+        private void pbTrackNames_MouseMove(object sender, MouseEventArgs e) {
             if (m_controller == null) {
                 return;
             }
@@ -76,11 +76,11 @@ namespace ZenvaTia {
 
         }
 
-        private void RefreshPaintRanges() {
-            int b = m_selectedTrack;
+        private void LayoutTracks() {
+            int b = m_trackSpacing;
             for (int c = 0; c < m_controller.Channels.Count; c++) {
-                m_controller.Channels[c].SetTagBounds(m_selectedTrack, b, pbTrackNames.Width - m_selectedTrack * 2);
-                b += m_selectedTrack + m_controller.Channels[c].RenderHeight;
+                m_controller.Channels[c].SetTagBounds(m_trackSpacing, b, pbTrackNames.Width - m_trackSpacing * 2);
+                b += m_trackSpacing + m_controller.Channels[c].RenderHeight;
                 m_controller.Channels[c].isSelected = false;
 
             }
@@ -90,8 +90,8 @@ namespace ZenvaTia {
             DrawAll();
             // Total stacked track height plus a 10 pixel margin, which decides whether the scroll
             // bar shows.
-            us = b + 10;
-            setHScroll();
+            m_tracksHeight = b + 10;
+            setTrackScroll();
 
         }
         private void changeHeightAll(object sender, EventArgs e) {
@@ -107,24 +107,24 @@ namespace ZenvaTia {
                 ch.isSelected = false;
             pbTrackNames.Invalidate();
         }
-        private void ctxTracks_MouseUp(object sender, MouseEventArgs e) {
+        private void pbTracks_MouseUp(object sender, MouseEventArgs e) {
         }
 
-        private void setHScroll() {
+        private void setTrackScroll() {
 
             // The handler is detached while the bar is reconfigured, and removing it before
             // re-adding keeps it attached only once across repeated calls.
-            tbTrackScroll.Scroll -= new EventHandler(ctxTracks_Scroll);
-            if (us > pnlTracks.Height) {
+            tbTrackScroll.Scroll -= new EventHandler(tbTrackScroll_Scroll);
+            if (m_tracksHeight > pnlTracks.Height) {
                 tbTrackScroll.Visible = true;
                 pbTrackGrid.Width = pbWaveform.Width - tbTrackScroll.Width - 2;
-                pbTrackGrid.Height = us;
-                pbTrackNames.Height = us;
+                pbTrackGrid.Height = m_tracksHeight;
+                pbTrackNames.Height = m_tracksHeight;
                 // Placed here, beside the grid: Mono does not move a hidden anchored control when
                 // its panel is scaled or resized.
                 tbTrackScroll.SetBounds(pbTrackGrid.Right + 2, 0, tbTrackScroll.Width, pnlTracks.Height);
-                tbTrackScroll.Maximum = us - pnlTracks.Height;
-                // The inverse of ctxTracks_Scroll: Maximum is the top of the tracks.
+                tbTrackScroll.Maximum = m_tracksHeight - pnlTracks.Height;
+                // The inverse of tbTrackScroll_Scroll: Maximum is the top of the tracks.
                 tbTrackScroll.Value = Math.Min(tbTrackScroll.Maximum + pbTrackNames.Top, tbTrackScroll.Maximum);
             } else {
                 tbTrackScroll.Visible = false;
@@ -135,29 +135,29 @@ namespace ZenvaTia {
                 pbTrackNames.Top = 0;
             }
 
-            tbTrackScroll.Scroll += new EventHandler(ctxTracks_Scroll);
+            tbTrackScroll.Scroll += new EventHandler(tbTrackScroll_Scroll);
         }
-        private void sqTrackView_Paint(object sender, EventArgs e) {
-            setHScroll();
+        private void pnlTracks_Resize(object sender, EventArgs e) {
+            setTrackScroll();
         }
 
-        private void sqTrackView_MouseMove(object sender, MouseEventArgs e) {
+        private void TracksControl_MouseMove(object sender, MouseEventArgs e) {
 
         }
-        private void picCtxTracks_Paint(object sender, EventArgs e) {
+        private void tbVertical_Scroll(object sender, EventArgs e) {
             pbWaveform.Invalidate();
         }
-        private void numericValueChanged(object sender, decimal value) {
-            chkClearTracks_CheckedChanged(this, EventArgs.Empty);
+        private void tbPosition_ValueChanged(object sender, decimal value) {
+            chkRightChannel_CheckedChanged(this, EventArgs.Empty);
         }
-        private void ctxTracks_Scroll(object sender, EventArgs e) {
+        private void tbTrackScroll_Scroll(object sender, EventArgs e) {
             // The offset counts back from Maximum. Example: Maximum 200 and Value 150 give Top
             // -50.
             pbTrackNames.Top = -(tbTrackScroll.Maximum - tbTrackScroll.Value);
             pbTrackGrid.Top = -(tbTrackScroll.Maximum - tbTrackScroll.Value);
         }
-        private void chkLockTracks_CheckedChanged(object sender, EventArgs e) {
-            chkToggle1.ImageIndex = chkToggle1.Checked ? 0 : 1;
+        private void chkDrawMode_CheckedChanged(object sender, EventArgs e) {
+            chkDrawMode.ImageIndex = chkDrawMode.Checked ? 0 : 1;
             ClearChannels();
 
             pbTrackGrid.Invalidate();
@@ -166,7 +166,7 @@ namespace ZenvaTia {
 
 
         }
-        private void chkClearTracks_CheckedChanged(object sender, EventArgs e) {
+        private void chkRightChannel_CheckedChanged(object sender, EventArgs e) {
             if (m_sequence == null) {
                 return;
             }
@@ -174,21 +174,21 @@ namespace ZenvaTia {
             RefreshAllRenderObjects();
             DrawAll();
         }
-        private void mnuCopyPasteRangeApply_Click(object sender, EventArgs e) {
+        private void mnuCopy_Click(object sender, EventArgs e) {
             try {
                 reCalcScaling();
                 int startIndex, endIndex;
-                // Converts milliseconds to event indexes. Example: MS_PER_EVENT 50 and m_secoundX 1000
+                // Converts milliseconds to event indexes. Example: MS_PER_EVENT 50 and m_selStartMS 1000
                 // give index 20.
-                startIndex = m_secoundX / m_controller.MS_PER_EVENT;
-                endIndex = m_secoundY / m_controller.MS_PER_EVENT;
+                startIndex = m_selStartMS / m_controller.MS_PER_EVENT;
+                endIndex = m_selEndMS / m_controller.MS_PER_EVENT;
                 // If the end lies before the start, the negative size throws, and the catch below
                 // shows the message.
-                keys = new byte[endIndex - startIndex];
+                m_copyBuffer = new byte[endIndex - startIndex];
 
-                Array.Copy(m_sequence.BaseChannelData, startIndex, keys, 0, keys.Length);
-                m_prevMouseY = m_prevWidth;
-                m_prevTimeLineMouseX = m_prevHeight;
+                Array.Copy(m_sequence.BaseChannelData, startIndex, m_copyBuffer, 0, m_copyBuffer.Length);
+                m_copyFirstChannel = m_selFirstChannel;
+                m_copyLastChannel = m_selLastChannel;
                 ClearChannels();
                 pbTrackGrid.Invalidate();
             } catch (Exception ex) {
@@ -197,39 +197,39 @@ namespace ZenvaTia {
         }
 
 
-        private void stashCachedChannels() {
-            undoKeys.Add(new byte[m_sequence.BaseChannelData.Length]);
-            Array.Copy(m_sequence.BaseChannelData, undoKeys[undoKeys.Count - 1], m_sequence.BaseChannelData.Length);
+        private void pushUndoSnapshot() {
+            m_undoSnapshots.Add(new byte[m_sequence.BaseChannelData.Length]);
+            Array.Copy(m_sequence.BaseChannelData, m_undoSnapshots[m_undoSnapshots.Count - 1], m_sequence.BaseChannelData.Length);
 
             // At most 10 snapshots are kept, and the oldest is dropped first.
-            if (undoKeys.Count > 10) {
-                undoKeys.RemoveAt(0);
+            if (m_undoSnapshots.Count > 10) {
+                m_undoSnapshots.RemoveAt(0);
             }
 
         }
-        private void mnuCopyPasteRangeApply_Click_1(object sender, EventArgs e) {
-            if (keys.Length < 1) return;
-            if (m_prevMouseX < 0) return;
+        private void mnuPaste_Click(object sender, EventArgs e) {
+            if (m_copyBuffer.Length < 1) return;
+            if (m_pasteChannel < 0) return;
             // The snapshot is taken before any bit changes so the state before the paste can be
             // restored.
-            stashCachedChannels();
+            pushUndoSnapshot();
             reCalcScaling();
 
-            int startPosition = m_firstX / m_controller.MS_PER_EVENT;
-            int sourceChannel = m_prevMouseY;
-            while (sourceChannel <= m_prevTimeLineMouseX) {
-                // This shifts the copied block so its first channel lands on m_prevMouseX. Example: m_prevMouseY=2,
-                // m_prevTimeLineMouseX=4, m_prevMouseX=5 copies channels 2, 3, 4 onto 5, 6, 7.
-                int targetChannel = sourceChannel - m_prevMouseY + m_prevMouseX;
+            int startPosition = m_rangeStartMS / m_controller.MS_PER_EVENT;
+            int sourceChannel = m_copyFirstChannel;
+            while (sourceChannel <= m_copyLastChannel) {
+                // This shifts the copied block so its first channel lands on m_pasteChannel. Example: m_copyFirstChannel=2,
+                // m_copyLastChannel=4, m_pasteChannel=5 copies channels 2, 3, 4 onto 5, 6, 7.
+                int targetChannel = sourceChannel - m_copyFirstChannel + m_pasteChannel;
                 // Source channels that would map past the last channel are skipped.
                 if (targetChannel < m_controller.Channels.Count) {
                     if (!m_sequence.LockedChannels[targetChannel]) {
                         // A paste near the end is cut off at the end of the data.
-                        for (int k = startPosition; k < startPosition + keys.Length && k < m_sequence.BaseChannelData.Length; k++) {
+                        for (int k = startPosition; k < startPosition + m_copyBuffer.Length && k < m_sequence.BaseChannelData.Length; k++) {
                             // Each data byte holds one on/off bit per channel, so the source
                             // channel's bit is copied into the target channel's bit position and
                             // other channels in that byte keep their bits.
-                            m_sequence.BaseChannelData[k] = Util.SetBit(m_sequence.BaseChannelData[k], targetChannel, Util.GetBit(keys[k - startPosition], sourceChannel));
+                            m_sequence.BaseChannelData[k] = Util.SetBit(m_sequence.BaseChannelData[k], targetChannel, Util.GetBit(m_copyBuffer[k - startPosition], sourceChannel));
                         }
                     }
                 }

@@ -18,29 +18,29 @@ namespace ZenvaTia
 		private PictureBox pbTimeline;
 		private PictureBox pbTrackGrid;
 		private PictureBox pbTrackNames;
-		private ContextMenuStrip ctxMenu1;
-		private ToolStripMenuItem mnuItem1;
-		private ToolStripMenuItem mnuItem2;
-		private ToolStripMenuItem mnuItem3;
-		private ContextMenuStrip ctxMenu2;
-		private ToolStripMenuItem mnuItem10;
-		private ToolStripMenuItem mnuItem12;
-		private ToolStripMenuItem mnuItem11;
-		private ToolStripMenuItem mnuItem13;
+		private ContextMenuStrip ctxChannel;
+		private ToolStripMenuItem mnuRenameChannel;
+		private ToolStripMenuItem mnuDrawColor;
+		private ToolStripMenuItem mnuSelect;
+		private ContextMenuStrip ctxRange;
+		private ToolStripMenuItem mnuRangeOn;
+		private ToolStripMenuItem mnuRangeOff;
+		private ToolStripMenuItem mnuRangeOnChannel;
+		private ToolStripMenuItem mnuRangeOffChannel;
 		private TextBox txtTrackName;
-		private ToolStripSeparator mnuSeparator1;
-		private ToolStripMenuItem mnuItem14;
-		private ToolStripMenuItem mnuItem4;
-		private ToolStripMenuItem mnuItem5;
-		private ToolStripMenuItem mnuItem6;
-		private ToolStripMenuItem mnuItem7;
-		private ToolStripMenuItem mnuItem8;
-		private ToolStripMenuItem mnuItem9;
-		private ContextMenuStrip ctxMenu3;
-		private ToolStripMenuItem mnuItem15;
-		private ToolStripMenuItem mnuItem16;
-		private ToolStripMenuItem mnuItem17;
-		private ImageList imageList1;
+		private ToolStripSeparator mnuRangeSeparator;
+		private ToolStripMenuItem mnuAudioThreshold;
+		private ToolStripMenuItem mnuSelectChannel;
+		private ToolStripMenuItem mnuSelectChannelView;
+		private ToolStripMenuItem mnuSelectChannelWhole;
+		private ToolStripMenuItem mnuSelectAllChannels;
+		private ToolStripMenuItem mnuSelectAllChannelsView;
+		private ToolStripMenuItem mnuSelectAllChannelsWhole;
+		private ContextMenuStrip ctxCursor;
+		private ToolStripMenuItem mnuRangeToCursor;
+		private ToolStripMenuItem mnuRangeFromCursor;
+		private ToolStripMenuItem mnuRangeAll;
+		private ImageList imlToggles;
 		private Panel pnlTracks;
 		private ContextMenuStrip ctxMenu4;
 		private ToolStripMenuItem mnuItem18;
@@ -51,15 +51,15 @@ namespace ZenvaTia
 		private MiniTrackBar tbVertical;
 		private MiniTrackBar tbPosition;
 		private MiniTrackBar tbTrackScroll;
-		private CheckBox chkToggle1;
-		private ContextMenuStrip ctxMenu5;
-		private ToolStripMenuItem mnuItem23;
-		private ToolStripMenuItem mnuItem24;
-		private ContextMenuStrip ctxMenu6;
-		private ToolStripMenuItem mnuItem25;
-		private ToolStripMenuItem mnuItem26;
+		private CheckBox chkDrawMode;
+		private ContextMenuStrip ctxSelection;
+		private ToolStripMenuItem mnuCopy;
+		private ToolStripMenuItem mnuClearSelection;
+		private ContextMenuStrip ctxPaste;
+		private ToolStripMenuItem mnuPaste;
+		private ToolStripMenuItem mnuUndo;
 		private ToolStripMenuItem mnuItem22;
-		private CheckBox chkToggle2;
+		private CheckBox chkRightChannel;
 		private Label lblStatus;
 		/// <summary>
 		/// Fields marked this way are left out of binary serialization.
@@ -72,7 +72,7 @@ namespace ZenvaTia
 		int m_viewTop;
 		int m_scrollX;
 		int m_scrollY;
-		int m_dragTrack;
+		int m_selAnchorChannel;
 		int m_hoverTrack;
 		public delegate void ClickTimeLineEventHandler(int ms, bool pause);
 		public event ClickTimeLineEventHandler OnMouseDownTimeLine;
@@ -81,17 +81,17 @@ namespace ZenvaTia
 		
 		int m_movableSequenceHandle = 1;
 		int TRACK_HEIGHT = 10;
-		int m_firstX = -1;
-		int m_firstY = -1;
-		int m_secoundX = -1;
-		int m_secoundY = -1;
-		int m_prevWidth = -1;
-		int m_prevHeight = -1;
-		int m_prevMouseX = -1;
-		int m_prevMouseY = -1;
-		int m_prevTimeLineMouseX = -1;
-		private bool m_trackMouseDown = true;
-		Pen  m_bluePen   = new Pen ( Color.Lime);
+		int m_rangeStartMS = -1;
+		int m_rangeEndMS = -1;
+		int m_selStartMS = -1;
+		int m_selEndMS = -1;
+		int m_selFirstChannel = -1;
+		int m_selLastChannel = -1;
+		int m_pasteChannel = -1;
+		int m_copyFirstChannel = -1;
+		int m_copyLastChannel = -1;
+		private bool m_paused = true;
+		Pen  m_playheadPen   = new Pen ( Color.Lime);
 		Pen  redPen   = new Pen(Color.Red);
 		/// <summary>
 		/// Alpha 150 of 255 keeps whatever is under a selection partly visible.
@@ -108,36 +108,36 @@ namespace ZenvaTia
 
 		Point ptPropertyLabel = new Point(-1, -1);
 		int expand_top_bottom_val = 100;
-		Point mousePt = new System.Drawing.Point();
+		Point m_dragAnchor = new System.Drawing.Point();
 		[NonSerialized]
 		RenderWaveFile.WaveDrawing waveDrawing = new RenderWaveFile.WaveDrawing();
 		[NonSerialized]
-		SolidBrush soloBrush = new SolidBrush(Color.FromArgb(40, Color.White));
+		SolidBrush rangeBrush = new SolidBrush(Color.FromArgb(40, Color.White));
 		[NonSerialized]
 		HatchBrush hatchBrush = new HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent10, Color.FromArgb(140, Color.AliceBlue));
 		[NonSerialized]
-		HatchBrush RedhatchBrush = new HatchBrush(System.Drawing.Drawing2D.HatchStyle.HorizontalBrick, Color.FromArgb(100, Color.Red));
+		HatchBrush pastEndBrush = new HatchBrush(System.Drawing.Drawing2D.HatchStyle.HorizontalBrick, Color.FromArgb(100, Color.Red));
 		[NonSerialized]
-		List<Rectangle> m_notesOnScreenCache = new List<Rectangle>();
+		List<Rectangle> m_trackRows = new List<Rectangle>();
 		[NonSerialized]
 		List<Rectangle> m_noteUINotes = new List<Rectangle>();
 		[NonSerialized]
-		byte[] keys = new byte[0];
+		byte[] m_copyBuffer = new byte[0];
 		[NonSerialized]
-		List<byte[]> undoKeys = new List<byte[]>();
+		List<byte[]> m_undoSnapshots = new List<byte[]>();
 
-		int m_selectedTrack=1;
-		// Zoom step (tbZoom), playback position, visible window tq..tr of ts ms at tw ms per
+		int m_trackSpacing=1;
+		// Zoom step (tbZoom), playback position, visible window m_viewStartMS..m_viewEndMS of m_viewSpanMS ms at m_msPerPixel ms per
 		// pixel, and the stacked height of the tracks.
-		int tk = 1;
-		int to;
-		int tq;
-		int tr;
-		int ts;
-		int tt;
-		int tu;
-		int tw;
-		int us;
+		int m_zoomStep = 1;
+		int m_curPosMS;
+		int m_viewStartMS;
+		int m_viewEndMS;
+		int m_viewSpanMS;
+		int m_viewWidthPx;
+		int m_zoomMark;
+		int m_msPerPixel;
+		int m_tracksHeight;
 
 		public TracksControl()
 		{
@@ -145,14 +145,14 @@ namespace ZenvaTia
 			InitializeComponent();
 			// The grid takes its width from pbWaveform. Mono lays out pnlTracks before pbWaveform, so
 			// the grid is sized again once pbWaveform has its new width.
-			pbWaveform.Resize += new EventHandler(sqTrackView_Paint);
+			pbWaveform.Resize += new EventHandler(pnlTracks_Resize);
 			layoutFrame.DashStyle = DashStyle.Dot;
 			// Repaints the whole control on resize and draws into an off-screen buffer. Background
 			// erasing is skipped, so painting must cover the full client area.
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 			new System.Windows.Forms.ToolTip().SetToolTip(pbCorner, (string)ac.zt(16287));
 			new System.Windows.Forms.ToolTip().SetToolTip(tbZoom, (string)ac.zt(16315));
-			new System.Windows.Forms.ToolTip().SetToolTip(chkToggle1, (string)ac.zt(16336));
+			new System.Windows.Forms.ToolTip().SetToolTip(chkDrawMode, (string)ac.zt(16336));
 			new System.Windows.Forms.ToolTip().SetToolTip(tbVertical, (string)ac.zt(16360));
 		}
 
@@ -172,13 +172,13 @@ namespace ZenvaTia
 		public void InitShowTracks(ZenvaTiaController c, Sequence s)
 		{
 			if (s != m_sequence)
-				undoKeys.Clear();
+				m_undoSnapshots.Clear();
 			m_controller = c;
 			m_sequence = s;
 			ClearChannels();
-			tk = tbZoom.Value;
+			m_zoomStep = tbZoom.Value;
 			if (m_sequence != null)
-				RefreshPaintRanges();
+				LayoutTracks();
 			else
 				DrawAll();
 		}
@@ -188,10 +188,10 @@ namespace ZenvaTia
 		/// </summary>
 		public int CurPos
 		{
-			get { return to; }
+			get { return m_curPosMS; }
 			set
 			{
-				to = m_sequence == null ? value : Math.Min(value, m_sequence.MaxMS - 1);
+				m_curPosMS = m_sequence == null ? value : Math.Min(value, m_sequence.MaxMS - 1);
 				DrawAll();
 			}
 		}
@@ -202,33 +202,33 @@ namespace ZenvaTia
 		/// </summary>
 		public bool Paused
 		{
-			get { return m_trackMouseDown; }
+			get { return m_paused; }
 			set
 			{
-				m_trackMouseDown = value;
+				m_paused = value;
 				DrawAll();
 			}
 		}
 
 		public bool HasRange
 		{
-			get { return m_firstX >= 0 && m_firstY > m_firstX; }
+			get { return m_rangeStartMS >= 0 && m_rangeEndMS > m_rangeStartMS; }
 		}
 
 		public int StartPosition
 		{
-			get { return m_firstX; }
+			get { return m_rangeStartMS; }
 		}
 
 		public int EndPosition
 		{
-			get { return m_firstY; }
+			get { return m_rangeEndMS; }
 		}
 
 		public void ClearRange()
 		{
-			m_firstX = -1;
-			m_firstY = -1;
+			m_rangeStartMS = -1;
+			m_rangeEndMS = -1;
 			pbWaveform.Invalidate();
 			pbTrackGrid.Invalidate();
 		}
@@ -291,16 +291,16 @@ namespace ZenvaTia
 		/// </summary>
 		private void SetSelectRange(int iFromMS, int iToMS, int iChannel, bool bFlag)
 		{
-			m_secoundX = iFromMS;
-			m_secoundY = Math.Min(iToMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT);
-			m_prevWidth = iChannel < 0 ? 0 : iChannel;
-			m_prevHeight = iChannel < 0 ? m_controller.Channels.Count - 1 : iChannel;
+			m_selStartMS = iFromMS;
+			m_selEndMS = Math.Min(iToMS, m_sequence.BaseChannelData.Length * m_controller.MS_PER_EVENT);
+			m_selFirstChannel = iChannel < 0 ? 0 : iChannel;
+			m_selLastChannel = iChannel < 0 ? m_controller.Channels.Count - 1 : iChannel;
 			ClearRange();
 		}
 
 		private void tbPosition_Scroll(object sender, EventArgs e)
 		{
-			trackBarScale_Scroll(sender, new ScrollEventArgs(ScrollEventType.ThumbTrack, tbPosition.Value));
+			ScrollToPosition(sender, new ScrollEventArgs(ScrollEventType.ThumbTrack, tbPosition.Value));
 		}
 
 		private void pbTrackNames_MouseLeave(object sender, EventArgs e)
@@ -316,7 +316,7 @@ namespace ZenvaTia
 		/// Second item of the selection menu: the only other thing the code does with a selection
 		/// is to drop it.
 		/// </summary>
-		private void mnuItem24_Click(object sender, EventArgs e)
+		private void mnuClearSelection_Click(object sender, EventArgs e)
 		{
 			ClearChannels();
 			pbTrackGrid.Invalidate();
@@ -325,10 +325,10 @@ namespace ZenvaTia
 		/// <summary>
 		/// Undo: puts back the frames saved before the last paste.
 		/// </summary>
-		private void mnuItem26_Click(object sender, EventArgs e)
+		private void mnuUndo_Click(object sender, EventArgs e)
 		{
-			Array.Copy(undoKeys[undoKeys.Count - 1], m_sequence.BaseChannelData, m_sequence.BaseChannelData.Length);
-			undoKeys.RemoveAt(undoKeys.Count - 1);
+			Array.Copy(m_undoSnapshots[m_undoSnapshots.Count - 1], m_sequence.BaseChannelData, m_sequence.BaseChannelData.Length);
+			m_undoSnapshots.RemoveAt(m_undoSnapshots.Count - 1);
 			pbTrackGrid.Invalidate();
 			NotifySequenceEdited();
 		}
@@ -345,8 +345,8 @@ namespace ZenvaTia
 				return;
 			reCalcScaling();
 			int h = pbTimeline.ClientSize.Height;
-			int step = 1000 * (1 + 60 * tw / 1000);
-			for (int ms = tq / step * step; ms <= tr; ms += step / 5)
+			int step = 1000 * (1 + 60 * m_msPerPixel / 1000);
+			for (int ms = m_viewStartMS / step * step; ms <= m_viewEndMS; ms += step / 5)
 			{
 				int x = msToCurX(ms);
 				if (ms % step == 0)
@@ -367,8 +367,8 @@ namespace ZenvaTia
 		{
 			int end = msToCurX(m_sequence.EndMS);
 			g.DrawLine(redPen, end, 0, end, h);
-			int pos = msToCurX(to);
-			g.DrawLine(m_bluePen, pos, 0, pos, h);
+			int pos = msToCurX(m_curPosMS);
+			g.DrawLine(m_playheadPen, pos, 0, pos, h);
 		}
 
 		/// <summary>
@@ -387,9 +387,9 @@ namespace ZenvaTia
 			byte[][] peaks = m_controller.Media.AudioData;
 			if (peaks != null)
 			{
-				byte[] row = peaks[(int)(chkToggle2.Checked ? RenderWaveFile.AudioChannel.Right : RenderWaveFile.AudioChannel.Left)];
-				int perPixel = Math.Max(1, tw / RenderWaveFile.WaveDrawing.MS_PER_PEAK);
-				for (int x = 0; x <= msToCurX(tr); x++)
+				byte[] row = peaks[(int)(chkRightChannel.Checked ? RenderWaveFile.AudioChannel.Right : RenderWaveFile.AudioChannel.Left)];
+				int perPixel = Math.Max(1, m_msPerPixel / RenderWaveFile.WaveDrawing.MS_PER_PEAK);
+				for (int x = 0; x <= msToCurX(m_viewEndMS); x++)
 				{
 					int first = curXToMs(x) / RenderWaveFile.WaveDrawing.MS_PER_PEAK;
 					if (first >= row.Length)
@@ -399,7 +399,7 @@ namespace ZenvaTia
 						peak = Math.Max(peak, row[i]);
 					g.DrawLine(Pens.SteelBlue, x, 0, x, peak * h / 255);
 				}
-				if (mnuItem14.Checked)
+				if (mnuAudioThreshold.Checked)
 				{
 					int y = (255 - tbVertical.Value) * h / 255;
 					g.DrawLine(Pens.Magenta, 0, y, pbWaveform.Width, y);
@@ -407,8 +407,8 @@ namespace ZenvaTia
 			}
 			if (HasRange)
 			{
-				int x1 = msToCurX(m_firstX);
-				g.FillRectangle(soloBrush, x1, 0, msToCurX(m_firstY) - x1, h);
+				int x1 = msToCurX(m_rangeStartMS);
+				g.FillRectangle(rangeBrush, x1, 0, msToCurX(m_rangeEndMS) - x1, h);
 			}
 			DrawEndAndPlayhead(g, h);
 		}
@@ -426,7 +426,7 @@ namespace ZenvaTia
 				{
 					components.Dispose();
 				}
-				foreach (IDisposable d in new IDisposable[] { m_bluePen, redPen, selectionBounds, m_otherPen, groupFramePen, layoutFrame, m_blankBrush, stringFormat, soloBrush, hatchBrush, RedhatchBrush })
+				foreach (IDisposable d in new IDisposable[] { m_playheadPen, redPen, selectionBounds, m_otherPen, groupFramePen, layoutFrame, m_blankBrush, stringFormat, rangeBrush, hatchBrush, pastEndBrush })
 					d.Dispose();
 			}
 			// Always called, whichever path was taken, so the base control can release its window
