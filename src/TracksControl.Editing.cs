@@ -296,10 +296,10 @@ namespace ZenvaTia {
                     if ( mnuAudioThreshold.Checked ) {
                         // Audio samples are taken as one per 10 ms; for example, event 7 at 25 ms
                         // per event gives 175 / 10 = 17.
-                        int SampleIndex = iEvent * m_controller.MS_PER_EVENT / 10;
+                        int SampleIndex = iEvent * m_controller.MS_PER_EVENT / RenderWaveFile.WaveDrawing.MS_PER_PEAK;
                         // Samples below 255 minus the threshold invert the bit, so only loud
                         // enough audio keeps the requested value.
-                        if ( (int)m_controller.Media.AudioData[(int)AudioChannel][SampleIndex] < ( 255 - tbVertical.Value ) )
+                        if ( m_controller.Media.AudioData[(int)AudioChannel][SampleIndex] < ( 255 - tbVertical.Value ) )
                             bOnValue = !bOnValue;
                     }
 

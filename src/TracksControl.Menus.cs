@@ -98,9 +98,8 @@ namespace ZenvaTia {
 
         }
         private void ctxTracks_MouseDown(object sender, MouseEventArgs e) {
-            Rectangle rct = pbTrackNames.ClientRectangle;
             // Only clicks outside pbTrackNames clear the channel selection.
-            if (rct.Contains(e.Location)) return;
+            if (pbTrackNames.ClientRectangle.Contains(e.Location)) return;
             if (m_controller == null) return;
 
             foreach (Channel ch in m_controller.Channels)

@@ -42,7 +42,7 @@ namespace ZenvaTia
                 {
                     return;
                 }
-                if (HasRange == false)
+                if (!HasRange)
                 {
                     ctxCursor.Show(pbWaveform, e.Location);
                     return;
@@ -143,7 +143,7 @@ namespace ZenvaTia
             }
             this.m_rangeEndMS = ms;
 
-            if (HasRange == false)
+            if (!HasRange)
             {
                 this.m_rangeStartMS = -1;
                 this.m_rangeEndMS = -1;
@@ -168,10 +168,7 @@ namespace ZenvaTia
             {
                 return;
             }
-            int curx = e.X;
-            
-
-            int ms = curXToMs(curx);
+            int ms = curXToMs(e.X);
 
 
             if (ms >= m_sequence.MaxMS)
@@ -233,18 +230,15 @@ namespace ZenvaTia
         }
         private void pbCorner_Paint(object sender, PaintEventArgs e)
         {
-            String s;
             e.Graphics.Clear(Color.Black);
             
             // The current time is drawn even when there is no timeline.
-            s = curTimeMS(this.m_curPosMS);
-            e.Graphics.DrawString(s, this.Font, Brushes.Lime, new PointF( 5,5));
+            e.Graphics.DrawString(curTimeMS(this.m_curPosMS), this.Font, Brushes.Lime, new PointF( 5,5));
             if (m_sequence == null)
             {
                 return;
             }
-            s = curTimeMS(m_sequence.EndMS);
-            e.Graphics.DrawString(s, this.Font, Brushes.Red, new PointF(65, 5));
+            e.Graphics.DrawString(curTimeMS(m_sequence.EndMS), this.Font, Brushes.Red, new PointF(65, 5));
         }
 
         private void pbTimeline_MouseUp(object sender, MouseEventArgs e)
@@ -260,8 +254,7 @@ namespace ZenvaTia
                 return;
             }
 
-            int curx = e.X;
-            int ms = curXToMs(curx);
+            int ms = curXToMs(e.X);
 
 
             if (ms >= m_sequence.MaxMS)
@@ -287,8 +280,7 @@ namespace ZenvaTia
                 return;
             }
 
-            int curx = e.X;
-            int ms = curXToMs(curx);
+            int ms = curXToMs(e.X);
 
 
             if (ms >= m_sequence.MaxMS)
@@ -325,7 +317,7 @@ namespace ZenvaTia
             // one event: 20 ms events at 10 ms per pixel are 2 px wide.
             int curChannelX = m_viewStartMS / m_controller.MS_PER_EVENT;
             int curChannelXEnd = m_viewEndMS / m_controller.MS_PER_EVENT;
-            float x2width = (float)m_controller.MS_PER_EVENT / (float)m_msPerPixel;
+            float x2width = (float)m_controller.MS_PER_EVENT / m_msPerPixel;
             SolidBrush textBackColor = new SolidBrush(this.ForeColor);
             m_trackRows.Clear();
             m_noteUINotes.Clear();
@@ -337,14 +329,14 @@ namespace ZenvaTia
             {
                 // Each channel gets a header strip of height m_trackSpacing above its row. rowTop always points
                 // just below the current strip.
-                g.FillRectangle((Brush)textBackColor, new Rectangle(0, rowTop - this.m_trackSpacing, this.pbTrackGrid.Width, this.m_trackSpacing));
+                g.FillRectangle(textBackColor, new Rectangle(0, rowTop - this.m_trackSpacing, this.pbTrackGrid.Width, this.m_trackSpacing));
 
                 Rectangle rectangle = new Rectangle(0, rowTop, this.pbTrackGrid.Width, this.m_controller.Channels[i].RenderHeight);
                 // m_trackRows holds one row rectangle per channel, in channel order.
                 this.m_trackRows.Add(rectangle);
                 if (m_sequence.LockedChannels[i])
                 {
-                    g.FillRectangle((Brush)this.hatchBrush, rectangle);
+                    g.FillRectangle(this.hatchBrush, rectangle);
                 }
 
                 // Event bars are inset 4 px from the top and bottom of the row.
@@ -354,11 +346,11 @@ namespace ZenvaTia
 
                     SolidBrush brush = new SolidBrush(this.m_controller.Channels[i].DrawColor);
 
-                    g.FillRectangles((Brush)brush, rectFs);
+                    g.FillRectangles(brush, rectFs);
                     brush.Dispose();
                 }
 
-                if (hasSelRect == true)
+                if (hasSelRect)
                 {
                     if (i == this.m_selFirstChannel)
                     {
@@ -372,7 +364,7 @@ namespace ZenvaTia
 
                 rowTop += this.m_trackSpacing + rectangle.Height;
             }
-            g.FillRectangle((Brush)textBackColor, new Rectangle(0, rowTop - this.m_trackSpacing, pbTrackGrid.Width, this.m_trackSpacing));
+            g.FillRectangle(textBackColor, new Rectangle(0, rowTop - this.m_trackSpacing, pbTrackGrid.Width, this.m_trackSpacing));
             g.FillRectangle(this.m_blankBrush, new Rectangle(0, rowTop, this.pbTrackGrid.Width, this.pbTrackGrid.Height - rowTop));
 
             textBackColor.Dispose();
@@ -381,7 +373,7 @@ namespace ZenvaTia
             if (this.m_sequence.EndMS >= this.m_viewStartMS && this.m_sequence.EndMS <= this.m_viewEndMS + 1)
             {
                 int x = this.msToCurX(this.m_sequence.EndMS);
-                g.DrawLine(this.redPen, (float)x, 0.0f, (float)x, (float)rowTop);
+                g.DrawLine(this.redPen, x, 0.0f, x, rowTop);
             }
             // A time range spans the full height. A selection rectangle covers only rows m_selFirstChannel
             // through m_selLastChannel.
@@ -389,24 +381,24 @@ namespace ZenvaTia
             {
                 int rangeLeft = this.msToCurX(this.m_rangeStartMS);
                 int rangeRight = this.msToCurX(this.m_rangeEndMS);
-                g.FillRectangle((Brush)this.rangeBrush, new Rectangle(rangeLeft, 0, rangeRight - rangeLeft, this.pbTrackGrid.Height));
+                g.FillRectangle(this.rangeBrush, new Rectangle(rangeLeft, 0, rangeRight - rangeLeft, this.pbTrackGrid.Height));
             }
             else if (hasSelRect)
             {
                 int selLeft = this.msToCurX(this.m_selStartMS);
                 int selRight = this.msToCurX(this.m_selEndMS);
                 Rectangle rect = new Rectangle(selLeft, curRectTop, selRight - selLeft, curRectEnd - curRectTop);
-                g.FillRectangle((Brush)this.rangeBrush, rect);
+                g.FillRectangle(this.rangeBrush, rect);
                 g.DrawRectangle(this.layoutFrame, rect);
             }
 
             int playheadX = this.msToCurX(this.m_curPosMS);
-            g.DrawLine(this.m_playheadPen, (float)playheadX, 0.0f, (float)playheadX, (float)rowTop);
+            g.DrawLine(this.m_playheadPen, playheadX, 0.0f, playheadX, rowTop);
 
             if (this.m_viewEndMS == this.m_sequence.MaxMS - 1)
             {
                 int endX = this.msToCurX(this.m_viewEndMS);
-                g.FillRectangle((Brush)this.pastEndBrush, endX + 1, 0, this.pbTrackGrid.Width - endX, this.pbTrackGrid.Height);
+                g.FillRectangle(this.pastEndBrush, endX + 1, 0, this.pbTrackGrid.Width - endX, this.pbTrackGrid.Height);
             }
         }
 
@@ -430,8 +422,7 @@ namespace ZenvaTia
             g.Clear(this.BackColor);
 
             int curChannelX = m_curPosMS / m_controller.MS_PER_EVENT;
-            int i = 0;
-            for (; (i >= this.m_controller.Channels.Count ? 0 : 1) != 0; ++i)
+            for (int i = 0; i < this.m_controller.Channels.Count; ++i)
             {
                 this.m_controller.Channels[i].DrawTag(g);
                 if (!this.m_paused)

@@ -150,10 +150,10 @@ namespace ZenvaTia
 			// Repaints the whole control on resize and draws into an off-screen buffer. Background
 			// erasing is skipped, so painting must cover the full client area.
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
-			new System.Windows.Forms.ToolTip().SetToolTip(pbCorner, (string)ac.zt(16287));
-			new System.Windows.Forms.ToolTip().SetToolTip(tbZoom, (string)ac.zt(16315));
-			new System.Windows.Forms.ToolTip().SetToolTip(chkDrawMode, (string)ac.zt(16336));
-			new System.Windows.Forms.ToolTip().SetToolTip(tbVertical, (string)ac.zt(16360));
+			new System.Windows.Forms.ToolTip().SetToolTip(pbCorner, ac.zt(16287));
+			new System.Windows.Forms.ToolTip().SetToolTip(tbZoom, ac.zt(16315));
+			new System.Windows.Forms.ToolTip().SetToolTip(chkDrawMode, ac.zt(16336));
+			new System.Windows.Forms.ToolTip().SetToolTip(tbVertical, ac.zt(16360));
 		}
 
 		/// <summary>
