@@ -389,7 +389,7 @@ namespace ZenvaTia
                 int selRight = this.msToCurX(this.m_selEndMS);
                 Rectangle rect = new Rectangle(selLeft, curRectTop, selRight - selLeft, curRectEnd - curRectTop);
                 g.FillRectangle(this.rangeBrush, rect);
-                g.DrawRectangle(this.layoutFrame, rect);
+                g.DrawRectangle(this.selectionFramePen, rect);
             }
 
             int playheadX = this.msToCurX(this.m_curPosMS);

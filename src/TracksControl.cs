@@ -99,7 +99,7 @@ namespace ZenvaTia
 		Brush selectionBounds = new SolidBrush(Color.FromArgb(150, Color.Red));
 		Pen m_otherPen = new Pen(Color.Silver);
 		Pen groupFramePen = new Pen(Color.DarkGray);
-		Pen layoutFrame = new Pen(Color.Silver);
+		Pen selectionFramePen = new Pen(Color.Silver);
 		Brush m_blankBrush = new SolidBrush(Color.Black);
 		/// <summary>
 		/// Without this flag, measured text widths ignore trailing spaces.
@@ -127,8 +127,8 @@ namespace ZenvaTia
 		List<byte[]> m_undoSnapshots = new List<byte[]>();
 
 		int m_trackSpacing=1;
-		// Zoom step (tbZoom), playback position, visible window m_viewStartMS..m_viewEndMS of m_viewSpanMS ms at m_msPerPixel ms per
-		// pixel, and the stacked height of the tracks.
+		// Zoom step (tbZoom), playback position, visible window m_viewStartMS..m_viewEndMS of
+		// m_viewSpanMS ms at m_msPerPixel ms per pixel, and the stacked height of the tracks.
 		int m_zoomStep = 1;
 		int m_curPosMS;
 		int m_viewStartMS;
@@ -146,7 +146,7 @@ namespace ZenvaTia
 			// The grid takes its width from pbWaveform. Mono lays out pnlTracks before pbWaveform, so
 			// the grid is sized again once pbWaveform has its new width.
 			pbWaveform.Resize += new EventHandler(pnlTracks_Resize);
-			layoutFrame.DashStyle = DashStyle.Dot;
+			selectionFramePen.DashStyle = DashStyle.Dot;
 			// Repaints the whole control on resize and draws into an off-screen buffer. Background
 			// erasing is skipped, so painting must cover the full client area.
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
@@ -426,7 +426,7 @@ namespace ZenvaTia
 				{
 					components.Dispose();
 				}
-				foreach (IDisposable d in new IDisposable[] { m_playheadPen, redPen, selectionBounds, m_otherPen, groupFramePen, layoutFrame, m_blankBrush, stringFormat, rangeBrush, hatchBrush, pastEndBrush })
+				foreach (IDisposable d in new IDisposable[] { m_playheadPen, redPen, selectionBounds, m_otherPen, groupFramePen, selectionFramePen, m_blankBrush, stringFormat, rangeBrush, hatchBrush, pastEndBrush })
 					d.Dispose();
 			}
 			// Always called, whichever path was taken, so the base control can release its window
