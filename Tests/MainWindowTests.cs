@@ -88,10 +88,10 @@ public class MainWindowTests : IDisposable
         Application.DoEvents();
 
         Assert.Equal("New", Controller.DisplayName);
-        Assert.Equal(2, Ctl<ToolStripMenuItem>("jg").DropDownItems.Count);
-        Assert.Equal("New", Ctl<TreeView>("ii").Nodes[0].Text);
+        Assert.Equal(2, Ctl<ToolStripMenuItem>("mnuControllers").DropDownItems.Count);
+        Assert.Equal("New", Ctl<TreeView>("tvControllers").Nodes[0].Text);
         Assert.Same(Controller, Ctl<PropertyGrid>("ncProperties").SelectedObject);
-        Control.ControlCollection panels = Ctl<TabPage>("ir").Controls;
+        Control.ControlCollection panels = Ctl<TabPage>("tpController").Controls;
         Assert.Contains(Ctl<DataGridView>("dgvChannel"), panels.Cast<Control>());
         Assert.Contains(Ctl<ZenvaTia.Controls.MediaControl>("mcMedia"), panels.Cast<Control>());
         Assert.True(Ctl<TracksControl>("tcTimeline").Visible);
@@ -113,11 +113,11 @@ public class MainWindowTests : IDisposable
     public void TreeSelection_SwitchesThePanel_AndAClickSelectsTheTab()
     {
         Open();
-        TreeView tree = Ctl<TreeView>("ii");
-        TabControl tabs = Ctl<TabControl>("iq");
+        TreeView tree = Ctl<TreeView>("tvControllers");
+        TabControl tabs = Ctl<TabControl>("tabMain");
         tabs.SelectedIndex = 1;
         Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-        Assert.Same(Ctl<TabPage>("ir"), tabs.SelectedTab);
+        Assert.Same(Ctl<TabPage>("tpController"), tabs.SelectedTab);
 
         tree.SelectedNode = tree.Nodes[0].Nodes[0];
         Assert.True(Ctl<DataGridView>("dgvChannel").Visible);
@@ -142,7 +142,7 @@ public class MainWindowTests : IDisposable
 
         Assert.Equal(name, Controller.DisplayName);
         Assert.True(File.Exists(Controller.FilePath));
-        Assert.Equal(name, Ctl<TreeView>("ii").Nodes[0].Text);
+        Assert.Equal(name, Ctl<TreeView>("tvControllers").Nodes[0].Text);
         Directory.Delete(Path.GetDirectoryName(Controller.FilePath), true);
     }
 
@@ -187,7 +187,7 @@ public class MainWindowTests : IDisposable
         Open();
         Ctl<ToolStripMenuItem>("mnuAdd4").PerformClick();
         Assert.Equal(8, Controller.Channels.Count);
-        Assert.Null(Ctl<TreeView>("ii").Nodes[0].Nodes[0].ContextMenuStrip);
+        Assert.Null(Ctl<TreeView>("tvControllers").Nodes[0].Nodes[0].ContextMenuStrip);
     }
 
     [Fact]
@@ -197,7 +197,7 @@ public class MainWindowTests : IDisposable
         Controller.DisplayName = "Renamed";
         Ctl<ToolStripMenuItem>("mnuSave").PerformClick();
         Assert.Equal("Renamed", ZenvaTiaController.Load(Controller.FilePath).DisplayName);
-        Assert.Equal("Sequenced saved", Ctl<ToolStripStatusLabel>("kr").Text);
+        Assert.Equal("Sequenced saved", Ctl<ToolStripStatusLabel>("lblStatus").Text);
     }
 
     [Fact]
@@ -232,7 +232,7 @@ public class MainWindowTests : IDisposable
         using (File.Open(Controller.FilePath, FileMode.Open, FileAccess.Read, FileShare.None))
         {
             form.Close();
-            Call(form, "btnNewOpen_Click", other, EventArgs.Empty);
+            Call(form, "OnControllerMenuItemClick", other, EventArgs.Empty);
         }
         Application.DoEvents();
         Assert.False(form.IsDisposed);
@@ -259,7 +259,7 @@ public class MainWindowTests : IDisposable
         Ctl<TextBox>("txtDebug").Text = "before";
         bool refused = false;
         WhenShown(f => { refused = true; f.Close(); });
-        Call(form, "ml", form, EventArgs.Empty);
+        Call(form, "tsbSendSequence_Click", form, EventArgs.Empty);
         Assert.True(refused);
         Assert.Equal("before", Ctl<TextBox>("txtDebug").Text);
     }
@@ -268,8 +268,8 @@ public class MainWindowTests : IDisposable
     public void StatusMessage_ShowsThenClearsOnTheTimer()
     {
         Open();
-        ToolStripStatusLabel status = Ctl<ToolStripStatusLabel>("kr");
-        Ctl<Timer>("kp").Interval = 50;
+        ToolStripStatusLabel status = Ctl<ToolStripStatusLabel>("lblStatus");
+        Ctl<Timer>("statusTimer").Interval = 50;
         Call(form, "ShowStatusMessage", "Hello");
         Assert.Equal("Hello", status.Text);
         Assert.True(Pump(() => status.Text == "", 2000));
@@ -321,7 +321,7 @@ public class MainWindowTests : IDisposable
     public void RecordKeys_SetBitsUnderTheCursor_ButNotOnLockedChannelsNorPastTheEnd()
     {
         Open();
-        Ctl<ToolStripButton>("io").Checked = true;
+        Ctl<ToolStripButton>("tsbRecord").Checked = true;
         Key("OnFormKeyDown", Keys.D1);
         Key("OnFormKeyDown", Keys.D2);
         Key("OnFormKeyDown", Keys.D3);
@@ -369,7 +369,7 @@ public class MainWindowTests : IDisposable
     {
         Open();
         Controller.Sequence.EndMS = 300;
-        Ctl<ToolStripButton>("io").Checked = true;
+        Ctl<ToolStripButton>("tsbRecord").Checked = true;
         Key("OnFormKeyDown", Keys.Space);
         Pump(() => false, 800);
         Assert.True(Pump(() => Player.IsPlaying && Ctl<TracksControl>("tcTimeline").CurPos > 0, 1000));

@@ -15,20 +15,20 @@ namespace ZenvaTia
 {
     public partial class frmMain
     {
-        private void lg(object sender, DataGridViewCellEventArgs e)
+        private void dgvChannel_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             // Column 3 opens a colour picker seeded with the channel's current colour. Cancelling
             // changes nothing.
             if (e.ColumnIndex == 3)
             {
-                Channel channel = (Channel)jm.Current;
+                Channel channel = (Channel)bsChannels.Current;
                 ColorDialog colorDialog = new ColorDialog();
                 colorDialog.Color = channel.DrawColor;
                 if (colorDialog.ShowDialog() == DialogResult.OK)
                 {
                     channel.DrawColor = colorDialog.Color;
                     // false means only the values changed, not the list's structure.
-                    jm.ResetBindings(false);
+                    bsChannels.ResetBindings(false);
                     tcTimeline.DrawAll();
                 }
                 colorDialog.Dispose();
@@ -41,17 +41,17 @@ namespace ZenvaTia
             }
         }
 
-        private void lt(object sender, EventArgs e)
+        private void splitMain_SplitterMoved(object sender, EventArgs e)
         {
             tcTimeline.RefreshAllRenderObjects();
-            iq.Refresh();
+            tabMain.Refresh();
         }
 
         /// <summary>
         /// Returns false when there is no connection, or when the board's version does not match. A
         /// mismatch also reports the version the board gave.
         /// </summary>
-        private bool agv()
+        private bool CheckBoardVersion()
         {
             if (_serCom == null)
             {
@@ -70,7 +70,7 @@ namespace ZenvaTia
         /// Cancel keeps the form open. Yes saves first, and a save that fails or is cancelled
         /// keeps the form open with its changes. No closes without saving.
         /// </summary>
-        private void lg(object sender, FormClosingEventArgs e)
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
             if (_controller != null && _controller.IsDirty())
             {
@@ -84,7 +84,7 @@ namespace ZenvaTia
                 {
                     try
                     {
-                        btnOpen_Click(this, EventArgs.Empty);
+                        mnuSave_Click(this, EventArgs.Empty);
                     }
                     catch (Exception ex)
                     {
@@ -108,7 +108,7 @@ namespace ZenvaTia
             }
         }
 
-        private void lu(object sender, EventArgs e)
+        private void tbVolume_Scroll(object sender, EventArgs e)
         {
             if (_player != null)
             {
@@ -116,11 +116,11 @@ namespace ZenvaTia
             }
         }
 
-        private void lv(object sender, EventArgs e)
+        private void tbBalance_Scroll(object sender, EventArgs e)
         {
             if (_player != null)
             {
-                _player.Balance = tbBrightness.Value;
+                _player.Balance = tbBalance.Value;
             }
         }
 
@@ -128,17 +128,17 @@ namespace ZenvaTia
         {
         }
 
-        private void lx(object sender, EventArgs e)
+        private void ToggleLiveOutput(object sender, EventArgs e)
         {
             // The checked state is toggled here, and the background image is shown only while it
             // is checked.
-            btnMute.Checked = !btnMute.Checked;
-            if (btnMute.Checked)
+            btnLiveOutput.Checked = !btnLiveOutput.Checked;
+            if (btnLiveOutput.Checked)
             {
-                btnMute.BackgroundImage = imgMute;
+                btnLiveOutput.BackgroundImage = imgLiveOutput;
                 return;
             }
-            btnMute.BackgroundImage = null;
+            btnLiveOutput.BackgroundImage = null;
         }
 
         private void ly(object sender, EventArgs e)
@@ -149,7 +149,7 @@ namespace ZenvaTia
         {
         }
 
-        private void ma(object sender, EventArgs e)
+        private void bsSequence_CurrentItemChanged(object sender, EventArgs e)
         {
             tcTimeline.DrawAll();
             // The view is always redrawn, and extra refreshes depend on which property changed
@@ -160,16 +160,16 @@ namespace ZenvaTia
             }
             if (_controller.Sequence.LastProperty == ac.zt(3579))
             {
-                _controller.SyncTreeView(ref ii);
+                _controller.SyncTreeView(ref tvControllers);
             }
         }
 
-        private void mb(object sender, EventArgs e)
+        private void bsChannels_CurrentItemChanged(object sender, EventArgs e)
         {
             tcTimeline.DrawAll();
         }
 
-        private void mc(object sender, EventArgs e)
+        private void mnuFirmware_Click(object sender, EventArgs e)
         {
             txtDebug.Text = string.Empty;
             lblComStatus.Text = ac.zt(3788);
@@ -186,7 +186,7 @@ namespace ZenvaTia
             new SerialUploader().Upload();
         }
 
-        private void md(object sender, EventArgs e)
+        private void mnuAbout_Click(object sender, EventArgs e)
         {
             using (frmAbout about = new frmAbout())
             {
@@ -194,7 +194,7 @@ namespace ZenvaTia
             }
         }
 
-        private void me(object sender, EventArgs e)
+        private void mnuCopyCurrent_Click(object sender, EventArgs e)
         {
             // Nothing is played without loaded data and a sequence. Playback errors are shown to
             // the user.
@@ -217,7 +217,7 @@ namespace ZenvaTia
             }
         }
 
-        private void mf(object sender, EventArgs e)
+        private void mnuWeb_Click(object sender, EventArgs e)
         {
             string text = string.Empty;
             // Failures to launch are ignored.
@@ -231,12 +231,12 @@ namespace ZenvaTia
             }
         }
 
-        private void mg(object sender, EventArgs e)
+        private void mnuRefreshControllers_Click(object sender, EventArgs e)
         {
             RefreshControllerMenu(false);
         }
 
-        private void mh(object sender, EventArgs e)
+        private void mnuOpenFolder_Click(object sender, EventArgs e)
         {
             DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5709));
             // The folder is created on demand so that opening it cannot fail for lack of it.
@@ -247,7 +247,7 @@ namespace ZenvaTia
             Util.OpenFile(directoryInfo.FullName);
         }
 
-        private void lg(object sender, TreeNodeMouseClickEventArgs e)
+        private void tvControllers_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             TreeNode node = e.Node;
             // Only nodes tagged with a string are opened, using the tag as the path.
@@ -257,26 +257,26 @@ namespace ZenvaTia
             }
         }
 
-        private void mi(object sender, EventArgs e)
+        private void btnClearDebug_Click(object sender, EventArgs e)
         {
             txtDebug.Text = string.Empty;
         }
 
-        private void mj(object sender, EventArgs e)
+        private void ncProperties_PropertyValueChanged(object sender, EventArgs e)
         {
             if (_controller == null)
             {
                 return;
             }
-            _controller.SyncTreeView(ref ii);
+            _controller.SyncTreeView(ref tvControllers);
             tcTimeline.DrawAll();
             if (_controller.IsDirty())
             {
-                kr.Text = ac.zt(6141);
+                lblStatus.Text = ac.zt(6141);
             }
         }
 
-        private void mk(object sender, EventArgs e)
+        private void tsbRefreshPorts_Click(object sender, EventArgs e)
         {
             // The port list is not rebuilt while a connection is open.
             if (_serCom != null)
@@ -296,7 +296,7 @@ namespace ZenvaTia
             cmbComPorts.SelectedIndex = cmbComPorts.Items.Count - 1;
         }
 
-        private void ml(object sender, EventArgs e)
+        private void tsbSendSequence_Click(object sender, EventArgs e)
         {
             if (_serCom == null)
             {
@@ -326,18 +326,18 @@ namespace ZenvaTia
             }
             // Progress is reset and the status label repainted, and DoEvents lets the UI show this
             // before the send begins.
-            jt.Value = 0;
-            jt.Invalidate();
+            progressSend.Value = 0;
+            progressSend.Invalidate();
             ShowSerialResponse(ac.zt(6300));
             txtDebug.Refresh();
             Application.DoEvents();
             List<byte> list = new List<byte>(_controller.GetSeqData());
-            _serCom.SendSequenceUpdate(list.ToArray(), 0, jt);
+            _serCom.SendSequenceUpdate(list.ToArray(), 0, progressSend);
         }
 
-        private void lg(object sender, MouseEventArgs e)
+        private void tvControllers_MouseDown(object sender, MouseEventArgs e)
         {
-            iq.SelectedTab = ir;
+            tabMain.SelectedTab = tpController;
         }
 
         public void StopSeq()

@@ -14,7 +14,7 @@ namespace ZenvaTia
 		///////////////////////////////////////////////
 		// Events
 		///////////////////////////////////////////////
-		private void btnOpen_Click(object sender, EventArgs e)
+		private void mnuSave_Click(object sender, EventArgs e)
 		{
 			// Playback is stopped before the sequence is written.
 			if(_player == null) return;
@@ -58,7 +58,7 @@ namespace ZenvaTia
 			}
 		}
 
-		private void btnNewOpen_Click(object sender, EventArgs e)
+		private void OnControllerMenuItemClick(object sender, EventArgs e)
 		{
 			if(_controller != null)
 			{
@@ -67,7 +67,7 @@ namespace ZenvaTia
 					// A save that fails or is cancelled keeps this controller and opens nothing.
 					if(MessageBox.Show("Would you like to store sequence file first?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
-						btnOpen_Click(this, EventArgs.Empty);
+						mnuSave_Click(this, EventArgs.Empty);
 						if(_controller.IsDirty()) return;
 					}
 				}
@@ -97,11 +97,11 @@ namespace ZenvaTia
 		{
 			if(_player.IsLoaded == false) return;
 
-            _player.Balance = tbBrightness.Value;
+            _player.Balance = tbBalance.Value;
             _player.Volume = tbVolume.Value;
 
-            if (btnMute.Checked)
-                isChannelWasMute = new bool[9];
+            if (btnLiveOutput.Checked)
+                liveOutputChannelStates = new bool[9];
 
             if(_player.IsPlaying == false)
             {
@@ -123,7 +123,7 @@ namespace ZenvaTia
                 _player.Pause();
 
 			// The label reflects the player state after the toggle.
-			lblMsg.Text = _player.IsPaused?"Paused" : btnMute.Checked?"Muted " : "Playing";
+			lblMsg.Text = _player.IsPaused?"Paused" : btnLiveOutput.Checked?"Muted " : "Playing";
 			btnPlay.Image = imlMediaControl.Images[_player.IsPlaying?1:0];
 
 			tcTimeline.CurPos = _player.CurrentMS;
@@ -131,10 +131,10 @@ namespace ZenvaTia
 		}
 
 
-		private void btnMute_Click(object sender, EventArgs e)
+		private void btnLiveOutput_Click(object sender, EventArgs e)
 		{
-			btnMute.Checked = !btnMute.Checked;
-			btnMute.BackgroundImage = (btnMute.Checked?imgMute:null);
+			btnLiveOutput.Checked = !btnLiveOutput.Checked;
+			btnLiveOutput.BackgroundImage = (btnLiveOutput.Checked?imgLiveOutput:null);
 		}
 
 		private void InitComPorts()
@@ -142,17 +142,17 @@ namespace ZenvaTia
 			lblComStatus.Text = "Disconnected";
 			lblComStatus.ForeColor = Color.Red;
 
-			btnOpen.Enabled = false;
-            btnSave.Enabled = false;
-            btnDiscard.Enabled = false;
+			tsbSendProperties.Enabled = false;
+            tsbTestTrigger.Enabled = false;
+            tsbPing.Enabled = false;
 
-			btnOpen.BackColor = Color.Yellow;
-			btnSave.BackColor = Color.Yellow;
-			btnDiscard.BackColor = Color.Yellow;
+			tsbSendProperties.BackColor = Color.Yellow;
+			tsbTestTrigger.BackColor = Color.Yellow;
+			tsbPing.BackColor = Color.Yellow;
 		}
 
-        delegate void btnConnect_ClickEventHandler(object sender, EventArgs e);
-        private void btnConnect_Click(object sender, EventArgs e)
+        delegate void tsbConnect_ClickEventHandler(object sender, EventArgs e);
+        private void tsbConnect_Click(object sender, EventArgs e)
         {
             txtDebug.Text = string.Empty;
             InitComPorts();
@@ -192,7 +192,7 @@ namespace ZenvaTia
                     lblComStatus.ForeColor = Color.Blue;
                     EnableControllerButtons();
                     if (_controller != null)
-                        agv();
+                        CheckBoardVersion();
                 }
                 else
                 {
@@ -232,7 +232,7 @@ namespace ZenvaTia
 			// With a connection open, the connect handler tears it down, so an error response
 			// disconnects the device.
 			if(e.MsgType == ResponseType.Error)
-				Invoke(new btnConnect_ClickEventHandler(btnConnect_Click), this, EventArgs.Empty);
+				Invoke(new tsbConnect_ClickEventHandler(tsbConnect_Click), this, EventArgs.Empty);
 		}
 
 		delegate void ShowSerialResponseEventHandler(string x);
@@ -280,7 +280,7 @@ namespace ZenvaTia
 
 		#region Event.MediaControl
 
-		private void MediaCtrl_Changed(object sender, TreeViewEventArgs e)
+		private void tvControllers_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 			TreeNode node = e.Node;
 			if(node == null) return;
@@ -296,19 +296,19 @@ namespace ZenvaTia
 			ncProperties.SelectedObject = e.Node.Tag;
 			ShowModePanel(ncProperties);
 
-			MediaCtrl_Changed(ncProperties, 180);
+			SetPropertyGridState(ncProperties, 180);
 		}
 
 		#endregion
 
-		private void btnTerminalSend_Click(object sender, EventArgs e)
+		private void tsbPing_Click(object sender, EventArgs e)
 		{
             txtDebug.Text = string.Empty;
 
 			SendCommand(PropCommand.PingInfo);
 		}
 
-		private void btnNew_Click(object sender, EventArgs e)
+		private void mnuNew_Click(object sender, EventArgs e)
 		{
 			if(_controller != null)
 			{
@@ -316,7 +316,7 @@ namespace ZenvaTia
 				{
 					if(MessageBox.Show("Would you like to store sequence file first?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
-						btnOpen_Click(this, EventArgs.Empty);
+						mnuSave_Click(this, EventArgs.Empty);
 						if(_controller.IsDirty()) return;
 					}
 				}
@@ -325,7 +325,7 @@ namespace ZenvaTia
 			ShowControllerDialog(false);
 		}
 
-		private void MediaCtrl_Changed(PropertyGrid ctrl, int state)
+		private void SetPropertyGridState(PropertyGrid ctrl, int state)
 		{
 			try
 			{

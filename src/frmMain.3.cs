@@ -15,7 +15,7 @@ namespace ZenvaTia
         #region Event Handlers
 
         // Send the sequence properties to the connected controller
-        private void updateControllersToolStripButton_Click(object sender, EventArgs e)
+        private void tsbSendProperties_Click(object sender, EventArgs e)
         {
             if (_serCom == null)
             {
@@ -41,28 +41,28 @@ namespace ZenvaTia
             ShowSerialResponse(Settings.ReconfiguringControllers);
 
             txtDebug.Refresh();
-            jt.Value = 0;
-            jt.Invalidate();
+            progressSend.Value = 0;
+            progressSend.Invalidate();
             // Lets the cleared status text and the reset progress bar paint before the send
             // starts.
             Application.DoEvents();
-            jt.Value = 0;
-            _serCom.SendControllerUpdate(properties.ToArray(), 0, jt);
-            kl.Enabled = true;
+            progressSend.Value = 0;
+            _serCom.SendControllerUpdate(properties.ToArray(), 0, progressSend);
+            tsbSendSequence.Enabled = true;
         }
 
         // Ask the controller to fire a test trigger
-        private void testTriggerToolStripButton_Click(object sender, EventArgs e)
+        private void tsbTestTrigger_Click(object sender, EventArgs e)
         {
             txtDebug.Text = string.Empty;
             SendCommand(PropCommand.TestTrigger);
         }
 
         // Close the serial port object from this form
-        private void disconnectToolStripButton_Click(object sender, EventArgs e)
+        private void tsbDisconnect_Click(object sender, EventArgs e)
         {
-            // kl is enabled again only after a controller update is sent.
-            kl.Enabled = false;
+            // tsbSendSequence is enabled again only after a controller update is sent.
+            tsbSendSequence.Enabled = false;
             InitComPorts();
             if (_serCom == null)
                 return;
@@ -78,19 +78,19 @@ namespace ZenvaTia
         // Enable the controller buttons once a controller is available
         private void EnableControllerButtons()
         {
-            // Returns early once btnOpen is enabled, so repeated calls do nothing.
-            if (btnOpen.Enabled)
+            // Returns early once tsbSendProperties is enabled, so repeated calls do nothing.
+            if (tsbSendProperties.Enabled)
                 return;
 
-            btnOpen.Enabled = true;
-            btnSave.Enabled = true;
-            btnDiscard.Enabled = true;
-            btnOpen.BackColor = Color.Green;
-            btnSave.BackColor = Color.Green;
-            btnDiscard.BackColor = Color.Green;
+            tsbSendProperties.Enabled = true;
+            tsbTestTrigger.Enabled = true;
+            tsbPing.Enabled = true;
+            tsbSendProperties.BackColor = Color.Green;
+            tsbTestTrigger.BackColor = Color.Green;
+            tsbPing.BackColor = Color.Green;
         }
 
-        private void saveCurrentSongToolStripButton_Click(object sender, EventArgs e)
+        private void mnuReadme_Click(object sender, EventArgs e)
         {
             ZenvaTiaController config = _controller;
             if (config == null) { return; }
@@ -102,26 +102,26 @@ namespace ZenvaTia
                 return;
 
             // update the tree after writing the file
-            _controller.RebuildTreeView(ref ii, ks);
+            _controller.RebuildTreeView(ref tvControllers, ctxAdd4Channels);
             Util.OpenFile(_controller.ControllerDir() + ControllerConfig.SongFile);
         }
 
         // Show a message in the status label until the status timer clears it
         private void ShowStatusMessage(string text)
         {
-            kr.Text = text;
-            kp.Enabled = true;
+            lblStatus.Text = text;
+            statusTimer.Enabled = true;
         }
 
         // Clear the status label
         private void statusTimer_Tick(object sender, EventArgs e)
         {
-            kp.Enabled = false;
-            kr.Text = string.Empty;
+            statusTimer.Enabled = false;
+            lblStatus.Text = string.Empty;
         }
 
         // Add four channels for the 4 new controllers
-        private void add4ChannelToolStripButton_Click(object sender, System.EventArgs e)
+        private void mnuAdd4_Click(object sender, System.EventArgs e)
         {
             _controller.Add4Channels();
             ReloadControllerView();
@@ -133,9 +133,9 @@ namespace ZenvaTia
             tcTimeline.Paused = true;
             lblMsg.Text = Settings.Paused;
             btnPlay.Image = imlMediaControl.Images[(_player.IsPlaying ? 1 : 0)];
-            // The same io check that enables recording in TickHandler decides whether
+            // The same tsbRecord check that enables recording in TickHandler decides whether
             // RestartPlayback runs after a stop.
-            if (io.Checked)
+            if (tsbRecord.Checked)
                 RestartPlayback(this, EventArgs.Empty);
         }
         #endregion
@@ -176,13 +176,13 @@ namespace ZenvaTia
                 // 24.
                 int timelinePosition = miliseconds / Owner._controller.MS_PER_EVENT;
                 // Like live output below, positions past the end of the channel data are skipped.
-                if (Owner.io.Checked && timelinePosition < Owner._controller.Sequence.BaseChannelData.Length)
+                if (Owner.tsbRecord.Checked && timelinePosition < Owner._controller.Sequence.BaseChannelData.Length)
                 {
                     // Recording only sets bits for channels that are on and unlocked; off channels
                     // leave the stored bits unchanged, so recording never clears an event.
                     for (int i = 0; i < 8; i++)
                     {
-                        bool state2 = Owner.le[i];
+                        bool state2 = Owner._recordKeysDown[i];
                         if (state2 && !Owner._controller.Sequence.LockedChannels[i])
                         {
                             Owner._controller.Sequence.BaseChannelData[timelinePosition] = Util.SetBit(Owner._controller.Sequence.BaseChannelData[timelinePosition], i, true);
@@ -190,7 +190,7 @@ namespace ZenvaTia
                     }
                 }
 
-                if (Owner.btnMute.Checked)
+                if (Owner.btnLiveOutput.Checked)
                 {
                     if (Owner._serCom != null)
                     {

@@ -7,10 +7,10 @@ namespace ZenvaTia
 		private ZenvaTiaController _controller;
 		private SequencePlayerMain _player;
 		private SerialCom _serCom;
-		private System.Threading.SynchronizationContext kz;
-		private bool[] le;
-		private bool[] isChannelWasMute;
-		private System.Drawing.Image imgMute;
+		private System.Threading.SynchronizationContext _syncContext;
+		private bool[] _recordKeysDown;
+		private bool[] liveOutputChannelStates;
+		private System.Drawing.Image imgLiveOutput;
 
 		private System.Windows.Forms.MenuStrip menuMain;
 		private System.Windows.Forms.ToolStripMenuItem mnuFile;
@@ -18,7 +18,7 @@ namespace ZenvaTia
 		private System.Windows.Forms.ToolStripMenuItem mnuCopyCurrent;
 		private System.Windows.Forms.ToolStripMenuItem mnuSave;
 		private System.Windows.Forms.ToolStripSeparator mnuSep1;
-		private System.Windows.Forms.ToolStripMenuItem jg;
+		private System.Windows.Forms.ToolStripMenuItem mnuControllers;
 		private System.Windows.Forms.ToolStripMenuItem mnuRefreshControllers;
 		private System.Windows.Forms.ToolStripMenuItem mnuOpenFolder;
 		private System.Windows.Forms.ToolStripMenuItem mnuReadme;
@@ -27,7 +27,7 @@ namespace ZenvaTia
 		private System.Windows.Forms.ToolStripMenuItem mnuBoard;
 		private System.Windows.Forms.ToolStripMenuItem mnuFirmware;
 		private System.Windows.Forms.ToolStripMenuItem mnuHelp;
-		private System.Windows.Forms.ToolStripMenuItem jq;
+		private System.Windows.Forms.ToolStripMenuItem mnuDocuments;
 		private System.Windows.Forms.ToolStripMenuItem mnuWeb;
 		private System.Windows.Forms.ToolStripMenuItem mnuAbout;
 
@@ -35,25 +35,25 @@ namespace ZenvaTia
 		private System.Windows.Forms.ToolStripComboBox cmbComPorts;
 		private System.Windows.Forms.ToolStripButton tsbRefreshPorts;
 		private System.Windows.Forms.ToolStripButton tsbConnect;
-		private System.Windows.Forms.ToolStripButton btnOpen;
-		private System.Windows.Forms.ToolStripButton kl;
-		private System.Windows.Forms.ToolStripButton btnSave;
-		private System.Windows.Forms.ToolStripButton btnDiscard;
-		private System.Windows.Forms.ToolStripButton io;
+		private System.Windows.Forms.ToolStripButton tsbSendProperties;
+		private System.Windows.Forms.ToolStripButton tsbSendSequence;
+		private System.Windows.Forms.ToolStripButton tsbTestTrigger;
+		private System.Windows.Forms.ToolStripButton tsbPing;
+		private System.Windows.Forms.ToolStripButton tsbRecord;
 		private System.Windows.Forms.ToolStripButton tsbDisconnect;
 		private System.Windows.Forms.ToolStripLabel lblComStatus;
 
 		private System.Windows.Forms.StatusStrip statusMain;
-		private System.Windows.Forms.ToolStripStatusLabel kr;
-		private System.Windows.Forms.ToolStripProgressBar jt;
+		private System.Windows.Forms.ToolStripStatusLabel lblStatus;
+		private System.Windows.Forms.ToolStripProgressBar progressSend;
 
 		private System.Windows.Forms.SplitContainer splitMain;
 		private System.Windows.Forms.SplitContainer splitTop;
-		private System.Windows.Forms.TreeView ii;
-		private System.Windows.Forms.ContextMenuStrip ks;
+		private System.Windows.Forms.TreeView tvControllers;
+		private System.Windows.Forms.ContextMenuStrip ctxAdd4Channels;
 		private System.Windows.Forms.ToolStripMenuItem mnuAdd4;
-		private System.Windows.Forms.TabControl iq;
-		private System.Windows.Forms.TabPage ir;
+		private System.Windows.Forms.TabControl tabMain;
+		private System.Windows.Forms.TabPage tpController;
 		private System.Windows.Forms.TabPage tpBoard;
 		private System.Windows.Forms.PropertyGrid ncProperties;
 		private System.Windows.Forms.DataGridView dgvChannel;
@@ -70,21 +70,21 @@ namespace ZenvaTia
 		private System.Windows.Forms.ToolStrip tsPlayer;
 		private System.Windows.Forms.ToolStripButton btnPlay;
 		private System.Windows.Forms.ToolStripButton btnStop;
-		private System.Windows.Forms.ToolStripButton btnMute;
+		private System.Windows.Forms.ToolStripButton btnLiveOutput;
 		private System.Windows.Forms.Label lblVolume;
 		private System.Windows.Forms.TrackBar tbVolume;
 		private System.Windows.Forms.Label lblBalance;
-		private System.Windows.Forms.TrackBar tbBrightness;
+		private System.Windows.Forms.TrackBar tbBalance;
 		private System.Windows.Forms.Label lblMsg;
-		private System.Windows.Forms.Label ki;
+		private System.Windows.Forms.Label lblAudioFile;
 		private ZenvaTia.TracksControl tcTimeline;
 
 		private System.Windows.Forms.ImageList imlMediaControl;
-		private System.Windows.Forms.ImageList kh;
-		private System.Windows.Forms.BindingSource jm;
-		private System.Windows.Forms.BindingSource jz;
-		private System.Windows.Forms.BindingSource jn;
-		private System.Windows.Forms.Timer kp;
+		private System.Windows.Forms.ImageList imlControllerFile;
+		private System.Windows.Forms.BindingSource bsChannels;
+		private System.Windows.Forms.BindingSource bsController;
+		private System.Windows.Forms.BindingSource bsSequence;
+		private System.Windows.Forms.Timer statusTimer;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -105,7 +105,7 @@ namespace ZenvaTia
 			this.mnuCopyCurrent = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuSave = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuSep1 = new System.Windows.Forms.ToolStripSeparator();
-			this.jg = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuControllers = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuRefreshControllers = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuOpenFolder = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuReadme = new System.Windows.Forms.ToolStripMenuItem();
@@ -114,30 +114,30 @@ namespace ZenvaTia
 			this.mnuBoard = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuFirmware = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuHelp = new System.Windows.Forms.ToolStripMenuItem();
-			this.jq = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuDocuments = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuWeb = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuAbout = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsBoard = new System.Windows.Forms.ToolStrip();
 			this.cmbComPorts = new System.Windows.Forms.ToolStripComboBox();
 			this.tsbRefreshPorts = new System.Windows.Forms.ToolStripButton();
 			this.tsbConnect = new System.Windows.Forms.ToolStripButton();
-			this.btnOpen = new System.Windows.Forms.ToolStripButton();
-			this.kl = new System.Windows.Forms.ToolStripButton();
-			this.btnSave = new System.Windows.Forms.ToolStripButton();
-			this.btnDiscard = new System.Windows.Forms.ToolStripButton();
-			this.io = new System.Windows.Forms.ToolStripButton();
+			this.tsbSendProperties = new System.Windows.Forms.ToolStripButton();
+			this.tsbSendSequence = new System.Windows.Forms.ToolStripButton();
+			this.tsbTestTrigger = new System.Windows.Forms.ToolStripButton();
+			this.tsbPing = new System.Windows.Forms.ToolStripButton();
+			this.tsbRecord = new System.Windows.Forms.ToolStripButton();
 			this.tsbDisconnect = new System.Windows.Forms.ToolStripButton();
 			this.lblComStatus = new System.Windows.Forms.ToolStripLabel();
 			this.statusMain = new System.Windows.Forms.StatusStrip();
-			this.kr = new System.Windows.Forms.ToolStripStatusLabel();
-			this.jt = new System.Windows.Forms.ToolStripProgressBar();
+			this.lblStatus = new System.Windows.Forms.ToolStripStatusLabel();
+			this.progressSend = new System.Windows.Forms.ToolStripProgressBar();
 			this.splitMain = new System.Windows.Forms.SplitContainer();
 			this.splitTop = new System.Windows.Forms.SplitContainer();
-			this.ii = new System.Windows.Forms.TreeView();
-			this.ks = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.tvControllers = new System.Windows.Forms.TreeView();
+			this.ctxAdd4Channels = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.mnuAdd4 = new System.Windows.Forms.ToolStripMenuItem();
-			this.iq = new System.Windows.Forms.TabControl();
-			this.ir = new System.Windows.Forms.TabPage();
+			this.tabMain = new System.Windows.Forms.TabControl();
+			this.tpController = new System.Windows.Forms.TabPage();
 			this.tpBoard = new System.Windows.Forms.TabPage();
 			this.ncProperties = new System.Windows.Forms.PropertyGrid();
 			this.dgvChannel = new System.Windows.Forms.DataGridView();
@@ -153,20 +153,20 @@ namespace ZenvaTia
 			this.tsPlayer = new System.Windows.Forms.ToolStrip();
 			this.btnPlay = new System.Windows.Forms.ToolStripButton();
 			this.btnStop = new System.Windows.Forms.ToolStripButton();
-			this.btnMute = new System.Windows.Forms.ToolStripButton();
+			this.btnLiveOutput = new System.Windows.Forms.ToolStripButton();
 			this.lblVolume = new System.Windows.Forms.Label();
 			this.tbVolume = new System.Windows.Forms.TrackBar();
 			this.lblBalance = new System.Windows.Forms.Label();
-			this.tbBrightness = new System.Windows.Forms.TrackBar();
+			this.tbBalance = new System.Windows.Forms.TrackBar();
 			this.lblMsg = new System.Windows.Forms.Label();
-			this.ki = new System.Windows.Forms.Label();
+			this.lblAudioFile = new System.Windows.Forms.Label();
 			this.tcTimeline = new ZenvaTia.TracksControl();
 			this.imlMediaControl = new System.Windows.Forms.ImageList(this.components);
-			this.kh = new System.Windows.Forms.ImageList(this.components);
-			this.jm = new System.Windows.Forms.BindingSource(this.components);
-			this.jz = new System.Windows.Forms.BindingSource(this.components);
-			this.jn = new System.Windows.Forms.BindingSource(this.components);
-			this.kp = new System.Windows.Forms.Timer(this.components);
+			this.imlControllerFile = new System.Windows.Forms.ImageList(this.components);
+			this.bsChannels = new System.Windows.Forms.BindingSource(this.components);
+			this.bsController = new System.Windows.Forms.BindingSource(this.components);
+			this.bsSequence = new System.Windows.Forms.BindingSource(this.components);
+			this.statusTimer = new System.Windows.Forms.Timer(this.components);
 			this.menuMain.SuspendLayout();
 			this.tsBoard.SuspendLayout();
 			this.statusMain.SuspendLayout();
@@ -178,30 +178,30 @@ namespace ZenvaTia
 			this.splitTop.Panel1.SuspendLayout();
 			this.splitTop.Panel2.SuspendLayout();
 			this.splitTop.SuspendLayout();
-			this.ks.SuspendLayout();
-			this.iq.SuspendLayout();
-			this.ir.SuspendLayout();
+			this.ctxAdd4Channels.SuspendLayout();
+			this.tabMain.SuspendLayout();
+			this.tpController.SuspendLayout();
 			this.tpBoard.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dgvChannel)).BeginInit();
 			this.pnlPlayer.SuspendLayout();
 			this.tsPlayer.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.tbVolume)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.tbBrightness)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.jm)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.jz)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.jn)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.tbBalance)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.bsChannels)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.bsController)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.bsSequence)).BeginInit();
 			this.SuspendLayout();
 			//
-			// imgMute, imlMediaControl (0 = play, 1 = pause), kh (controller file)
+			// imgLiveOutput, imlMediaControl (0 = play, 1 = pause), imlControllerFile (controller file)
 			//
-			this.imgMute = ((System.Drawing.Image)(resources.GetObject("imgMute")));
+			this.imgLiveOutput = ((System.Drawing.Image)(resources.GetObject("imgLiveOutput")));
 			this.imlMediaControl.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
 			this.imlMediaControl.ImageSize = new System.Drawing.Size(16, 16);
 			this.imlMediaControl.Images.Add((System.Drawing.Image)resources.GetObject("imlMediaControl.Play"));
 			this.imlMediaControl.Images.Add((System.Drawing.Image)resources.GetObject("imlMediaControl.Pause"));
-			this.kh.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-			this.kh.ImageSize = new System.Drawing.Size(16, 16);
-			this.kh.Images.Add((System.Drawing.Image)resources.GetObject("kh.Controller"));
+			this.imlControllerFile.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+			this.imlControllerFile.ImageSize = new System.Drawing.Size(16, 16);
+			this.imlControllerFile.Images.Add((System.Drawing.Image)resources.GetObject("imlControllerFile.Controller"));
 			//
 			// menuMain
 			//
@@ -220,7 +220,7 @@ namespace ZenvaTia
 			this.mnuCopyCurrent,
 			this.mnuSave,
 			this.mnuSep1,
-			this.jg,
+			this.mnuControllers,
 			this.mnuRefreshControllers,
 			this.mnuOpenFolder,
 			this.mnuReadme,
@@ -230,26 +230,26 @@ namespace ZenvaTia
 			this.mnuFile.Text = "&File";
 			this.mnuNew.Name = "mnuNew";
 			this.mnuNew.Text = "&New controller...";
-			this.mnuNew.Click += new System.EventHandler(this.btnNew_Click);
+			this.mnuNew.Click += new System.EventHandler(this.mnuNew_Click);
 			this.mnuCopyCurrent.Name = "mnuCopyCurrent";
 			this.mnuCopyCurrent.Text = "&Copy current controller...";
-			this.mnuCopyCurrent.Click += new System.EventHandler(this.me);
+			this.mnuCopyCurrent.Click += new System.EventHandler(this.mnuCopyCurrent_Click);
 			this.mnuSave.Name = "mnuSave";
 			this.mnuSave.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
 			this.mnuSave.Text = "&Save";
-			this.mnuSave.Click += new System.EventHandler(this.btnOpen_Click);
+			this.mnuSave.Click += new System.EventHandler(this.mnuSave_Click);
 			this.mnuSep1.Name = "mnuSep1";
-			this.jg.Name = "jg";
-			this.jg.Text = "C&ontrollers";
+			this.mnuControllers.Name = "mnuControllers";
+			this.mnuControllers.Text = "C&ontrollers";
 			this.mnuRefreshControllers.Name = "mnuRefreshControllers";
 			this.mnuRefreshControllers.Text = "&Refresh controllers list";
-			this.mnuRefreshControllers.Click += new System.EventHandler(this.mg);
+			this.mnuRefreshControllers.Click += new System.EventHandler(this.mnuRefreshControllers_Click);
 			this.mnuOpenFolder.Name = "mnuOpenFolder";
 			this.mnuOpenFolder.Text = "Open controllers &folder";
-			this.mnuOpenFolder.Click += new System.EventHandler(this.mh);
+			this.mnuOpenFolder.Click += new System.EventHandler(this.mnuOpenFolder_Click);
 			this.mnuReadme.Name = "mnuReadme";
 			this.mnuReadme.Text = "Write &readme";
-			this.mnuReadme.Click += new System.EventHandler(this.saveCurrentSongToolStripButton_Click);
+			this.mnuReadme.Click += new System.EventHandler(this.mnuReadme_Click);
 			this.mnuSep2.Name = "mnuSep2";
 			this.mnuExit.Name = "mnuExit";
 			this.mnuExit.Text = "E&xit";
@@ -263,24 +263,24 @@ namespace ZenvaTia
 			this.mnuBoard.Text = "&Board";
 			this.mnuFirmware.Name = "mnuFirmware";
 			this.mnuFirmware.Text = "&Firmware upload...";
-			this.mnuFirmware.Click += new System.EventHandler(this.mc);
+			this.mnuFirmware.Click += new System.EventHandler(this.mnuFirmware_Click);
 			//
 			// mnuHelp
 			//
 			this.mnuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.jq,
+			this.mnuDocuments,
 			this.mnuWeb,
 			this.mnuAbout});
 			this.mnuHelp.Name = "mnuHelp";
 			this.mnuHelp.Text = "&Help";
-			this.jq.Name = "jq";
-			this.jq.Text = "&Documents";
+			this.mnuDocuments.Name = "mnuDocuments";
+			this.mnuDocuments.Text = "&Documents";
 			this.mnuWeb.Name = "mnuWeb";
 			this.mnuWeb.Text = "&Web site";
-			this.mnuWeb.Click += new System.EventHandler(this.mf);
+			this.mnuWeb.Click += new System.EventHandler(this.mnuWeb_Click);
 			this.mnuAbout.Name = "mnuAbout";
 			this.mnuAbout.Text = "&About...";
-			this.mnuAbout.Click += new System.EventHandler(this.md);
+			this.mnuAbout.Click += new System.EventHandler(this.mnuAbout_Click);
 			//
 			// tsBoard
 			//
@@ -288,11 +288,11 @@ namespace ZenvaTia
 			this.cmbComPorts,
 			this.tsbRefreshPorts,
 			this.tsbConnect,
-			this.btnOpen,
-			this.kl,
-			this.btnSave,
-			this.btnDiscard,
-			this.io,
+			this.tsbSendProperties,
+			this.tsbSendSequence,
+			this.tsbTestTrigger,
+			this.tsbPing,
+			this.tsbRecord,
 			this.tsbDisconnect,
 			this.lblComStatus});
 			this.tsBoard.Name = "tsBoard";
@@ -301,48 +301,48 @@ namespace ZenvaTia
 			this.cmbComPorts.Name = "cmbComPorts";
 			this.tsbRefreshPorts.Name = "tsbRefreshPorts";
 			this.tsbRefreshPorts.Text = "Refresh ports";
-			this.tsbRefreshPorts.Click += new System.EventHandler(this.mk);
+			this.tsbRefreshPorts.Click += new System.EventHandler(this.tsbRefreshPorts_Click);
 			this.tsbConnect.Name = "tsbConnect";
 			this.tsbConnect.Text = "Connect";
-			this.tsbConnect.Click += new System.EventHandler(this.btnConnect_Click);
-			this.btnOpen.Name = "btnOpen";
-			this.btnOpen.Text = "Send properties";
-			this.btnOpen.Click += new System.EventHandler(this.updateControllersToolStripButton_Click);
-			this.kl.Enabled = false;
-			this.kl.Name = "kl";
-			this.kl.Text = "Send sequence";
-			this.kl.Click += new System.EventHandler(this.ml);
-			this.btnSave.Name = "btnSave";
-			this.btnSave.Text = "Test trigger";
-			this.btnSave.Click += new System.EventHandler(this.testTriggerToolStripButton_Click);
-			this.btnDiscard.Name = "btnDiscard";
-			this.btnDiscard.Text = "Ping";
-			this.btnDiscard.Click += new System.EventHandler(this.btnTerminalSend_Click);
-			this.io.CheckOnClick = true;
-			this.io.Name = "io";
-			this.io.Text = "Record";
+			this.tsbConnect.Click += new System.EventHandler(this.tsbConnect_Click);
+			this.tsbSendProperties.Name = "tsbSendProperties";
+			this.tsbSendProperties.Text = "Send properties";
+			this.tsbSendProperties.Click += new System.EventHandler(this.tsbSendProperties_Click);
+			this.tsbSendSequence.Enabled = false;
+			this.tsbSendSequence.Name = "tsbSendSequence";
+			this.tsbSendSequence.Text = "Send sequence";
+			this.tsbSendSequence.Click += new System.EventHandler(this.tsbSendSequence_Click);
+			this.tsbTestTrigger.Name = "tsbTestTrigger";
+			this.tsbTestTrigger.Text = "Test trigger";
+			this.tsbTestTrigger.Click += new System.EventHandler(this.tsbTestTrigger_Click);
+			this.tsbPing.Name = "tsbPing";
+			this.tsbPing.Text = "Ping";
+			this.tsbPing.Click += new System.EventHandler(this.tsbPing_Click);
+			this.tsbRecord.CheckOnClick = true;
+			this.tsbRecord.Name = "tsbRecord";
+			this.tsbRecord.Text = "Record";
 			this.tsbDisconnect.Name = "tsbDisconnect";
 			this.tsbDisconnect.Text = "Disconnect";
-			this.tsbDisconnect.Click += new System.EventHandler(this.disconnectToolStripButton_Click);
+			this.tsbDisconnect.Click += new System.EventHandler(this.tsbDisconnect_Click);
 			this.lblComStatus.Name = "lblComStatus";
 			//
 			// statusMain
 			//
 			this.statusMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.kr,
-			this.jt});
+			this.lblStatus,
+			this.progressSend});
 			this.statusMain.Name = "statusMain";
 			this.statusMain.TabIndex = 3;
-			this.kr.Name = "kr";
-			this.kr.Spring = true;
-			this.kr.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.jt.Name = "jt";
-			this.jt.Size = new System.Drawing.Size(200, 16);
+			this.lblStatus.Name = "lblStatus";
+			this.lblStatus.Spring = true;
+			this.lblStatus.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.progressSend.Name = "progressSend";
+			this.progressSend.Size = new System.Drawing.Size(200, 16);
 			//
-			// kp (status timer)
+			// statusTimer (status timer)
 			//
-			this.kp.Interval = 3000;
-			this.kp.Tick += new System.EventHandler(this.statusTimer_Tick);
+			this.statusTimer.Interval = 3000;
+			this.statusTimer.Tick += new System.EventHandler(this.statusTimer_Tick);
 			//
 			// splitMain: tree and tabs above, player and timeline below
 			//
@@ -355,62 +355,62 @@ namespace ZenvaTia
 			this.splitMain.Size = new System.Drawing.Size(1200, 700);
 			this.splitMain.SplitterDistance = 330;
 			this.splitMain.TabIndex = 2;
-			this.splitMain.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.lt);
+			this.splitMain.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.splitMain_SplitterMoved);
 			//
 			// splitTop
 			//
 			this.splitTop.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.splitTop.Name = "splitTop";
-			this.splitTop.Panel1.Controls.Add(this.ii);
-			this.splitTop.Panel2.Controls.Add(this.iq);
+			this.splitTop.Panel1.Controls.Add(this.tvControllers);
+			this.splitTop.Panel2.Controls.Add(this.tabMain);
 			this.splitTop.Size = new System.Drawing.Size(1200, 330);
 			this.splitTop.SplitterDistance = 260;
 			this.splitTop.TabIndex = 0;
 			//
-			// ii
+			// tvControllers
 			//
-			this.ii.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.ii.HideSelection = false;
-			this.ii.Name = "ii";
-			this.ii.ShowNodeToolTips = true;
-			this.ii.TabIndex = 0;
-			this.ii.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.MediaCtrl_Changed);
-			this.ii.NodeMouseDoubleClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.lg);
-			this.ii.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lg);
+			this.tvControllers.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tvControllers.HideSelection = false;
+			this.tvControllers.Name = "tvControllers";
+			this.tvControllers.ShowNodeToolTips = true;
+			this.tvControllers.TabIndex = 0;
+			this.tvControllers.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvControllers_AfterSelect);
+			this.tvControllers.NodeMouseDoubleClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.tvControllers_NodeMouseDoubleClick);
+			this.tvControllers.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tvControllers_MouseDown);
 			//
-			// ks
+			// ctxAdd4Channels
 			//
-			this.ks.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.ctxAdd4Channels.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.mnuAdd4});
-			this.ks.Name = "ks";
+			this.ctxAdd4Channels.Name = "ctxAdd4Channels";
 			this.mnuAdd4.Name = "mnuAdd4";
 			this.mnuAdd4.Text = "Add 4 channels";
-			this.mnuAdd4.Click += new System.EventHandler(this.add4ChannelToolStripButton_Click);
+			this.mnuAdd4.Click += new System.EventHandler(this.mnuAdd4_Click);
 			//
-			// iq
+			// tabMain
 			//
-			this.iq.Controls.Add(this.ir);
-			this.iq.Controls.Add(this.tpBoard);
-			this.iq.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.iq.Name = "iq";
-			this.iq.SelectedIndex = 0;
-			this.iq.TabIndex = 0;
+			this.tabMain.Controls.Add(this.tpController);
+			this.tabMain.Controls.Add(this.tpBoard);
+			this.tabMain.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tabMain.Name = "tabMain";
+			this.tabMain.SelectedIndex = 0;
+			this.tabMain.TabIndex = 0;
 			//
-			// ir: the panels ShowModePanel switches
+			// tpController: the panels ShowModePanel switches
 			//
-			this.ir.Controls.Add(this.ncProperties);
-			this.ir.Controls.Add(this.dgvChannel);
-			this.ir.Controls.Add(this.mcMedia);
-			this.ir.Name = "ir";
-			this.ir.Text = "Controller";
-			this.ir.UseVisualStyleBackColor = true;
+			this.tpController.Controls.Add(this.ncProperties);
+			this.tpController.Controls.Add(this.dgvChannel);
+			this.tpController.Controls.Add(this.mcMedia);
+			this.tpController.Name = "tpController";
+			this.tpController.Text = "Controller";
+			this.tpController.UseVisualStyleBackColor = true;
 			//
 			// ncProperties
 			//
 			this.ncProperties.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.ncProperties.Name = "ncProperties";
 			this.ncProperties.TabIndex = 0;
-			this.ncProperties.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.mj);
+			this.ncProperties.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.ncProperties_PropertyValueChanged);
 			//
 			// dgvChannel
 			//
@@ -423,13 +423,13 @@ namespace ZenvaTia
 			this.colOn,
 			this.colColor,
 			this.colComment});
-			this.dgvChannel.DataSource = this.jm;
+			this.dgvChannel.DataSource = this.bsChannels;
 			this.dgvChannel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.dgvChannel.Name = "dgvChannel";
 			this.dgvChannel.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.dgvChannel.TabIndex = 1;
 			this.dgvChannel.Visible = false;
-			this.dgvChannel.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.lg);
+			this.dgvChannel.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvChannel_CellContentClick);
 			this.colPin.DataPropertyName = "Pin";
 			this.colPin.HeaderText = "Pin";
 			this.colPin.Name = "colPin";
@@ -477,7 +477,7 @@ namespace ZenvaTia
 			this.btnClearDebug.Name = "btnClearDebug";
 			this.btnClearDebug.TabIndex = 1;
 			this.btnClearDebug.Text = "Clear";
-			this.btnClearDebug.Click += new System.EventHandler(this.mi);
+			this.btnClearDebug.Click += new System.EventHandler(this.btnClearDebug_Click);
 			//
 			// pnlPlayer
 			//
@@ -485,9 +485,9 @@ namespace ZenvaTia
 			this.pnlPlayer.Controls.Add(this.lblVolume);
 			this.pnlPlayer.Controls.Add(this.tbVolume);
 			this.pnlPlayer.Controls.Add(this.lblBalance);
-			this.pnlPlayer.Controls.Add(this.tbBrightness);
+			this.pnlPlayer.Controls.Add(this.tbBalance);
 			this.pnlPlayer.Controls.Add(this.lblMsg);
-			this.pnlPlayer.Controls.Add(this.ki);
+			this.pnlPlayer.Controls.Add(this.lblAudioFile);
 			this.pnlPlayer.Dock = System.Windows.Forms.DockStyle.Top;
 			this.pnlPlayer.Name = "pnlPlayer";
 			this.pnlPlayer.Size = new System.Drawing.Size(1200, 48);
@@ -501,7 +501,7 @@ namespace ZenvaTia
 			this.tsPlayer.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.btnPlay,
 			this.btnStop,
-			this.btnMute});
+			this.btnLiveOutput});
 			this.tsPlayer.Margin = new System.Windows.Forms.Padding(3, 10, 3, 3);
 			this.tsPlayer.Name = "tsPlayer";
 			this.btnPlay.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.ImageAndText;
@@ -512,9 +512,9 @@ namespace ZenvaTia
 			this.btnStop.Name = "btnStop";
 			this.btnStop.Text = "Stop";
 			this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
-			this.btnMute.Name = "btnMute";
-			this.btnMute.Text = "Live output";
-			this.btnMute.Click += new System.EventHandler(this.btnMute_Click);
+			this.btnLiveOutput.Name = "btnLiveOutput";
+			this.btnLiveOutput.Text = "Live output";
+			this.btnLiveOutput.Click += new System.EventHandler(this.btnLiveOutput_Click);
 			//
 			// volume and balance
 			//
@@ -528,24 +528,24 @@ namespace ZenvaTia
 			this.tbVolume.TabIndex = 1;
 			this.tbVolume.TickFrequency = 10;
 			this.tbVolume.Value = 100;
-			this.tbVolume.Scroll += new System.EventHandler(this.lu);
+			this.tbVolume.Scroll += new System.EventHandler(this.tbVolume_Scroll);
 			this.lblBalance.AutoSize = true;
 			this.lblBalance.Margin = new System.Windows.Forms.Padding(12, 16, 0, 0);
 			this.lblBalance.Name = "lblBalance";
 			this.lblBalance.Text = "Balance";
-			this.tbBrightness.Maximum = 100;
-			this.tbBrightness.Minimum = -100;
-			this.tbBrightness.Name = "tbBrightness";
-			this.tbBrightness.Size = new System.Drawing.Size(140, 45);
-			this.tbBrightness.TabIndex = 2;
-			this.tbBrightness.TickFrequency = 20;
-			this.tbBrightness.Scroll += new System.EventHandler(this.lv);
+			this.tbBalance.Maximum = 100;
+			this.tbBalance.Minimum = -100;
+			this.tbBalance.Name = "tbBalance";
+			this.tbBalance.Size = new System.Drawing.Size(140, 45);
+			this.tbBalance.TabIndex = 2;
+			this.tbBalance.TickFrequency = 20;
+			this.tbBalance.Scroll += new System.EventHandler(this.tbBalance_Scroll);
 			this.lblMsg.AutoSize = true;
 			this.lblMsg.Margin = new System.Windows.Forms.Padding(12, 16, 0, 0);
 			this.lblMsg.Name = "lblMsg";
-			this.ki.AutoSize = true;
-			this.ki.Margin = new System.Windows.Forms.Padding(12, 16, 0, 0);
-			this.ki.Name = "ki";
+			this.lblAudioFile.AutoSize = true;
+			this.lblAudioFile.Margin = new System.Windows.Forms.Padding(12, 16, 0, 0);
+			this.lblAudioFile.Name = "lblAudioFile";
 			//
 			// tcTimeline
 			//
@@ -553,13 +553,13 @@ namespace ZenvaTia
 			this.tcTimeline.Name = "tcTimeline";
 			this.tcTimeline.TabIndex = 1;
 			//
-			// jn (the sequence)
+			// bsSequence (the sequence)
 			//
-			this.jn.CurrentItemChanged += new System.EventHandler(this.ma);
+			this.bsSequence.CurrentItemChanged += new System.EventHandler(this.bsSequence_CurrentItemChanged);
 			//
-			// jm (the channels)
+			// bsChannels (the channels)
 			//
-			this.jm.CurrentItemChanged += new System.EventHandler(this.mb);
+			this.bsChannels.CurrentItemChanged += new System.EventHandler(this.bsChannels_CurrentItemChanged);
 			//
 			// frmMain
 			//
@@ -573,7 +573,7 @@ namespace ZenvaTia
 			this.Name = "frmMain";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "ZenvaTia";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.lg);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.OnFormClosed);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnFormKeyDown);
 			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnFormKeyUp);
@@ -591,21 +591,21 @@ namespace ZenvaTia
 			this.splitTop.Panel2.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.splitTop)).EndInit();
 			this.splitTop.ResumeLayout(false);
-			this.ks.ResumeLayout(false);
-			this.iq.ResumeLayout(false);
-			this.ir.ResumeLayout(false);
+			this.ctxAdd4Channels.ResumeLayout(false);
+			this.tabMain.ResumeLayout(false);
+			this.tpController.ResumeLayout(false);
 			this.tpBoard.ResumeLayout(false);
 			this.tpBoard.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dgvChannel)).EndInit();
 			this.tsPlayer.ResumeLayout(false);
 			this.tsPlayer.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.tbVolume)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.tbBrightness)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.tbBalance)).EndInit();
 			this.pnlPlayer.ResumeLayout(false);
 			this.pnlPlayer.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)(this.jm)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.jz)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.jn)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.bsChannels)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.bsController)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.bsSequence)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -17,21 +17,21 @@ namespace ZenvaTia
 		public frmMain()
 		{
 			this.InitializeComponent();
-			this.kz = SynchronizationContext.Current;
-			this.le = new bool[8];
+			this._syncContext = SynchronizationContext.Current;
+			this._recordKeysDown = new bool[8];
 			this._player = new SequencePlayerMain();
 			this._player.SequenceTicked += this.OnPlayerTick;
-			this._player.SequenceStopped += p_sender => this.kz.Post(p_state => this.sequencePlayer_Stopped(p_sender), null);
+			this._player.SequenceStopped += p_sender => this._syncContext.Post(p_state => this.sequencePlayer_Stopped(p_sender), null);
 			this.tcTimeline.OnMouseDownTimeLine += this.GoToPosition;
 			this.InitComPorts();
-			this.mk(this, EventArgs.Empty);
+			this.tsbRefreshPorts_Click(this, EventArgs.Empty);
 			this.RefreshDocumentsMenu();
 			this.RefreshControllerMenu(true);
 		}
 
 		private void ShowModePanel(Control p_mode)
 		{
-			foreach (Control control in this.ir.Controls)
+			foreach (Control control in this.tpController.Controls)
 			{
 				control.Dock = DockStyle.Fill;
 				control.Visible = false;
@@ -58,7 +58,7 @@ namespace ZenvaTia
 
 		private void RefreshDocumentsMenu()
 		{
-			this.jq.DropDownItems.Clear();
+			this.mnuDocuments.DropDownItems.Clear();
 			try
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5696));
@@ -68,15 +68,15 @@ namespace ZenvaTia
 					FileInfo fileInfo2 = (FileInfo)fileSystemInfos[i];
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo2.Name);
 					toolStripMenuItem.Tag = fileInfo2.FullName;
-					toolStripMenuItem.Image = this.jq.Image;
+					toolStripMenuItem.Image = this.mnuDocuments.Image;
 					toolStripMenuItem.Click += this.OnDocumentMenuItemClick;
-					this.jq.DropDownItems.Add(toolStripMenuItem);
+					this.mnuDocuments.DropDownItems.Add(toolStripMenuItem);
 				}
 			}
 			catch (Exception)
 			{
 			}
-			this.jq.Visible = (this.jq.DropDownItems.Count > 0);
+			this.mnuDocuments.Visible = (this.mnuDocuments.DropDownItems.Count > 0);
 		}
 
 		private void OnDocumentMenuItemClick(object p_sender, EventArgs p_e)
@@ -87,7 +87,7 @@ namespace ZenvaTia
 
 		private void RefreshControllerMenu(bool p_load)
 		{
-			this.jg.DropDownItems.Clear();
+			this.mnuControllers.DropDownItems.Clear();
 			try
 			{
 				FileInfo fileInfo = null;
@@ -115,11 +115,11 @@ namespace ZenvaTia
 				{
 					string path = files[j];
 					FileInfo fileInfo3 = new FileInfo(path);
-					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo3.Name, this.kh.Images[0]);
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo3.Name, this.imlControllerFile.Images[0]);
 					toolStripMenuItem.ToolTipText = fileInfo3.FullName;
 					toolStripMenuItem.Tag = fileInfo3.FullName;
-					toolStripMenuItem.Click += this.btnNewOpen_Click;
-					this.jg.DropDownItems.Add(toolStripMenuItem);
+					toolStripMenuItem.Click += this.OnControllerMenuItemClick;
+					this.mnuControllers.DropDownItems.Add(toolStripMenuItem);
 					j++;
 				}
 				bool flag3 = fileInfo != null;
@@ -142,7 +142,7 @@ namespace ZenvaTia
 			frmMain.TickHandler k = new frmMain.TickHandler();
 			k.Args = e;
 			k.Owner = this;
-			this.kz.Post(new SendOrPostCallback(k.Run), null);
+			this._syncContext.Post(new SendOrPostCallback(k.Run), null);
 		}
 
 		private void OnPositionChanged(int p_pos)
@@ -151,7 +151,7 @@ namespace ZenvaTia
 
 		private void OnPlayerUpdate(object p_sender, EventArgs e)
 		{
-			this.kz.Post(new SendOrPostCallback(this.ShowPlayerState), null);
+			this._syncContext.Post(new SendOrPostCallback(this.ShowPlayerState), null);
 		}
 
 		private void ShowPlayerState(object p_state)
@@ -198,18 +198,18 @@ namespace ZenvaTia
 			{
 				this._player.Stop();
 			}
-			this._controller.RebuildTreeView(ref this.ii, this.ks);
+			this._controller.RebuildTreeView(ref this.tvControllers, this.ctxAdd4Channels);
 			this.ncProperties.SelectedObject = this._controller;
-			this.jm.DataSource = this._controller.Channels;
-			this.jm.ResetBindings(false);
-			this.jz.DataSource = this._controller;
-			this.jz.ResetBindings(false);
-			this.mcMedia.InitControl(this._controller, this.ki, this);
+			this.bsChannels.DataSource = this._controller.Channels;
+			this.bsChannels.ResetBindings(false);
+			this.bsController.DataSource = this._controller;
+			this.bsController.ResetBindings(false);
+			this.mcMedia.InitControl(this._controller, this.lblAudioFile, this);
 		}
 
 		private void UpdateSequenceNodeText()
 		{
-			this.ii.Nodes[0].Nodes[0].Text = this._controller.Sequence.ToString();
+			this.tvControllers.Nodes[0].Nodes[0].Text = this._controller.Sequence.ToString();
 		}
 
 		public void InitCurrentSequence()
@@ -226,7 +226,7 @@ namespace ZenvaTia
 				this._player.Volume = this.tbVolume.Value;
 				this.tcTimeline.InitShowTracks(this._controller, this._controller.Sequence);
 				this.tcTimeline.CurPos = 0;
-				this.jn.DataSource = this._controller.Sequence;
+				this.bsSequence.DataSource = this._controller.Sequence;
 				this.tcTimeline.Invalidate();
 			}
 			else
@@ -279,47 +279,47 @@ namespace ZenvaTia
 			{
 				return;
 			}
-			if (this.io.Checked)
+			if (this.tsbRecord.Checked)
 			{
 				bool flag2 = e.KeyCode == Keys.D1;
 				if (flag2)
 				{
-					this.le[0] = true;
+					this._recordKeysDown[0] = true;
 				}
 				bool flag3 = e.KeyCode == Keys.D2;
 				if (flag3)
 				{
-					this.le[1] = true;
+					this._recordKeysDown[1] = true;
 				}
 				bool flag4 = e.KeyCode == Keys.D3;
 				if (flag4)
 				{
-					this.le[2] = true;
+					this._recordKeysDown[2] = true;
 				}
 				bool flag5 = e.KeyCode == Keys.D4;
 				if (flag5)
 				{
-					this.le[3] = true;
+					this._recordKeysDown[3] = true;
 				}
 				bool flag6 = e.KeyCode == Keys.D5;
 				if (flag6)
 				{
-					this.le[4] = true;
+					this._recordKeysDown[4] = true;
 				}
 				bool flag7 = e.KeyCode == Keys.D6;
 				if (flag7)
 				{
-					this.le[5] = true;
+					this._recordKeysDown[5] = true;
 				}
 				bool flag8 = e.KeyCode == Keys.D7;
 				if (flag8)
 				{
-					this.le[6] = true;
+					this._recordKeysDown[6] = true;
 				}
 				bool flag9 = e.KeyCode == Keys.D8;
 				if (flag9)
 				{
-					this.le[7] = true;
+					this._recordKeysDown[7] = true;
 				}
 				bool flag10 = e.KeyCode == Keys.Space;
 				if (flag10)
@@ -344,49 +344,49 @@ namespace ZenvaTia
 
 		private void OnFormKeyUp(object p_sender, KeyEventArgs e)
 		{
-			if (!this.io.Checked)
+			if (!this.tsbRecord.Checked)
 			{
 				return;
 			}
 			bool flag = e.KeyCode == Keys.D1;
 			if (flag)
 			{
-				this.le[0] = false;
+				this._recordKeysDown[0] = false;
 			}
 			bool flag2 = e.KeyCode == Keys.D2;
 			if (flag2)
 			{
-				this.le[1] = false;
+				this._recordKeysDown[1] = false;
 			}
 			bool flag3 = e.KeyCode == Keys.D3;
 			if (flag3)
 			{
-				this.le[2] = false;
+				this._recordKeysDown[2] = false;
 			}
 			bool flag4 = e.KeyCode == Keys.D4;
 			if (flag4)
 			{
-				this.le[3] = false;
+				this._recordKeysDown[3] = false;
 			}
 			bool flag5 = e.KeyCode == Keys.D5;
 			if (flag5)
 			{
-				this.le[4] = false;
+				this._recordKeysDown[4] = false;
 			}
 			bool flag6 = e.KeyCode == Keys.D6;
 			if (flag6)
 			{
-				this.le[5] = false;
+				this._recordKeysDown[5] = false;
 			}
 			bool flag7 = e.KeyCode == Keys.D7;
 			if (flag7)
 			{
-				this.le[6] = false;
+				this._recordKeysDown[6] = false;
 			}
 			bool flag8 = e.KeyCode == Keys.D8;
 			if (flag8)
 			{
-				this.le[7] = false;
+				this._recordKeysDown[7] = false;
 			}
 			e.SuppressKeyPress = true;
 		}
@@ -415,7 +415,7 @@ namespace ZenvaTia
 			bool flag2 = l.Position < 0;
 			if (!flag2)
 			{
-				this.kz.Post(new SendOrPostCallback(l.Run), null);
+				this._syncContext.Post(new SendOrPostCallback(l.Run), null);
 			}
 		}
 	}
