@@ -62,12 +62,12 @@ namespace ZenvaTia
 			try
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5696));
-				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFiles(ac.zt(5703));
-				for (int i = 0; i < fileSystemInfos.Length; i++)
+				FileInfo[] documentFiles = directoryInfo.GetFiles(ac.zt(5703));
+				for (int i = 0; i < documentFiles.Length; i++)
 				{
-					FileInfo fileInfo2 = (FileInfo)fileSystemInfos[i];
-					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo2.Name);
-					toolStripMenuItem.Tag = fileInfo2.FullName;
+					FileInfo file = documentFiles[i];
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(file.Name);
+					toolStripMenuItem.Tag = file.FullName;
 					toolStripMenuItem.Image = this.mnuDocuments.Image;
 					toolStripMenuItem.Click += this.OnDocumentMenuItemClick;
 					this.mnuDocuments.DropDownItems.Add(toolStripMenuItem);
@@ -90,45 +90,39 @@ namespace ZenvaTia
 			this.mnuControllers.DropDownItems.Clear();
 			try
 			{
-				FileInfo fileInfo = null;
+				FileInfo newestFile = null;
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5709));
-				bool flag = !directoryInfo.Exists;
-				if (flag)
+				if (!directoryInfo.Exists)
 				{
 					directoryInfo.Create();
 				}
-				DateTime now = new DateTime(1900, 1, 1);
+				DateTime newestTime = new DateTime(1900, 1, 1);
 				string[] files = Directory.GetFiles(directoryInfo.FullName, ac.zt(5723) + ZenvaTiaController.Extension(), SearchOption.AllDirectories);
 				for (int i = 0; i < files.Length; i++)
 				{
-					string text = files[i];
-					FileInfo fileInfo2 = new FileInfo(text);
-					bool flag2 = fileInfo2.LastWriteTime > now;
-					if (flag2)
+					FileInfo file = new FileInfo(files[i]);
+					if (file.LastWriteTime > newestTime)
 					{
-						now = fileInfo2.LastWriteTime;
-						fileInfo = fileInfo2;
+						newestTime = file.LastWriteTime;
+						newestFile = file;
 					}
 				}
 				int j = 0;
 				while (j < files.Length)
 				{
-					string path = files[j];
-					FileInfo fileInfo3 = new FileInfo(path);
-					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo3.Name, this.imlControllerFile.Images[0]);
-					toolStripMenuItem.ToolTipText = fileInfo3.FullName;
-					toolStripMenuItem.Tag = fileInfo3.FullName;
+					FileInfo file = new FileInfo(files[j]);
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(file.Name, this.imlControllerFile.Images[0]);
+					toolStripMenuItem.ToolTipText = file.FullName;
+					toolStripMenuItem.Tag = file.FullName;
 					toolStripMenuItem.Click += this.OnControllerMenuItemClick;
 					this.mnuControllers.DropDownItems.Add(toolStripMenuItem);
 					j++;
 				}
-				bool flag3 = fileInfo != null;
-				if (flag3)
+				if (newestFile != null)
 				{
-					bool flag4 = p_load;
-					if (flag4)
+					if (p_load)
 					{
-						this.LoadControllerFile(fileInfo.FullName);
+						this.LoadControllerFile(newestFile.FullName);
 					}
 				}
 			}
@@ -139,10 +133,10 @@ namespace ZenvaTia
 
 		private void OnPlayerTick(object p_sender, SequencePlayer.TickArgs e)
 		{
-			frmMain.TickHandler k = new frmMain.TickHandler();
-			k.Args = e;
-			k.Owner = this;
-			this._syncContext.Post(new SendOrPostCallback(k.Run), null);
+			TickHandler handler = new TickHandler();
+			handler.Args = e;
+			handler.Owner = this;
+			this._syncContext.Post(new SendOrPostCallback(handler.Run), null);
 		}
 
 		private void OnPositionChanged(int p_pos)
@@ -163,16 +157,14 @@ namespace ZenvaTia
 		{
 			try
 			{
-				bool flag = this._serCom != null;
-				if (flag)
+				if (this._serCom != null)
 				{
 					this._serCom.Stop();
 					this._serCom.NewMessage -= this.SerialCom_NewMessage;
 					this._serCom.Dispose();
 					this._serCom = null;
 				}
-				bool flag2 = this._player != null;
-				if (flag2)
+				if (this._player != null)
 				{
 					this._player.Stop();
 					this._player.Destroy();
@@ -191,10 +183,8 @@ namespace ZenvaTia
 
 		private void RefreshControllerView()
 		{
-			string text = string.Empty;
-			this.lblMsg.Text = text;
-			bool flag = this._player != null;
-			if (flag)
+			this.lblMsg.Text = string.Empty;
+			if (this._player != null)
 			{
 				this._player.Stop();
 			}
@@ -214,9 +204,7 @@ namespace ZenvaTia
 
 		public void InitCurrentSequence()
 		{
-			Sequence sequence = this._controller.Sequence;
-			bool flag = sequence != null;
-			if (flag)
+			if (this._controller.Sequence != null)
 			{
 				this._player.Stop();
 				this._player.Release();
@@ -247,8 +235,7 @@ namespace ZenvaTia
 				this._player.Release();
 			}
 			this._controller = ZenvaTiaController.Load(p_fileName);
-			bool flag = this._controller.DisplayName == ac.zt(1141);
-			if (flag)
+			if (this._controller.DisplayName == ac.zt(1141))
 			{
 				MessageBox.Show(ac.zt(5725));
 				this._controller.Sequence = null;
@@ -348,43 +335,35 @@ namespace ZenvaTia
 			{
 				return;
 			}
-			bool flag = e.KeyCode == Keys.D1;
-			if (flag)
+			if (e.KeyCode == Keys.D1)
 			{
 				this._recordKeysDown[0] = false;
 			}
-			bool flag2 = e.KeyCode == Keys.D2;
-			if (flag2)
+			if (e.KeyCode == Keys.D2)
 			{
 				this._recordKeysDown[1] = false;
 			}
-			bool flag3 = e.KeyCode == Keys.D3;
-			if (flag3)
+			if (e.KeyCode == Keys.D3)
 			{
 				this._recordKeysDown[2] = false;
 			}
-			bool flag4 = e.KeyCode == Keys.D4;
-			if (flag4)
+			if (e.KeyCode == Keys.D4)
 			{
 				this._recordKeysDown[3] = false;
 			}
-			bool flag5 = e.KeyCode == Keys.D5;
-			if (flag5)
+			if (e.KeyCode == Keys.D5)
 			{
 				this._recordKeysDown[4] = false;
 			}
-			bool flag6 = e.KeyCode == Keys.D6;
-			if (flag6)
+			if (e.KeyCode == Keys.D6)
 			{
 				this._recordKeysDown[5] = false;
 			}
-			bool flag7 = e.KeyCode == Keys.D7;
-			if (flag7)
+			if (e.KeyCode == Keys.D7)
 			{
 				this._recordKeysDown[6] = false;
 			}
-			bool flag8 = e.KeyCode == Keys.D8;
-			if (flag8)
+			if (e.KeyCode == Keys.D8)
 			{
 				this._recordKeysDown[7] = false;
 			}
@@ -404,18 +383,16 @@ namespace ZenvaTia
 
 		private void GoToPosition(int p_pos, bool p_pause)
 		{
-			frmMain.SeekHandler l = new frmMain.SeekHandler();
-			l.Owner = this;
-			l.Position = p_pos;
-			bool flag = p_pause;
-			if (flag)
+			SeekHandler handler = new SeekHandler();
+			handler.Owner = this;
+			handler.Position = p_pos;
+			if (p_pause)
 			{
 				this._player.Pause();
 			}
-			bool flag2 = l.Position < 0;
-			if (!flag2)
+			if (handler.Position >= 0)
 			{
-				this._syncContext.Post(new SendOrPostCallback(l.Run), null);
+				this._syncContext.Post(new SendOrPostCallback(handler.Run), null);
 			}
 		}
 	}
