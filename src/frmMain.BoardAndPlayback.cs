@@ -30,7 +30,7 @@ namespace ZenvaTia
             }
             txtDebug.Text = string.Empty;
 
-            List<byte> properties = new List<byte>(_controller.GetProperties());
+            byte[] properties = _controller.GetProperties();
 
             // Warn user there are no controllers connected
             if (!_serCom.IsReady())
@@ -47,7 +47,7 @@ namespace ZenvaTia
             // starts.
             Application.DoEvents();
             progressSend.Value = 0;
-            _serCom.SendControllerUpdate(properties.ToArray(), 0, progressSend);
+            _serCom.SendControllerUpdate(properties, 0, progressSend);
             tsbSendSequence.Enabled = true;
         }
 
@@ -182,8 +182,7 @@ namespace ZenvaTia
                     // leave the stored bits unchanged, so recording never clears an event.
                     for (int i = 0; i < 8; i++)
                     {
-                        bool state2 = Owner._recordKeysDown[i];
-                        if (state2 && !Owner._controller.Sequence.LockedChannels[i])
+                        if (Owner._recordKeysDown[i] && !Owner._controller.Sequence.LockedChannels[i])
                         {
                             Owner._controller.Sequence.BaseChannelData[timelinePosition] = Util.SetBit(Owner._controller.Sequence.BaseChannelData[timelinePosition], i, true);
                         }

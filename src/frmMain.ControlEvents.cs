@@ -219,12 +219,11 @@ namespace ZenvaTia
 
         private void mnuWeb_Click(object sender, EventArgs e)
         {
-            string text = string.Empty;
             // Failures to launch are ignored.
-            string text2 = string.Concat(text, ac.zt(2847), ac.zt(2789), ac.zt(2910), ac.zt(2840), ac.zt(2915), ac.zt(2808), ac.zt(2927), ac.zt(2843), ac.zt(2943));
+            string url = string.Concat(ac.zt(2847), ac.zt(2789), ac.zt(2910), ac.zt(2840), ac.zt(2915), ac.zt(2808), ac.zt(2927), ac.zt(2843), ac.zt(2943));
             try
             {
-                Process.Start(text2);
+                Process.Start(url);
             }
             catch (Exception)
             {
@@ -286,10 +285,9 @@ namespace ZenvaTia
             }
             cmbComPorts.Items.Clear();
             string[] portNames = SerialPort.GetPortNames();
-            for (int num = 0; num < portNames.Length; num++)
+            for (int i = 0; i < portNames.Length; i++)
             {
-                string text = portNames[num];
-                cmbComPorts.Items.Add(text);
+                cmbComPorts.Items.Add(portNames[i]);
             }
             // This selects the last listed port. With no ports the index becomes -1, meaning
             // nothing is selected.
@@ -310,10 +308,9 @@ namespace ZenvaTia
             }
             int eventFrameCount = _controller.Sequence.GetEventFrameCount();
             // The limit is exclusive, so 499 event frames are sent and 500 are refused.
-            if (eventFrameCount >= 500)
+            if (eventFrameCount >= Sequence.FRAMES_MAX)
             {
-                int maxFrames = 500;
-                MessageBox.Show(ac.zt(6273) + eventFrameCount.ToString() + ac.zt(6289) + maxFrames.ToString(), ac.zt(6174), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ac.zt(6273) + eventFrameCount.ToString() + ac.zt(6289) + Sequence.FRAMES_MAX.ToString(), ac.zt(6174), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
             txtDebug.Text = string.Empty;
@@ -331,8 +328,7 @@ namespace ZenvaTia
             ShowSerialResponse(ac.zt(6300));
             txtDebug.Refresh();
             Application.DoEvents();
-            List<byte> list = new List<byte>(_controller.GetSeqData());
-            _serCom.SendSequenceUpdate(list.ToArray(), 0, progressSend);
+            _serCom.SendSequenceUpdate(_controller.GetSeqData(), 0, progressSend);
         }
 
         private void tvControllers_MouseDown(object sender, MouseEventArgs e)

@@ -182,10 +182,10 @@ namespace ZenvaTia
                 _serCom = new SerialCom(new SerialPort(cmbComPorts.Text));
 
                 _serCom.NewMessage += SerialCom_NewMessage;
-                string r = _serCom.Start();
+                string reply = _serCom.Start();
                 // The device counts as connected only when its reply to Start equals the sequence
                 // file extension.
-                if (r == ZenvaTiaController.Extension())
+                if (reply == ZenvaTiaController.Extension())
                 {
                     Cursor = Cursors.Default;
                     lblComStatus.Text = "Connected";
@@ -235,30 +235,30 @@ namespace ZenvaTia
 				Invoke(new tsbConnect_ClickEventHandler(tsbConnect_Click), this, EventArgs.Empty);
 		}
 
-		delegate void ShowSerialResponseEventHandler(string x);
-		private void ShowSerialResponse(string x)
+		delegate void ShowSerialResponseEventHandler(string message);
+		private void ShowSerialResponse(string message)
 		{
 			// Serial messages can arrive off the UI thread, so the call is re-posted to the
 			// control's thread.
 			if(txtDebug.InvokeRequired)
 			{
-				Invoke(new ShowSerialResponseEventHandler(ShowSerialResponse), x);
+				Invoke(new ShowSerialResponseEventHandler(ShowSerialResponse), message);
 				return;
 			}
 
 			// The verbatim string matches a backslash followed by '0', not a NUL character. A
 			// message containing it replaces the debug text instead of being appended.
-			if(x.Contains(@"\0"))
+			if(message.Contains(@"\0"))
 			{
-				txtDebug.Text = x;
+				txtDebug.Text = message;
 				return;
 			}
 
-			txtDebug.Text += x;
+			txtDebug.Text += message;
 		}
 
 
-		private void SendCommand(PropCommand m)
+		private void SendCommand(PropCommand command)
 		{
 			if(_serCom == null)
 			{
@@ -267,15 +267,13 @@ namespace ZenvaTia
 			}
 
 			// When the device is not ready, nothing is sent and the user is asked to retry.
-			bool IsReady = _serCom.IsReady();
-
-			if(IsReady == false)
+			if(_serCom.IsReady() == false)
 			{
 				ShowSerialResponse("Try command again...");
 				return;
 			}
 
-			_serCom.SendCommand(m);
+			_serCom.SendCommand(command);
 		}
 
 		#region Event.MediaControl
@@ -332,10 +330,10 @@ namespace ZenvaTia
 				// This reaches into private fields of the property grid through reflection. If a
 				// field is absent, GetField returns null and the next call throws. Any such
 				// failure lands in the catch and is only traced.
-				Control cg = (Control)ctrl.GetType().GetField("gridView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl);
-				System.Reflection.FieldInfo pi = cg.GetType().GetField("tbState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-				pi.SetValue(cg, state);
-				cg.Invalidate();
+				Control gridView = (Control)ctrl.GetType().GetField("gridView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl);
+				System.Reflection.FieldInfo stateField = gridView.GetType().GetField("tbState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				stateField.SetValue(gridView, state);
+				gridView.Invalidate();
 			}
 			catch (Exception ex)
 			{
