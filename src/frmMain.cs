@@ -42,17 +42,17 @@ namespace ZenvaTia
 
 		private bool ShowControllerDialog(bool p_copyCurrent)
 		{
-			frmNewController frmNewController = new frmNewController();
+			frmNewController dialog = new frmNewController();
 			if (p_copyCurrent)
 			{
-				frmNewController.SetClone(this._controller);
+				dialog.SetClone(this._controller);
 			}
-			if (frmNewController.ShowDialog() != DialogResult.OK)
+			if (dialog.ShowDialog() != DialogResult.OK)
 			{
 				return false;
 			}
 			this.RefreshControllerMenu(true);
-			this.LoadControllerFile(frmNewController.GetNewController().FilePath);
+			this.LoadControllerFile(dialog.GetNewController().FilePath);
 			return true;
 		}
 
