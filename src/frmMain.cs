@@ -17,21 +17,21 @@ namespace ZenvaTia
 		public frmMain()
 		{
 			this.InitializeComponent();
-			this.kz = SynchronizationContext.Current;
-			this.le = new bool[8];
+			this._syncContext = SynchronizationContext.Current;
+			this._recordKeysDown = new bool[8];
 			this._player = new SequencePlayerMain();
 			this._player.SequenceTicked += this.OnPlayerTick;
-			this._player.SequenceStopped += p_sender => this.kz.Post(p_state => this.sequencePlayer_Stopped(p_sender), null);
+			this._player.SequenceStopped += p_sender => this._syncContext.Post(p_state => this.sequencePlayer_Stopped(p_sender), null);
 			this.tcTimeline.OnMouseDownTimeLine += this.GoToPosition;
 			this.InitComPorts();
-			this.mk(this, EventArgs.Empty);
+			this.tsbRefreshPorts_Click(this, EventArgs.Empty);
 			this.RefreshDocumentsMenu();
 			this.RefreshControllerMenu(true);
 		}
 
 		private void ShowModePanel(Control p_mode)
 		{
-			foreach (Control control in this.ir.Controls)
+			foreach (Control control in this.tpController.Controls)
 			{
 				control.Dock = DockStyle.Fill;
 				control.Visible = false;
@@ -42,41 +42,41 @@ namespace ZenvaTia
 
 		private bool ShowControllerDialog(bool p_copyCurrent)
 		{
-			frmNewController frmNewController = new frmNewController();
+			frmNewController dialog = new frmNewController();
 			if (p_copyCurrent)
 			{
-				frmNewController.SetClone(this._controller);
+				dialog.SetClone(this._controller);
 			}
-			if (frmNewController.ShowDialog() != DialogResult.OK)
+			if (dialog.ShowDialog() != DialogResult.OK)
 			{
 				return false;
 			}
 			this.RefreshControllerMenu(true);
-			this.LoadControllerFile(frmNewController.GetNewController().FilePath);
+			this.LoadControllerFile(dialog.GetNewController().FilePath);
 			return true;
 		}
 
 		private void RefreshDocumentsMenu()
 		{
-			this.jq.DropDownItems.Clear();
+			this.mnuDocuments.DropDownItems.Clear();
 			try
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5696));
-				FileSystemInfo[] fileSystemInfos = directoryInfo.GetFiles(ac.zt(5703));
-				for (int i = 0; i < fileSystemInfos.Length; i++)
+				FileInfo[] documentFiles = directoryInfo.GetFiles(ac.zt(5703));
+				for (int i = 0; i < documentFiles.Length; i++)
 				{
-					FileInfo fileInfo2 = (FileInfo)fileSystemInfos[i];
-					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo2.Name);
-					toolStripMenuItem.Tag = fileInfo2.FullName;
-					toolStripMenuItem.Image = this.jq.Image;
+					FileInfo file = documentFiles[i];
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(file.Name);
+					toolStripMenuItem.Tag = file.FullName;
+					toolStripMenuItem.Image = this.mnuDocuments.Image;
 					toolStripMenuItem.Click += this.OnDocumentMenuItemClick;
-					this.jq.DropDownItems.Add(toolStripMenuItem);
+					this.mnuDocuments.DropDownItems.Add(toolStripMenuItem);
 				}
 			}
 			catch (Exception)
 			{
 			}
-			this.jq.Visible = (this.jq.DropDownItems.Count > 0);
+			this.mnuDocuments.Visible = (this.mnuDocuments.DropDownItems.Count > 0);
 		}
 
 		private void OnDocumentMenuItemClick(object p_sender, EventArgs p_e)
@@ -87,48 +87,42 @@ namespace ZenvaTia
 
 		private void RefreshControllerMenu(bool p_load)
 		{
-			this.jg.DropDownItems.Clear();
+			this.mnuControllers.DropDownItems.Clear();
 			try
 			{
-				FileInfo fileInfo = null;
+				FileInfo newestFile = null;
 				DirectoryInfo directoryInfo = new DirectoryInfo(ac.zt(5709));
-				bool flag = !directoryInfo.Exists;
-				if (flag)
+				if (!directoryInfo.Exists)
 				{
 					directoryInfo.Create();
 				}
-				DateTime now = new DateTime(1900, 1, 1);
+				DateTime newestTime = new DateTime(1900, 1, 1);
 				string[] files = Directory.GetFiles(directoryInfo.FullName, ac.zt(5723) + ZenvaTiaController.Extension(), SearchOption.AllDirectories);
 				for (int i = 0; i < files.Length; i++)
 				{
-					string text = files[i];
-					FileInfo fileInfo2 = new FileInfo(text);
-					bool flag2 = fileInfo2.LastWriteTime > now;
-					if (flag2)
+					FileInfo file = new FileInfo(files[i]);
+					if (file.LastWriteTime > newestTime)
 					{
-						now = fileInfo2.LastWriteTime;
-						fileInfo = fileInfo2;
+						newestTime = file.LastWriteTime;
+						newestFile = file;
 					}
 				}
 				int j = 0;
 				while (j < files.Length)
 				{
-					string path = files[j];
-					FileInfo fileInfo3 = new FileInfo(path);
-					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(fileInfo3.Name, this.kh.Images[0]);
-					toolStripMenuItem.ToolTipText = fileInfo3.FullName;
-					toolStripMenuItem.Tag = fileInfo3.FullName;
-					toolStripMenuItem.Click += this.btnNewOpen_Click;
-					this.jg.DropDownItems.Add(toolStripMenuItem);
+					FileInfo file = new FileInfo(files[j]);
+					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(file.Name, this.imlControllerFile.Images[0]);
+					toolStripMenuItem.ToolTipText = file.FullName;
+					toolStripMenuItem.Tag = file.FullName;
+					toolStripMenuItem.Click += this.OnControllerMenuItemClick;
+					this.mnuControllers.DropDownItems.Add(toolStripMenuItem);
 					j++;
 				}
-				bool flag3 = fileInfo != null;
-				if (flag3)
+				if (newestFile != null)
 				{
-					bool flag4 = p_load;
-					if (flag4)
+					if (p_load)
 					{
-						this.LoadControllerFile(fileInfo.FullName);
+						this.LoadControllerFile(newestFile.FullName);
 					}
 				}
 			}
@@ -139,10 +133,10 @@ namespace ZenvaTia
 
 		private void OnPlayerTick(object p_sender, SequencePlayer.TickArgs e)
 		{
-			frmMain.TickHandler k = new frmMain.TickHandler();
-			k.Args = e;
-			k.Owner = this;
-			this.kz.Post(new SendOrPostCallback(k.Run), null);
+			TickHandler handler = new TickHandler();
+			handler.Args = e;
+			handler.Owner = this;
+			this._syncContext.Post(new SendOrPostCallback(handler.Run), null);
 		}
 
 		private void OnPositionChanged(int p_pos)
@@ -151,7 +145,7 @@ namespace ZenvaTia
 
 		private void OnPlayerUpdate(object p_sender, EventArgs e)
 		{
-			this.kz.Post(new SendOrPostCallback(this.ShowPlayerState), null);
+			this._syncContext.Post(new SendOrPostCallback(this.ShowPlayerState), null);
 		}
 
 		private void ShowPlayerState(object p_state)
@@ -163,16 +157,14 @@ namespace ZenvaTia
 		{
 			try
 			{
-				bool flag = this._serCom != null;
-				if (flag)
+				if (this._serCom != null)
 				{
 					this._serCom.Stop();
 					this._serCom.NewMessage -= this.SerialCom_NewMessage;
 					this._serCom.Dispose();
 					this._serCom = null;
 				}
-				bool flag2 = this._player != null;
-				if (flag2)
+				if (this._player != null)
 				{
 					this._player.Stop();
 					this._player.Destroy();
@@ -191,32 +183,28 @@ namespace ZenvaTia
 
 		private void RefreshControllerView()
 		{
-			string text = string.Empty;
-			this.lblMsg.Text = text;
-			bool flag = this._player != null;
-			if (flag)
+			this.lblMsg.Text = string.Empty;
+			if (this._player != null)
 			{
 				this._player.Stop();
 			}
-			this._controller.RebuildTreeView(ref this.ii, this.ks);
+			this._controller.RebuildTreeView(ref this.tvControllers, this.ctxAdd4Channels);
 			this.ncProperties.SelectedObject = this._controller;
-			this.jm.DataSource = this._controller.Channels;
-			this.jm.ResetBindings(false);
-			this.jz.DataSource = this._controller;
-			this.jz.ResetBindings(false);
-			this.mcMedia.InitControl(this._controller, this.ki, this);
+			this.bsChannels.DataSource = this._controller.Channels;
+			this.bsChannels.ResetBindings(false);
+			this.bsController.DataSource = this._controller;
+			this.bsController.ResetBindings(false);
+			this.mcMedia.InitControl(this._controller, this.lblAudioFile, this);
 		}
 
 		private void UpdateSequenceNodeText()
 		{
-			this.ii.Nodes[0].Nodes[0].Text = this._controller.Sequence.ToString();
+			this.tvControllers.Nodes[0].Nodes[0].Text = this._controller.Sequence.ToString();
 		}
 
 		public void InitCurrentSequence()
 		{
-			Sequence sequence = this._controller.Sequence;
-			bool flag = sequence != null;
-			if (flag)
+			if (this._controller.Sequence != null)
 			{
 				this._player.Stop();
 				this._player.Release();
@@ -226,7 +214,7 @@ namespace ZenvaTia
 				this._player.Volume = this.tbVolume.Value;
 				this.tcTimeline.InitShowTracks(this._controller, this._controller.Sequence);
 				this.tcTimeline.CurPos = 0;
-				this.jn.DataSource = this._controller.Sequence;
+				this.bsSequence.DataSource = this._controller.Sequence;
 				this.tcTimeline.Invalidate();
 			}
 			else
@@ -247,8 +235,7 @@ namespace ZenvaTia
 				this._player.Release();
 			}
 			this._controller = ZenvaTiaController.Load(p_fileName);
-			bool flag = this._controller.DisplayName == ac.zt(1141);
-			if (flag)
+			if (this._controller.DisplayName == ac.zt(1141))
 			{
 				MessageBox.Show(ac.zt(5725));
 				this._controller.Sequence = null;
@@ -279,47 +266,47 @@ namespace ZenvaTia
 			{
 				return;
 			}
-			if (this.io.Checked)
+			if (this.tsbRecord.Checked)
 			{
 				bool flag2 = e.KeyCode == Keys.D1;
 				if (flag2)
 				{
-					this.le[0] = true;
+					this._recordKeysDown[0] = true;
 				}
 				bool flag3 = e.KeyCode == Keys.D2;
 				if (flag3)
 				{
-					this.le[1] = true;
+					this._recordKeysDown[1] = true;
 				}
 				bool flag4 = e.KeyCode == Keys.D3;
 				if (flag4)
 				{
-					this.le[2] = true;
+					this._recordKeysDown[2] = true;
 				}
 				bool flag5 = e.KeyCode == Keys.D4;
 				if (flag5)
 				{
-					this.le[3] = true;
+					this._recordKeysDown[3] = true;
 				}
 				bool flag6 = e.KeyCode == Keys.D5;
 				if (flag6)
 				{
-					this.le[4] = true;
+					this._recordKeysDown[4] = true;
 				}
 				bool flag7 = e.KeyCode == Keys.D6;
 				if (flag7)
 				{
-					this.le[5] = true;
+					this._recordKeysDown[5] = true;
 				}
 				bool flag8 = e.KeyCode == Keys.D7;
 				if (flag8)
 				{
-					this.le[6] = true;
+					this._recordKeysDown[6] = true;
 				}
 				bool flag9 = e.KeyCode == Keys.D8;
 				if (flag9)
 				{
-					this.le[7] = true;
+					this._recordKeysDown[7] = true;
 				}
 				bool flag10 = e.KeyCode == Keys.Space;
 				if (flag10)
@@ -344,49 +331,41 @@ namespace ZenvaTia
 
 		private void OnFormKeyUp(object p_sender, KeyEventArgs e)
 		{
-			if (!this.io.Checked)
+			if (!this.tsbRecord.Checked)
 			{
 				return;
 			}
-			bool flag = e.KeyCode == Keys.D1;
-			if (flag)
+			if (e.KeyCode == Keys.D1)
 			{
-				this.le[0] = false;
+				this._recordKeysDown[0] = false;
 			}
-			bool flag2 = e.KeyCode == Keys.D2;
-			if (flag2)
+			if (e.KeyCode == Keys.D2)
 			{
-				this.le[1] = false;
+				this._recordKeysDown[1] = false;
 			}
-			bool flag3 = e.KeyCode == Keys.D3;
-			if (flag3)
+			if (e.KeyCode == Keys.D3)
 			{
-				this.le[2] = false;
+				this._recordKeysDown[2] = false;
 			}
-			bool flag4 = e.KeyCode == Keys.D4;
-			if (flag4)
+			if (e.KeyCode == Keys.D4)
 			{
-				this.le[3] = false;
+				this._recordKeysDown[3] = false;
 			}
-			bool flag5 = e.KeyCode == Keys.D5;
-			if (flag5)
+			if (e.KeyCode == Keys.D5)
 			{
-				this.le[4] = false;
+				this._recordKeysDown[4] = false;
 			}
-			bool flag6 = e.KeyCode == Keys.D6;
-			if (flag6)
+			if (e.KeyCode == Keys.D6)
 			{
-				this.le[5] = false;
+				this._recordKeysDown[5] = false;
 			}
-			bool flag7 = e.KeyCode == Keys.D7;
-			if (flag7)
+			if (e.KeyCode == Keys.D7)
 			{
-				this.le[6] = false;
+				this._recordKeysDown[6] = false;
 			}
-			bool flag8 = e.KeyCode == Keys.D8;
-			if (flag8)
+			if (e.KeyCode == Keys.D8)
 			{
-				this.le[7] = false;
+				this._recordKeysDown[7] = false;
 			}
 			e.SuppressKeyPress = true;
 		}
@@ -404,18 +383,16 @@ namespace ZenvaTia
 
 		private void GoToPosition(int p_pos, bool p_pause)
 		{
-			frmMain.SeekHandler l = new frmMain.SeekHandler();
-			l.Owner = this;
-			l.Position = p_pos;
-			bool flag = p_pause;
-			if (flag)
+			SeekHandler handler = new SeekHandler();
+			handler.Owner = this;
+			handler.Position = p_pos;
+			if (p_pause)
 			{
 				this._player.Pause();
 			}
-			bool flag2 = l.Position < 0;
-			if (!flag2)
+			if (handler.Position >= 0)
 			{
-				this.kz.Post(new SendOrPostCallback(l.Run), null);
+				this._syncContext.Post(new SendOrPostCallback(handler.Run), null);
 			}
 		}
 	}

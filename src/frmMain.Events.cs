@@ -14,7 +14,7 @@ namespace ZenvaTia
 		///////////////////////////////////////////////
 		// Events
 		///////////////////////////////////////////////
-		private void btnOpen_Click(object sender, EventArgs e)
+		private void mnuSave_Click(object sender, EventArgs e)
 		{
 			// Playback is stopped before the sequence is written.
 			if(_player == null) return;
@@ -58,7 +58,7 @@ namespace ZenvaTia
 			}
 		}
 
-		private void btnNewOpen_Click(object sender, EventArgs e)
+		private void OnControllerMenuItemClick(object sender, EventArgs e)
 		{
 			if(_controller != null)
 			{
@@ -67,7 +67,7 @@ namespace ZenvaTia
 					// A save that fails or is cancelled keeps this controller and opens nothing.
 					if(MessageBox.Show("Would you like to store sequence file first?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
-						btnOpen_Click(this, EventArgs.Empty);
+						mnuSave_Click(this, EventArgs.Empty);
 						if(_controller.IsDirty()) return;
 					}
 				}
@@ -97,11 +97,11 @@ namespace ZenvaTia
 		{
 			if(_player.IsLoaded == false) return;
 
-            _player.Balance = tbBrightness.Value;
+            _player.Balance = tbBalance.Value;
             _player.Volume = tbVolume.Value;
 
-            if (btnMute.Checked)
-                isChannelWasMute = new bool[9];
+            if (btnLiveOutput.Checked)
+                liveOutputChannelStates = new bool[9];
 
             if(_player.IsPlaying == false)
             {
@@ -123,7 +123,7 @@ namespace ZenvaTia
                 _player.Pause();
 
 			// The label reflects the player state after the toggle.
-			lblMsg.Text = _player.IsPaused?"Paused" : btnMute.Checked?"Muted " : "Playing";
+			lblMsg.Text = _player.IsPaused?"Paused" : btnLiveOutput.Checked?"Muted " : "Playing";
 			btnPlay.Image = imlMediaControl.Images[_player.IsPlaying?1:0];
 
 			tcTimeline.CurPos = _player.CurrentMS;
@@ -131,10 +131,10 @@ namespace ZenvaTia
 		}
 
 
-		private void btnMute_Click(object sender, EventArgs e)
+		private void btnLiveOutput_Click(object sender, EventArgs e)
 		{
-			btnMute.Checked = !btnMute.Checked;
-			btnMute.BackgroundImage = (btnMute.Checked?imgMute:null);
+			btnLiveOutput.Checked = !btnLiveOutput.Checked;
+			btnLiveOutput.BackgroundImage = (btnLiveOutput.Checked?imgLiveOutput:null);
 		}
 
 		private void InitComPorts()
@@ -142,17 +142,17 @@ namespace ZenvaTia
 			lblComStatus.Text = "Disconnected";
 			lblComStatus.ForeColor = Color.Red;
 
-			btnOpen.Enabled = false;
-            btnSave.Enabled = false;
-            btnDiscard.Enabled = false;
+			tsbSendProperties.Enabled = false;
+            tsbTestTrigger.Enabled = false;
+            tsbPing.Enabled = false;
 
-			btnOpen.BackColor = Color.Yellow;
-			btnSave.BackColor = Color.Yellow;
-			btnDiscard.BackColor = Color.Yellow;
+			tsbSendProperties.BackColor = Color.Yellow;
+			tsbTestTrigger.BackColor = Color.Yellow;
+			tsbPing.BackColor = Color.Yellow;
 		}
 
-        delegate void btnConnect_ClickEventHandler(object sender, EventArgs e);
-        private void btnConnect_Click(object sender, EventArgs e)
+        delegate void tsbConnect_ClickEventHandler(object sender, EventArgs e);
+        private void tsbConnect_Click(object sender, EventArgs e)
         {
             txtDebug.Text = string.Empty;
             InitComPorts();
@@ -182,17 +182,17 @@ namespace ZenvaTia
                 _serCom = new SerialCom(new SerialPort(cmbComPorts.Text));
 
                 _serCom.NewMessage += SerialCom_NewMessage;
-                string r = _serCom.Start();
+                string reply = _serCom.Start();
                 // The device counts as connected only when its reply to Start equals the sequence
                 // file extension.
-                if (r == ZenvaTiaController.Extension())
+                if (reply == ZenvaTiaController.Extension())
                 {
                     Cursor = Cursors.Default;
                     lblComStatus.Text = "Connected";
                     lblComStatus.ForeColor = Color.Blue;
                     EnableControllerButtons();
                     if (_controller != null)
-                        agv();
+                        CheckBoardVersion();
                 }
                 else
                 {
@@ -232,33 +232,33 @@ namespace ZenvaTia
 			// With a connection open, the connect handler tears it down, so an error response
 			// disconnects the device.
 			if(e.MsgType == ResponseType.Error)
-				Invoke(new btnConnect_ClickEventHandler(btnConnect_Click), this, EventArgs.Empty);
+				Invoke(new tsbConnect_ClickEventHandler(tsbConnect_Click), this, EventArgs.Empty);
 		}
 
-		delegate void ShowSerialResponseEventHandler(string x);
-		private void ShowSerialResponse(string x)
+		delegate void ShowSerialResponseEventHandler(string message);
+		private void ShowSerialResponse(string message)
 		{
 			// Serial messages can arrive off the UI thread, so the call is re-posted to the
 			// control's thread.
 			if(txtDebug.InvokeRequired)
 			{
-				Invoke(new ShowSerialResponseEventHandler(ShowSerialResponse), x);
+				Invoke(new ShowSerialResponseEventHandler(ShowSerialResponse), message);
 				return;
 			}
 
 			// The verbatim string matches a backslash followed by '0', not a NUL character. A
 			// message containing it replaces the debug text instead of being appended.
-			if(x.Contains(@"\0"))
+			if(message.Contains(@"\0"))
 			{
-				txtDebug.Text = x;
+				txtDebug.Text = message;
 				return;
 			}
 
-			txtDebug.Text += x;
+			txtDebug.Text += message;
 		}
 
 
-		private void SendCommand(PropCommand m)
+		private void SendCommand(PropCommand command)
 		{
 			if(_serCom == null)
 			{
@@ -267,20 +267,18 @@ namespace ZenvaTia
 			}
 
 			// When the device is not ready, nothing is sent and the user is asked to retry.
-			bool IsReady = _serCom.IsReady();
-
-			if(IsReady == false)
+			if(_serCom.IsReady() == false)
 			{
 				ShowSerialResponse("Try command again...");
 				return;
 			}
 
-			_serCom.SendCommand(m);
+			_serCom.SendCommand(command);
 		}
 
 		#region Event.MediaControl
 
-		private void MediaCtrl_Changed(object sender, TreeViewEventArgs e)
+		private void tvControllers_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 			TreeNode node = e.Node;
 			if(node == null) return;
@@ -296,19 +294,19 @@ namespace ZenvaTia
 			ncProperties.SelectedObject = e.Node.Tag;
 			ShowModePanel(ncProperties);
 
-			MediaCtrl_Changed(ncProperties, 180);
+			SetPropertyGridState(ncProperties, 180);
 		}
 
 		#endregion
 
-		private void btnTerminalSend_Click(object sender, EventArgs e)
+		private void tsbPing_Click(object sender, EventArgs e)
 		{
             txtDebug.Text = string.Empty;
 
 			SendCommand(PropCommand.PingInfo);
 		}
 
-		private void btnNew_Click(object sender, EventArgs e)
+		private void mnuNew_Click(object sender, EventArgs e)
 		{
 			if(_controller != null)
 			{
@@ -316,7 +314,7 @@ namespace ZenvaTia
 				{
 					if(MessageBox.Show("Would you like to store sequence file first?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
-						btnOpen_Click(this, EventArgs.Empty);
+						mnuSave_Click(this, EventArgs.Empty);
 						if(_controller.IsDirty()) return;
 					}
 				}
@@ -325,17 +323,17 @@ namespace ZenvaTia
 			ShowControllerDialog(false);
 		}
 
-		private void MediaCtrl_Changed(PropertyGrid ctrl, int state)
+		private void SetPropertyGridState(PropertyGrid ctrl, int state)
 		{
 			try
 			{
 				// This reaches into private fields of the property grid through reflection. If a
 				// field is absent, GetField returns null and the next call throws. Any such
 				// failure lands in the catch and is only traced.
-				Control cg = (Control)ctrl.GetType().GetField("gridView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl);
-				System.Reflection.FieldInfo pi = cg.GetType().GetField("tbState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-				pi.SetValue(cg, state);
-				cg.Invalidate();
+				Control gridView = (Control)ctrl.GetType().GetField("gridView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl);
+				System.Reflection.FieldInfo stateField = gridView.GetType().GetField("tbState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				stateField.SetValue(gridView, state);
+				gridView.Invalidate();
 			}
 			catch (Exception ex)
 			{
