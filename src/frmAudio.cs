@@ -17,19 +17,19 @@ namespace ZenvaTia
 		private ZenvaTiaController _controller;
 		private Media _media;
 		private global::System.ComponentModel.IContainer components;
-		private SplitContainer splitContainer1;
-		private GroupBox groupBox1;
+		private SplitContainer splitAudioDrive;
+		private GroupBox grpAudioFiles;
 		private DataGridView gvAudio;
 		private Button btnSave;
 		private ComboBox cmbUsbDrives;
 		private ListBox lstCurrentProject;
 		private Label labelCurr;
 		private Button btnExit;
-		private DataGridViewTextBoxColumn xsDataGridViewTextBoxColumn;
-		private DataGridViewImageColumn xsDataGridViewImageColumn;
-		private PictureBox pictureBox1;
-		private DataGridViewTextBoxColumn xsDataGridViewTextBoxColumn1;
-		private CheckBox checkBox1;
+		private DataGridViewTextBoxColumn colAudioType;
+		private DataGridViewImageColumn colStatus;
+		private PictureBox picZipIcon;
+		private DataGridViewTextBoxColumn colFileName;
+		private CheckBox chkCopyProjectZip;
 		
 		public frmAudio(ZenvaTiaController controller)
 		{
@@ -59,36 +59,36 @@ namespace ZenvaTia
 			// 002. Otherwise scare is 001.
 			if (this._media.SerialMediaType == SerialMediaType.Mp3_Ambient_Scare)
 			{
-				int index1 = this.gvAudio.Rows.Add("Ambient Audio", Resource1.audiotemp1, this._media.AmbientAudioFullPath());
+				int ambientRow = this.gvAudio.Rows.Add("Ambient Audio", Resource1.audiotemp1, this._media.AmbientAudioFullPath());
 				if (this._media.AmbientAudioFileExists())
 				{
-					((DataGridViewBand) this.gvAudio.Rows[index1]).DefaultCellStyle.ForeColor = Color.Black;
-					((DataGridViewBand) this.gvAudio.Rows[index1]).DefaultCellStyle.SelectionForeColor = Color.White;
+					this.gvAudio.Rows[ambientRow].DefaultCellStyle.ForeColor = Color.Black;
+					this.gvAudio.Rows[ambientRow].DefaultCellStyle.SelectionForeColor = Color.White;
 					// A blank path cell here makes ValidateSave refuse the save.
 					if (string.IsNullOrEmpty(this._media.AmbientAudioFullPath()))
 					{
-						this.gvAudio.Rows[index1].Cells[1].Value = Resource1.audiotemp2;
-						this.gvAudio.Rows[index1].Cells[2].Value = string.Empty;
+						this.gvAudio.Rows[ambientRow].Cells[1].Value = Resource1.audiotemp2;
+						this.gvAudio.Rows[ambientRow].Cells[2].Value = string.Empty;
 					}
 				}
 				else
 				{
-					((DataGridViewBand) this.gvAudio.Rows[index1]).DefaultCellStyle.ForeColor = Color.Red;
-					((DataGridViewBand) this.gvAudio.Rows[index1]).DefaultCellStyle.SelectionForeColor = Color.Red;
-					this.gvAudio.Rows[index1].Cells[1].Value = Resource1.audiotemp3;
+					this.gvAudio.Rows[ambientRow].DefaultCellStyle.ForeColor = Color.Red;
+					this.gvAudio.Rows[ambientRow].DefaultCellStyle.SelectionForeColor = Color.Red;
+					this.gvAudio.Rows[ambientRow].Cells[1].Value = Resource1.audiotemp3;
 				}
 			}
-			int index2 = this.gvAudio.Rows.Add("Scare Audio", Resource1.audiotemp1, this._media.GetAudioFullPath());
+			int scareRow = this.gvAudio.Rows.Add("Scare Audio", Resource1.audiotemp1, this._media.GetAudioFullPath());
 			if (this._media.ScareAudioFileExists())
 			{
-				((DataGridViewBand) this.gvAudio.Rows[index2]).DefaultCellStyle.ForeColor = Color.Black;
-				((DataGridViewBand) this.gvAudio.Rows[index2]).DefaultCellStyle.SelectionForeColor = Color.White;
+				this.gvAudio.Rows[scareRow].DefaultCellStyle.ForeColor = Color.Black;
+				this.gvAudio.Rows[scareRow].DefaultCellStyle.SelectionForeColor = Color.White;
 			}
 			else
 			{
-				((DataGridViewBand) this.gvAudio.Rows[index2]).DefaultCellStyle.ForeColor = Color.Red;
-				((DataGridViewBand) this.gvAudio.Rows[index2]).DefaultCellStyle.SelectionForeColor = Color.Red;
-				this.gvAudio.Rows[index2].Cells[1].Value = Resource1.audiotemp3;
+				this.gvAudio.Rows[scareRow].DefaultCellStyle.ForeColor = Color.Red;
+				this.gvAudio.Rows[scareRow].DefaultCellStyle.SelectionForeColor = Color.Red;
+				this.gvAudio.Rows[scareRow].Cells[1].Value = Resource1.audiotemp3;
 			}
 			// With no removable drive listed, Save stays disabled.
 			if (cmbUsbDrives.Items.Count == 0)
@@ -100,13 +100,13 @@ namespace ZenvaTia
 		}
 
 
-		private void button1_Click(object sender, EventArgs e)
+		private void btnSave_Click(object sender, EventArgs e)
 		{
-			int num1;
-			int num2;
+			int rowIndex;
+			int fileNumber;
 			FileInfo fileInfo;
-			string text;
-			string text2;
+			string targetName;
+			string sourcePath;
 			
 			if (!ValidateSave())
 				return;
@@ -114,40 +114,40 @@ namespace ZenvaTia
 			{
 				// Combo items start with the root directory, so the first three characters give
 				// the drive root, such as "E:\".
-				string text1 = this.cmbUsbDrives.Text.Substring(0, 3);
-				text = "";
-				num1 = 0;
+				string driveRoot = this.cmbUsbDrives.Text.Substring(0, 3);
+				targetName = "";
+				rowIndex = 0;
 				foreach (DataGridViewRow dataGridViewRow in (IEnumerable) this.gvAudio.Rows)
 				{
-					num2 = num1 + 1;
+					fileNumber = rowIndex + 1;
 					// The row position gives a three-digit name that keeps its extension. The
 					// second row with an .mp3 file becomes "E:\002.mp3".
-					text = num2.ToString().PadLeft(3, '0');
-					text2 = dataGridViewRow.Cells[2].Value.ToString();
-					fileInfo = new FileInfo(text2);
-					text += fileInfo.Extension;
+					targetName = fileNumber.ToString().PadLeft(3, '0');
+					sourcePath = dataGridViewRow.Cells[2].Value.ToString();
+					fileInfo = new FileInfo(sourcePath);
+					targetName += fileInfo.Extension;
 					// CopyTo does not overwrite, so this relies on ValidateSave having cleared the
 					// root first.
-					fileInfo.CopyTo(text1 + text);
-					++num1;
+					fileInfo.CopyTo(driveRoot + targetName);
+					++rowIndex;
 				}
-				if(checkBox1.Checked==true)
+				if(chkCopyProjectZip.Checked==true)
 				{
-					FileInfo fileInfo1 = new FileInfo(_controller.FilePath);
+					FileInfo projectFile = new FileInfo(_controller.FilePath);
 					using (ZipFile zipFile = new ZipFile())
 					{
-						zipFile.AddDirectory(fileInfo1.DirectoryName);
+						zipFile.AddDirectory(projectFile.DirectoryName);
 						// The zip is named after the project's folder. A project under
 						// "...\Haunt\" becomes "E:\Haunt.zip".
-						zipFile.Save(text1 + fileInfo1.Directory.Name + ".zip");
+						zipFile.Save(driveRoot + projectFile.Directory.Name + ".zip");
 					}
 				}
 				this.LoadDriveFiles();
-				int num_1 = (int) MessageBox.Show("Save Success!!\nPlease do not forget to copy the missing audio file to your USB drive.");
+				MessageBox.Show("Save Success!!\nPlease do not forget to copy the missing audio file to your USB drive.");
 			}
 			catch (Exception ex)
 			{
-				int num_1 = (int) MessageBox.Show(ex.Message, "Save Error");
+				MessageBox.Show(ex.Message, "Save Error");
 			}
 		}
 
@@ -159,12 +159,12 @@ namespace ZenvaTia
 		{
 			if (this.gvAudio.Rows.Count == 0)
 			{
-				int num = (int) MessageBox.Show("No audio file specified");
+				MessageBox.Show("No audio file specified");
 				return false;
 			}
 			if (this.cmbUsbDrives.SelectedIndex < 0)
 			{
-				int num = (int) MessageBox.Show("No USB Drive Selected");
+				MessageBox.Show("No USB Drive Selected");
 				return false;
 			}
 			foreach (DataGridViewRow dataGridViewRow in (IEnumerable) this.gvAudio.Rows)
@@ -172,12 +172,12 @@ namespace ZenvaTia
 				string str = dataGridViewRow.Cells[2].Value.ToString();
 				if (string.IsNullOrEmpty(str))
 				{
-					int num = (int) MessageBox.Show("File Path can not be blank!", "Validation");
+					MessageBox.Show("File Path can not be blank!", "Validation");
 					return false;
 				}
 				else if (!File.Exists(str))
 				{
-					int num = (int) MessageBox.Show("File Path does not exist!", "Validation");
+					MessageBox.Show("File Path does not exist!", "Validation");
 					return false;
 				}
 			}
@@ -198,7 +198,7 @@ namespace ZenvaTia
 			}
 			catch (Exception ex)
 			{
-				int num = (int) MessageBox.Show(ex.Message, "Save Error");
+				MessageBox.Show(ex.Message, "Save Error");
 				return false;
 			}
 			return true;
@@ -220,7 +220,7 @@ namespace ZenvaTia
 			}
 			catch (Exception ex)
 			{
-				int num = (int) MessageBox.Show(ex.Message, "Reading Error");
+				MessageBox.Show(ex.Message, "Reading Error");
 			}
 		}
 
@@ -240,57 +240,57 @@ namespace ZenvaTia
 		{
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof (frmAudio));
 			DataGridViewCellStyle gridViewCellStyle = new DataGridViewCellStyle();
-			this.splitContainer1 = new SplitContainer();
-			this.groupBox1 = new GroupBox();
+			this.splitAudioDrive = new SplitContainer();
+			this.grpAudioFiles = new GroupBox();
 			this.gvAudio = new DataGridView();
-			this.xsDataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
-			this.xsDataGridViewImageColumn = new DataGridViewImageColumn();
-			this.xsDataGridViewTextBoxColumn1 = new DataGridViewTextBoxColumn();
+			this.colAudioType = new DataGridViewTextBoxColumn();
+			this.colStatus = new DataGridViewImageColumn();
+			this.colFileName = new DataGridViewTextBoxColumn();
 			this.btnExit = new Button();
 			this.lstCurrentProject = new ListBox();
 			this.labelCurr = new Label();
 			this.btnSave = new Button();
 			this.cmbUsbDrives = new ComboBox();
-			this.checkBox1 = new CheckBox();
-			this.pictureBox1 = new PictureBox();
-			this.splitContainer1.Panel1.SuspendLayout();
-			this.splitContainer1.Panel2.SuspendLayout();
-			this.splitContainer1.SuspendLayout();
-			this.groupBox1.SuspendLayout();
+			this.chkCopyProjectZip = new CheckBox();
+			this.picZipIcon = new PictureBox();
+			this.splitAudioDrive.Panel1.SuspendLayout();
+			this.splitAudioDrive.Panel2.SuspendLayout();
+			this.splitAudioDrive.SuspendLayout();
+			this.grpAudioFiles.SuspendLayout();
 			((ISupportInitialize) this.gvAudio).BeginInit();
-			((ISupportInitialize) this.pictureBox1).BeginInit();
+			((ISupportInitialize) this.picZipIcon).BeginInit();
 			this.SuspendLayout();
-			this.splitContainer1.Dock = DockStyle.Fill;
-			this.splitContainer1.Location = new Point(0, 0);
-			this.splitContainer1.Name = "splitContainer1";
-			this.splitContainer1.Orientation = Orientation.Horizontal;
-			this.splitContainer1.Panel1.Controls.Add((Control) this.groupBox1);
-			this.splitContainer1.Panel2.BackColor = Color.White;
-			this.splitContainer1.Panel2.Controls.Add((Control) this.pictureBox1);
-			this.splitContainer1.Panel2.Controls.Add((Control) this.checkBox1);
-			this.splitContainer1.Panel2.Controls.Add((Control) this.btnExit);
-			this.splitContainer1.Panel2.Controls.Add((Control) this.lstCurrentProject);
-			this.splitContainer1.Panel2.Controls.Add((Control) this.labelCurr);
-			this.splitContainer1.Panel2.Controls.Add((Control) this.btnSave);
-			this.splitContainer1.Panel2.Controls.Add((Control) this.cmbUsbDrives);
-			this.splitContainer1.Size = new Size(760, 451);
-			this.splitContainer1.SplitterDistance = 236;
-			this.splitContainer1.TabIndex = 0;
-			this.groupBox1.Controls.Add((Control) this.gvAudio);
-			this.groupBox1.Dock = DockStyle.Fill;
-			this.groupBox1.Location = new Point(0, 0);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new Size(760, 236);
-			this.groupBox1.TabIndex = 0;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "Audio File(s) [PLEASE MAKE SURE THAT YOU ARE WORKING ON THE CORRECT PROJECT!]";
+			this.splitAudioDrive.Dock = DockStyle.Fill;
+			this.splitAudioDrive.Location = new Point(0, 0);
+			this.splitAudioDrive.Name = "splitAudioDrive";
+			this.splitAudioDrive.Orientation = Orientation.Horizontal;
+			this.splitAudioDrive.Panel1.Controls.Add((Control) this.grpAudioFiles);
+			this.splitAudioDrive.Panel2.BackColor = Color.White;
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.picZipIcon);
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.chkCopyProjectZip);
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.btnExit);
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.lstCurrentProject);
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.labelCurr);
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.btnSave);
+			this.splitAudioDrive.Panel2.Controls.Add((Control) this.cmbUsbDrives);
+			this.splitAudioDrive.Size = new Size(760, 451);
+			this.splitAudioDrive.SplitterDistance = 236;
+			this.splitAudioDrive.TabIndex = 0;
+			this.grpAudioFiles.Controls.Add((Control) this.gvAudio);
+			this.grpAudioFiles.Dock = DockStyle.Fill;
+			this.grpAudioFiles.Location = new Point(0, 0);
+			this.grpAudioFiles.Name = "grpAudioFiles";
+			this.grpAudioFiles.Size = new Size(760, 236);
+			this.grpAudioFiles.TabIndex = 0;
+			this.grpAudioFiles.TabStop = false;
+			this.grpAudioFiles.Text = "Audio File(s) [PLEASE MAKE SURE THAT YOU ARE WORKING ON THE CORRECT PROJECT!]";
 			this.gvAudio.AllowUserToAddRows = false;
 			this.gvAudio.AllowUserToDeleteRows = false;
 			this.gvAudio.AllowUserToResizeRows = false;
 			gridViewCellStyle.BackColor = Color.MintCream;
 			this.gvAudio.AlternatingRowsDefaultCellStyle = gridViewCellStyle;
 			this.gvAudio.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-			this.gvAudio.Columns.AddRange((DataGridViewColumn) this.xsDataGridViewTextBoxColumn, (DataGridViewColumn) this.xsDataGridViewImageColumn, (DataGridViewColumn) this.xsDataGridViewTextBoxColumn1);
+			this.gvAudio.Columns.AddRange((DataGridViewColumn) this.colAudioType, (DataGridViewColumn) this.colStatus, (DataGridViewColumn) this.colFileName);
 			this.gvAudio.Dock = DockStyle.Fill;
 			this.gvAudio.Location = new Point(3, 16);
 			this.gvAudio.MultiSelect = false;
@@ -300,17 +300,17 @@ namespace ZenvaTia
 			this.gvAudio.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			this.gvAudio.Size = new Size(754, 217);
 			this.gvAudio.TabIndex = 0;
-			this.xsDataGridViewTextBoxColumn.HeaderText = "Audio Type";
-			this.xsDataGridViewTextBoxColumn.Name = "Audio";
-			this.xsDataGridViewTextBoxColumn.ReadOnly = true;
-			this.xsDataGridViewImageColumn.HeaderText = "";
-			this.xsDataGridViewImageColumn.Name = "Status";
-			this.xsDataGridViewImageColumn.ReadOnly = true;
-			this.xsDataGridViewImageColumn.Width = 18;
-			this.xsDataGridViewTextBoxColumn1.HeaderText = "File Name";
-			this.xsDataGridViewTextBoxColumn1.Name = "Description";
-			this.xsDataGridViewTextBoxColumn1.ReadOnly = true;
-			this.xsDataGridViewTextBoxColumn1.Width = 1000;
+			this.colAudioType.HeaderText = "Audio Type";
+			this.colAudioType.Name = "Audio";
+			this.colAudioType.ReadOnly = true;
+			this.colStatus.HeaderText = "";
+			this.colStatus.Name = "Status";
+			this.colStatus.ReadOnly = true;
+			this.colStatus.Width = 18;
+			this.colFileName.HeaderText = "File Name";
+			this.colFileName.Name = "Description";
+			this.colFileName.ReadOnly = true;
+			this.colFileName.Width = 1000;
 			this.btnExit.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.btnExit.Location = new Point(673, 178);
 			this.btnExit.Name = "btnExit";
@@ -340,7 +340,7 @@ namespace ZenvaTia
 			this.btnSave.TabIndex = 1;
 			this.btnSave.Text = "Save";
 			this.btnSave.UseVisualStyleBackColor = true;
-			this.btnSave.Click += new EventHandler(this.button1_Click);
+			this.btnSave.Click += new EventHandler(this.btnSave_Click);
 			this.cmbUsbDrives.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.cmbUsbDrives.FormattingEnabled = true;
 			this.cmbUsbDrives.Location = new Point(12, 27);
@@ -348,37 +348,37 @@ namespace ZenvaTia
 			this.cmbUsbDrives.Size = new Size(257, 21);
 			this.cmbUsbDrives.TabIndex = 0;
 			this.cmbUsbDrives.SelectedIndexChanged += new EventHandler(this.cmbUsbDrives_SelectedIndexChanged);
-			this.checkBox1.AutoSize = true;
-			this.checkBox1.Checked = true;
-			this.checkBox1.CheckState = CheckState.Checked;
-			this.checkBox1.Location = new Point(293, 29);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new Size(138, 17);
-			this.checkBox1.TabIndex = 6;
-			this.checkBox1.Text = "Copy project folder (zip)";
-			this.checkBox1.UseVisualStyleBackColor = true;
-			this.pictureBox1.BackgroundImage = (Image) componentResourceManager.GetObject("checkBox1.BackgroundImage");
-			this.pictureBox1.BackgroundImageLayout = ImageLayout.None;
-			this.pictureBox1.Location = new Point(433, 22);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new Size(36, 36);
-			this.pictureBox1.TabIndex = 7;
-			this.pictureBox1.TabStop = false;
+			this.chkCopyProjectZip.AutoSize = true;
+			this.chkCopyProjectZip.Checked = true;
+			this.chkCopyProjectZip.CheckState = CheckState.Checked;
+			this.chkCopyProjectZip.Location = new Point(293, 29);
+			this.chkCopyProjectZip.Name = "chkCopyProjectZip";
+			this.chkCopyProjectZip.Size = new Size(138, 17);
+			this.chkCopyProjectZip.TabIndex = 6;
+			this.chkCopyProjectZip.Text = "Copy project folder (zip)";
+			this.chkCopyProjectZip.UseVisualStyleBackColor = true;
+			this.picZipIcon.BackgroundImage = (Image) componentResourceManager.GetObject("checkBox1.BackgroundImage");
+			this.picZipIcon.BackgroundImageLayout = ImageLayout.None;
+			this.picZipIcon.Location = new Point(433, 22);
+			this.picZipIcon.Name = "picZipIcon";
+			this.picZipIcon.Size = new Size(36, 36);
+			this.picZipIcon.TabIndex = 7;
+			this.picZipIcon.TabStop = false;
 			this.AutoScaleDimensions = new SizeF(6f, 13f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(760, 451);
-			this.Controls.Add((Control) this.splitContainer1);
+			this.Controls.Add((Control) this.splitAudioDrive);
 			this.Icon = (Icon) componentResourceManager.GetObject("$this.Icon");
 			this.Name = "frmAudio";
 			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = "Audio File(s) on USB Drive - Make sure all file(s) are the right file!";
-			this.splitContainer1.Panel1.ResumeLayout(false);
-			this.splitContainer1.Panel2.ResumeLayout(false);
-			this.splitContainer1.Panel2.PerformLayout();
-			this.splitContainer1.ResumeLayout(false);
-			this.groupBox1.ResumeLayout(false);
+			this.splitAudioDrive.Panel1.ResumeLayout(false);
+			this.splitAudioDrive.Panel2.ResumeLayout(false);
+			this.splitAudioDrive.Panel2.PerformLayout();
+			this.splitAudioDrive.ResumeLayout(false);
+			this.grpAudioFiles.ResumeLayout(false);
 			((ISupportInitialize) this.gvAudio).EndInit();
-			((ISupportInitialize) this.pictureBox1).EndInit();
+			((ISupportInitialize) this.picZipIcon).EndInit();
 			this.ResumeLayout(false);
 		}
 	}
