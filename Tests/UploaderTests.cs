@@ -92,8 +92,8 @@ public class UploaderTests : IDisposable
             f.Show();
             Assert.False(Get<Button>(f, "btnUpload").Enabled);
             Assert.Equal(havePort ? "No .hex files found to upload." : "No serial ports found.", Get<ToolStripStatusLabel>(f, "lblStatusMessage").Text);
-            Assert.Equal(!havePort, Get<Label>(f, "label2").Visible);
-            Call(f, "EvtBtn_Refresh");
+            Assert.Equal(!havePort, Get<Label>(f, "lblNoSerialPort").Visible);
+            Call(f, "btnRefresh_Click");
             Assert.False(Get<Button>(f, "btnUpload").Enabled);
         }
     }
@@ -112,7 +112,7 @@ public class UploaderTests : IDisposable
             Assert.Equal("Needs OSCCAL: 16 MHz boards only", output.Text);
             Assert.True(Get<RadioButton>(f, "rdo16MHz").Checked);
             Assert.False(Get<RadioButton>(f, "rdo8MHz").Enabled);
-            Assert.False(Get<RadioButton>(f, "radio9600").Enabled);
+            Assert.False(Get<RadioButton>(f, "rdoNotSure").Enabled);
 
             hexes.SelectedIndex = hexes.Items.Cast<FileInfo>().ToList().FindIndex(x => x.Name == "Plain.hex");
             Assert.Equal("", output.Text);
@@ -131,7 +131,7 @@ public class UploaderTests : IDisposable
             ComboBox ports = Get<ComboBox>(f, "cboSerialPort");
             ports.SelectedIndex = ports.Items.Add(port);
             Assert.True(Get<Button>(f, "btnUpload").Enabled);
-            Call(f, "EvtBtn_Click");   // avrdude reads -C avrdude.conf from the working folder, as test.sh leaves it
+            Call(f, "btnUpload_Click");   // avrdude reads -C avrdude.conf from the working folder, as test.sh leaves it
 
             string[] lines = Get<TextBox>(f, "txtOutput").Lines;
             Assert.Equal("-C avrdude.conf -v -p atmega328p -c arduino -b 115200 -P " + port + " -Uflash:w:\"" + hex + "\":i", lines[0]);

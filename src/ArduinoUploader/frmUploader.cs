@@ -30,9 +30,9 @@ namespace ArduinoUploader
         private RadioButton rdo8MHz;
         private RadioButton rdo16MHz;
         private Label lblOsc;
-        private RadioButton radio9600;
+        private RadioButton rdoNotSure;
         private string avrDude = string.Empty;
-        private Label label2;
+        private Label lblNoSerialPort;
 
         #endregion
 
@@ -90,7 +90,7 @@ namespace ArduinoUploader
             // Search for hex files
             this.PopulateHexList();
 
-            label2.Visible = cboSerialPort.Items.Count == 0;
+            lblNoSerialPort.Visible = cboSerialPort.Items.Count == 0;
 
 
         }
@@ -143,7 +143,7 @@ namespace ArduinoUploader
             this.txtOutput.Refresh();
         }
 
-        private void EvtLbl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkPuTTY_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
 
@@ -177,7 +177,7 @@ namespace ArduinoUploader
         /// Rescans the serial ports and selects the last one; the warning label is shown only when
         /// none are found.
         /// </summary>
-        private void EvtBtn_Refresh(object sender, EventArgs e)
+        private void btnRefresh_Click(object sender, EventArgs e)
         {
             // repopulate serial ports
             this.cboSerialPort.Items.Clear();
@@ -191,19 +191,19 @@ namespace ArduinoUploader
             this.btnUpload.Enabled = this.cboSerialPort.Items.Count > 0 && this.cboHexFile.Items.Count > 0;
 
             //show the warning when no serial port is available
-            this.label2.Visible = this.cboSerialPort.Items.Count == 0 ;
+            this.lblNoSerialPort.Visible = this.cboSerialPort.Items.Count == 0 ;
 
 
 
         }
 
-        private void EvtBtn_Click(object sender, EventArgs e)
+        private void btnUpload_Click(object sender, EventArgs e)
         {
             string hexFilePath = "";
             txtOutput.Text = string.Empty;
             FileInfo hexFile = (FileInfo)cboHexFile.SelectedValue;
 
-            if (radio9600.Checked)
+            if (rdoNotSure.Checked)
             {
                 MessageBox.Show("Please select clock speed","Error");
                 return;
@@ -302,7 +302,7 @@ namespace ArduinoUploader
                 // Each selection resets the clock options to 16 MHz with all choices enabled. If
                 // the notes mention OSCCAL, only 16 MHz stays selectable.
                 rdo16MHz.Checked = true;
-                radio9600.Enabled = true;
+                rdoNotSure.Enabled = true;
                 rdo8MHz.Enabled = true;
                 txtOutput.Text = string.Empty;
 
@@ -313,7 +313,7 @@ namespace ArduinoUploader
 
                 if (txtOutput.Text.Contains("OSCCAL"))
                 {
-                    this.radio9600.Enabled = false;
+                    this.rdoNotSure.Enabled = false;
                     this.rdo8MHz.Enabled = false;
                 }
             }
@@ -349,8 +349,8 @@ namespace ArduinoUploader
             this.rdo8MHz = new RadioButton();
             this.rdo16MHz = new RadioButton();
             this.lblOsc = new Label();
-            this.radio9600 = new RadioButton();
-            this.label2 = new Label();
+            this.rdoNotSure = new RadioButton();
+            this.lblNoSerialPort = new Label();
             this.statusStrip.SuspendLayout();
             this.SuspendLayout();
             //
@@ -364,7 +364,7 @@ namespace ArduinoUploader
             this.btnUpload.TabIndex = 0;
             this.btnUpload.Text = "Upload";
             this.btnUpload.UseVisualStyleBackColor = true;
-            this.btnUpload.Click += new EventHandler(this.EvtBtn_Click);
+            this.btnUpload.Click += new EventHandler(this.btnUpload_Click);
             //
             // statusStrip
             //
@@ -429,7 +429,7 @@ namespace ArduinoUploader
             this.lnkPuTTY.TabIndex = 21;
             this.lnkPuTTY.TabStop = true;
             this.lnkPuTTY.Text = "Open PuTTY terminal";
-            this.lnkPuTTY.LinkClicked += new LinkLabelLinkClickedEventHandler(this.EvtLbl_LinkClicked);
+            this.lnkPuTTY.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkPuTTY_LinkClicked);
             //
             // txtOutput
             //
@@ -452,7 +452,7 @@ namespace ArduinoUploader
             this.btnRefresh.Size = new Size(23, 21);
             this.btnRefresh.TabIndex = 32;
             this.btnRefresh.UseVisualStyleBackColor = true;
-            this.btnRefresh.Click += new EventHandler(this.EvtBtn_Refresh);
+            this.btnRefresh.Click += new EventHandler(this.btnRefresh_Click);
             //
             // rdo8MHz
             //
@@ -485,37 +485,37 @@ namespace ArduinoUploader
             this.lblOsc.TabIndex = 34;
             this.lblOsc.Text = "Clock:";
             //
-            // radio9600
+            // rdoNotSure
             //
-            this.radio9600.AutoSize = true;
-            this.radio9600.Location = new Point(77, 76);
-            this.radio9600.Name = "radio9600";
-            this.radio9600.Size = new Size(63, 17);
-            this.radio9600.TabIndex = 33;
-            this.radio9600.Text = "Not sure";
-            this.radio9600.UseVisualStyleBackColor = true;
+            this.rdoNotSure.AutoSize = true;
+            this.rdoNotSure.Location = new Point(77, 76);
+            this.rdoNotSure.Name = "rdoNotSure";
+            this.rdoNotSure.Size = new Size(63, 17);
+            this.rdoNotSure.TabIndex = 33;
+            this.rdoNotSure.Text = "Not sure";
+            this.rdoNotSure.UseVisualStyleBackColor = true;
             //
-            // label2
+            // lblNoSerialPort
             //
-            this.label2.BackColor = Color.FromArgb(255, 255, 192);
-            this.label2.ForeColor = Color.Red;
-            this.label2.Location = new Point(187, 12);
-            this.label2.Name = "label2";
-            this.label2.Size = new Size(219, 21);
-            this.label2.TabIndex = 37;
-            this.label2.Text = "No serial port found. Connect the board.";
-            this.label2.TextAlign = ContentAlignment.MiddleCenter;
+            this.lblNoSerialPort.BackColor = Color.FromArgb(255, 255, 192);
+            this.lblNoSerialPort.ForeColor = Color.Red;
+            this.lblNoSerialPort.Location = new Point(187, 12);
+            this.lblNoSerialPort.Name = "lblNoSerialPort";
+            this.lblNoSerialPort.Size = new Size(219, 21);
+            this.lblNoSerialPort.TabIndex = 37;
+            this.lblNoSerialPort.Text = "No serial port found. Connect the board.";
+            this.lblNoSerialPort.TextAlign = ContentAlignment.MiddleCenter;
             //
             // frmUploader
             //
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(695, 470);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.lblNoSerialPort);
             this.Controls.Add(this.rdo8MHz);
             this.Controls.Add(this.rdo16MHz);
             this.Controls.Add(this.lblOsc);
-            this.Controls.Add(this.radio9600);
+            this.Controls.Add(this.rdoNotSure);
             this.Controls.Add(this.btnRefresh);
             this.Controls.Add(this.txtOutput);
             this.Controls.Add(this.lnkPuTTY);
