@@ -162,7 +162,7 @@ public class UploaderTests : IDisposable
         DataGridViewRow[] rows = null;
         bool saveOn = true;
         string drives = null;
-        WhileShown<frmAudio>(() => Call(media, "fPicture_VideoButton_Click"), f =>
+        WhileShown<frmAudio>(() => Call(media, "fUsbAudioButton_Click"), f =>
         {
             rows = Get<DataGridView>(f, "gvAudio").Rows.Cast<DataGridViewRow>().ToArray();
             saveOn = Get<Button>(f, "btnSave").Enabled;

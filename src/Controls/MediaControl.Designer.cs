@@ -33,123 +33,123 @@ namespace ZenvaTia.Controls
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MediaControl));
-            this.fAPropertyGrid = new System.Windows.Forms.PropertyGrid();
-            this.fAButton = new System.Windows.Forms.Button();
-            this.fVButton = new System.Windows.Forms.Button();
-            this.fAudioFile_lbl = new System.Windows.Forms.Label();
-            this.fAudioFile_txt = new System.Windows.Forms.Label();
-            this.fMedBindingSour = new System.Windows.Forms.BindingSource(this.components);
-            this.fPicture_VideoButton = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.fMedBindingSour)).BeginInit();
+            this.fMediaPropertyGrid = new System.Windows.Forms.PropertyGrid();
+            this.fAmbientButton = new System.Windows.Forms.Button();
+            this.fTrackButton = new System.Windows.Forms.Button();
+            this.fAmbientFile_lbl = new System.Windows.Forms.Label();
+            this.fTrackFile_lbl = new System.Windows.Forms.Label();
+            this.fMediaBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            this.fUsbAudioButton = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.fMediaBindingSource)).BeginInit();
             this.SuspendLayout();
             // 
-            // fAPropertyGrid
+            // fMediaPropertyGrid
             // 
-            this.fAPropertyGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.fMediaPropertyGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.fAPropertyGrid.Location = new System.Drawing.Point(5, 5);
-            this.fAPropertyGrid.Name = "propertyGrid1";
-            this.fAPropertyGrid.Size = new System.Drawing.Size(496, 175);
-            this.fAPropertyGrid.TabIndex = 0;
-            this.fAPropertyGrid.ToolbarVisible = false;
+            this.fMediaPropertyGrid.Location = new System.Drawing.Point(5, 5);
+            this.fMediaPropertyGrid.Name = "propertyGrid1";
+            this.fMediaPropertyGrid.Size = new System.Drawing.Size(496, 175);
+            this.fMediaPropertyGrid.TabIndex = 0;
+            this.fMediaPropertyGrid.ToolbarVisible = false;
             // 
-            // fAButton
+            // fAmbientButton
             // 
-            this.fAButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.fAButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.fAButton.Location = new System.Drawing.Point(7, 184);
-            this.fAButton.Name = "btn_AUDIO_import";
-            this.fAButton.Size = new System.Drawing.Size(106, 26);
-            this.fAButton.TabIndex = 16;
-            this.fAButton.Text = "IMPORT AUDIO";
-            this.fAButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.fAButton.UseVisualStyleBackColor = true;
-            this.fAButton.Click += new System.EventHandler(this.Button_AUDIOimport_Click);
+            this.fAmbientButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.fAmbientButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.fAmbientButton.Location = new System.Drawing.Point(7, 184);
+            this.fAmbientButton.Name = "btn_AUDIO_import";
+            this.fAmbientButton.Size = new System.Drawing.Size(106, 26);
+            this.fAmbientButton.TabIndex = 16;
+            this.fAmbientButton.Text = "IMPORT AUDIO";
+            this.fAmbientButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.fAmbientButton.UseVisualStyleBackColor = true;
+            this.fAmbientButton.Click += new System.EventHandler(this.Button_AmbientImport_Click);
             // 
-            // fVButton
+            // fTrackButton
             // 
-            this.fVButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.fVButton.Image = ((System.Drawing.Image)(resources.GetObject("btn_VID_import.Image")));
-            this.fVButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.fVButton.Location = new System.Drawing.Point(7, 215);
-            this.fVButton.Name = "btn_VID_import";
-            this.fVButton.Size = new System.Drawing.Size(106, 31);
-            this.fVButton.TabIndex = 17;
-            this.fVButton.Text = "IMPORT TRACK";
-            this.fVButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.fVButton.UseVisualStyleBackColor = true;
-            this.fVButton.Click += new System.EventHandler(this.Button_VIDLoad_Click);
+            this.fTrackButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.fTrackButton.Image = ((System.Drawing.Image)(resources.GetObject("btn_VID_import.Image")));
+            this.fTrackButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.fTrackButton.Location = new System.Drawing.Point(7, 215);
+            this.fTrackButton.Name = "btn_VID_import";
+            this.fTrackButton.Size = new System.Drawing.Size(106, 31);
+            this.fTrackButton.TabIndex = 17;
+            this.fTrackButton.Text = "IMPORT TRACK";
+            this.fTrackButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.fTrackButton.UseVisualStyleBackColor = true;
+            this.fTrackButton.Click += new System.EventHandler(this.Button_TrackImport_Click);
             // 
-            // fAudioFile_lbl
+            // fAmbientFile_lbl
             // 
-            this.fAudioFile_lbl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            this.fAmbientFile_lbl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.fAudioFile_lbl.BackColor = System.Drawing.Color.Black;
-            this.fAudioFile_lbl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.fAudioFile_lbl.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.fMedBindingSour, "AmbientAudioFileName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
-            this.fAudioFile_lbl.ForeColor = System.Drawing.Color.Lime;
-            this.fAudioFile_lbl.Location = new System.Drawing.Point(119, 189);
-            this.fAudioFile_lbl.Name = "lblAudio";
-            this.fAudioFile_lbl.Size = new System.Drawing.Size(318, 18);
-            this.fAudioFile_lbl.TabIndex = 14;
+            this.fAmbientFile_lbl.BackColor = System.Drawing.Color.Black;
+            this.fAmbientFile_lbl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.fAmbientFile_lbl.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.fMediaBindingSource, "AmbientAudioFileName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.fAmbientFile_lbl.ForeColor = System.Drawing.Color.Lime;
+            this.fAmbientFile_lbl.Location = new System.Drawing.Point(119, 189);
+            this.fAmbientFile_lbl.Name = "lblAudio";
+            this.fAmbientFile_lbl.Size = new System.Drawing.Size(318, 18);
+            this.fAmbientFile_lbl.TabIndex = 14;
             // 
-            // fAudioFile_txt
+            // fTrackFile_lbl
             // 
-            this.fAudioFile_txt.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            this.fTrackFile_lbl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.fAudioFile_txt.BackColor = System.Drawing.Color.Black;
-            this.fAudioFile_txt.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.fAudioFile_txt.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.fMedBindingSour, "AudioFileName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
-            this.fAudioFile_txt.ForeColor = System.Drawing.Color.LightPink;
-            this.fAudioFile_txt.Location = new System.Drawing.Point(119, 221);
-            this.fAudioFile_txt.Name = "lblMedia";
-            this.fAudioFile_txt.Size = new System.Drawing.Size(318, 18);
-            this.fAudioFile_txt.TabIndex = 15;
+            this.fTrackFile_lbl.BackColor = System.Drawing.Color.Black;
+            this.fTrackFile_lbl.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.fTrackFile_lbl.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.fMediaBindingSource, "AudioFileName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.fTrackFile_lbl.ForeColor = System.Drawing.Color.LightPink;
+            this.fTrackFile_lbl.Location = new System.Drawing.Point(119, 221);
+            this.fTrackFile_lbl.Name = "lblMedia";
+            this.fTrackFile_lbl.Size = new System.Drawing.Size(318, 18);
+            this.fTrackFile_lbl.TabIndex = 15;
             // 
-            // fMedBindingSour
+            // fMediaBindingSource
             // 
-            this.fMedBindingSour.DataSource = typeof(ZenvaTia.Media);
+            this.fMediaBindingSource.DataSource = typeof(ZenvaTia.Media);
             // 
-            // fPicture_VideoButton
+            // fUsbAudioButton
             // 
-            this.fPicture_VideoButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.fPicture_VideoButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btn_MEDview.BackgroundImage")));
-            this.fPicture_VideoButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.fPicture_VideoButton.Location = new System.Drawing.Point(445, 189);
-            this.fPicture_VideoButton.Name = "btn_MEDview";
-            this.fPicture_VideoButton.Size = new System.Drawing.Size(56, 50);
-            this.fPicture_VideoButton.TabIndex = 18;
-            this.fPicture_VideoButton.UseVisualStyleBackColor = true;
-            this.fPicture_VideoButton.Click += new System.EventHandler(this.fPicture_VideoButton_Click);
+            this.fUsbAudioButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.fUsbAudioButton.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btn_MEDview.BackgroundImage")));
+            this.fUsbAudioButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.fUsbAudioButton.Location = new System.Drawing.Point(445, 189);
+            this.fUsbAudioButton.Name = "btn_MEDview";
+            this.fUsbAudioButton.Size = new System.Drawing.Size(56, 50);
+            this.fUsbAudioButton.TabIndex = 18;
+            this.fUsbAudioButton.UseVisualStyleBackColor = true;
+            this.fUsbAudioButton.Click += new System.EventHandler(this.fUsbAudioButton_Click);
             // 
             // MediaControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
-            this.Controls.Add(this.fPicture_VideoButton);
-            this.Controls.Add(this.fAudioFile_txt);
-            this.Controls.Add(this.fAudioFile_lbl);
-            this.Controls.Add(this.fVButton);
-            this.Controls.Add(this.fAButton);
-            this.Controls.Add(this.fAPropertyGrid);
+            this.Controls.Add(this.fUsbAudioButton);
+            this.Controls.Add(this.fTrackFile_lbl);
+            this.Controls.Add(this.fAmbientFile_lbl);
+            this.Controls.Add(this.fTrackButton);
+            this.Controls.Add(this.fAmbientButton);
+            this.Controls.Add(this.fMediaPropertyGrid);
             this.Name = "MediaControl";
             this.Size = new System.Drawing.Size(506, 249);
-            ((System.ComponentModel.ISupportInitialize)(this.fMedBindingSour)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.fMediaBindingSource)).EndInit();
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private PropertyGrid fAPropertyGrid;
-        private Button fAButton;
-        private Button fVButton;
-        private Label fAudioFile_lbl;
-        private Label fAudioFile_txt;
-        private BindingSource fMedBindingSour;
-        private Button fPicture_VideoButton;
+        private PropertyGrid fMediaPropertyGrid;
+        private Button fAmbientButton;
+        private Button fTrackButton;
+        private Label fAmbientFile_lbl;
+        private Label fTrackFile_lbl;
+        private BindingSource fMediaBindingSource;
+        private Button fUsbAudioButton;
 
     }
 }

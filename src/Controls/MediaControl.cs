@@ -8,7 +8,7 @@ namespace ZenvaTia.Controls
     {
 
 
-        private ZenvaTiaController fhandler;
+        private ZenvaTiaController fcontroller;
 
         private Label flabel;
 
@@ -20,24 +20,24 @@ namespace ZenvaTia.Controls
         }
 
         /// <summary>
-        /// Must run before any button is used, because every handler reads Media through fhandler.
+        /// Must run before any button is used, because every handler reads Media through fcontroller.
         /// </summary>
         public void InitControl(ZenvaTiaController cont, Label display_label, frmMain mainref)
         {
-            this.fhandler = cont;
+            this.fcontroller = cont;
             this.flabel = display_label;
             this.fmain = mainref;
             // Swaps the design-time Media type for the live instance. ResetBindings(false)
             // refreshes values only, as the schema is unchanged.
-            this.fMedBindingSour.DataSource = this.fhandler.Media;
-            this.fMedBindingSour.ResetBindings(false);
+            this.fMediaBindingSource.DataSource = this.fcontroller.Media;
+            this.fMediaBindingSource.ResetBindings(false);
             // This external label is not bound, so it is set by hand here and after each track
             // import.
-            this.flabel.Text = this.fhandler.Media.AudioFileName;
-            this.fAPropertyGrid.SelectedObject = this.fhandler.Media;
+            this.flabel.Text = this.fcontroller.Media.AudioFileName;
+            this.fMediaPropertyGrid.SelectedObject = this.fcontroller.Media;
         }
 
-        private void Button_AUDIOimport_Click(object sender, EventArgs e)
+        private void Button_AmbientImport_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Filter = "AUDIO Files (*.aac, *.wav)|*.aac;*.wav";
@@ -45,22 +45,22 @@ namespace ZenvaTia.Controls
             dialog.RestoreDirectory = true;
             if (dialog.ShowDialog() != DialogResult.OK)
             {
-                this.fhandler.Media.AmbientAudioFileExists();
+                this.fcontroller.Media.AmbientAudioFileExists();
             }
             else
             {
                 FileInfo finfo = new FileInfo(dialog.FileName);
                 // Only the file name, without its directory, is stored, and only when the import
                 // succeeds.
-                if (this.fhandler.ImportAudioFile(finfo))
+                if (this.fcontroller.ImportAudioFile(finfo))
                 {
-                    this.fhandler.Media.SetAmbientAudioFile(finfo.Name);
+                    this.fcontroller.Media.SetAmbientAudioFile(finfo.Name);
                 }
             }
-            this.fMedBindingSour.ResetBindings(false);
+            this.fMediaBindingSource.ResetBindings(false);
         }
 
-        private void Button_VIDLoad_Click(object sender, EventArgs e)
+        private void Button_TrackImport_Click(object sender, EventArgs e)
         {
             FileInfo finfo = null;
             OpenFileDialog dialog = new OpenFileDialog();
@@ -70,35 +70,35 @@ namespace ZenvaTia.Controls
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 finfo = new FileInfo(dialog.FileName);
-                if (this.fhandler.ImportAudioFile(finfo))
+                if (this.fcontroller.ImportAudioFile(finfo))
                 {
                     // The sequence is stopped before the track name changes and reinitialised only
                     // after the grid shows the new name.
                     this.fmain.StopSeq();
-                    this.fhandler.Media.SetAudioFileName(finfo.Name);
-                    this.flabel.Text = this.fhandler.Media.AudioFileName;
-                    this.fAPropertyGrid.SelectedObject = this.fhandler.Media;
-                    this.fAPropertyGrid.Refresh();
+                    this.fcontroller.Media.SetAudioFileName(finfo.Name);
+                    this.flabel.Text = this.fcontroller.Media.AudioFileName;
+                    this.fMediaPropertyGrid.SelectedObject = this.fcontroller.Media;
+                    this.fMediaPropertyGrid.Refresh();
                     this.fmain.InitCurrentSequence();
                 }
             }
             // Runs on cancel or failed import too, so the labels always match Media.
-            this.fMedBindingSour.ResetBindings(false);
+            this.fMediaBindingSource.ResetBindings(false);
         }
 
-        private void fPicture_VideoButton_Click(object sender, EventArgs e)
+        private void fUsbAudioButton_Click(object sender, EventArgs e)
         {
-            SerialMediaType serialMediaType = this.fhandler.Media.SerialMediaType;
+            SerialMediaType serialMediaType = this.fcontroller.Media.SerialMediaType;
             // Picture and Video types never open the audio preview.
             if (serialMediaType == SerialMediaType.Picture || serialMediaType == SerialMediaType.Video)
             {
-                MessageBox.Show("PROPS TYPE NOT SET YET: " + this.fhandler.Media.SerialMediaType.ToString(), "ERROR");
+                MessageBox.Show("PROPS TYPE NOT SET YET: " + this.fcontroller.Media.SerialMediaType.ToString(), "ERROR");
             }
             else
             {
                 try
                 {
-                    frmAudio audioForm = new frmAudio(this.fhandler);
+                    frmAudio audioForm = new frmAudio(this.fcontroller);
                     audioForm.ShowDialog();
                     audioForm.Dispose();
                 }
