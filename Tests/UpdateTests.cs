@@ -248,7 +248,7 @@ public class UpdateTests : IDisposable
             Answer(DialogResult.Yes, DialogResult.Yes, DialogResult.No);
             button.PerformClick();                       // off? yes
             Assert.False(globals.All._checkUpdate);
-            Assert.Equal(gls.str_db_update2, button.Text);
+            Assert.Equal(gls.str_db_update, button.Text);
             Assert.Contains("key=\"checkupdate\" value=\"False\"", File.ReadAllText(config));
             Assert.False(CheckAfterRestart());
 
@@ -257,7 +257,7 @@ public class UpdateTests : IDisposable
             Assert.Equal(gls.str_db_updated, button.Text);
             Assert.Contains("key=\"checkupdate\" value=\"True\"", File.ReadAllText(config));
             Assert.True(CheckAfterRestart());
-            Assert.Equal(new[] { gls.msg_db_check2, gls.msg_db_check, gls.msg_db_update }, shown);
+            Assert.Equal(new[] { gls.msg_db_check_off, gls.msg_db_check_on, gls.msg_db_update }, shown);
         }
     }
 
@@ -271,7 +271,7 @@ public class UpdateTests : IDisposable
             Answer(DialogResult.No, DialogResult.Yes, DialogResult.OK);
             Find<Button>(about, "btnUpdate").PerformClick();
             // No server here: the check fails quietly and says so.
-            Assert.Equal(new[] { gls.msg_db_check2, gls.msg_db_update, "请求更新数据失败。" }, shown);
+            Assert.Equal(new[] { gls.msg_db_check_off, gls.msg_db_update, "请求更新数据失败。" }, shown);
             Assert.True(globals.All._checkUpdate);
         }
     }

@@ -148,7 +148,7 @@ namespace ZenvaTia.Data {
             btnUpdate.Name = "btnUpdate";
             btnUpdate.Size = new System.Drawing.Size(161, 27);
             btnUpdate.TabIndex = 30;
-            btnUpdate.Text = gls.str_db_update2;
+            btnUpdate.Text = gls.str_db_update;
             btnUpdate.UseVisualStyleBackColor = true;
             btnUpdate.Click += new EventHandler(btnUpdate_Click);
             // 
@@ -181,7 +181,7 @@ namespace ZenvaTia.Data {
                 btnUpdate.Text = gls.str_db_updated;
                 btnUpdate.ForeColor = Color.Green;
             } else {
-                btnUpdate.Text = gls.str_db_update2;
+                btnUpdate.Text = gls.str_db_update;
                 btnUpdate.ForeColor = Color.Red;
             }
         }
@@ -212,11 +212,11 @@ namespace ZenvaTia.Data {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) {
                 return;
             }
-            var senderGrid = dgvChanges.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            if (senderGrid.GetType() == typeof(DataGridViewLinkCell)) {
-                DataGridViewLinkCell l = (DataGridViewLinkCell)senderGrid;
+            var cell = dgvChanges.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (cell.GetType() == typeof(DataGridViewLinkCell)) {
+                DataGridViewLinkCell linkCell = (DataGridViewLinkCell)cell;
                 try {
-                    System.Diagnostics.Process.Start(l.Value.ToString());
+                    System.Diagnostics.Process.Start(linkCell.Value.ToString());
                 } catch (Exception ex) {
                     MessageBox.Show(ex.Message, "Error");
                 }
@@ -232,26 +232,26 @@ namespace ZenvaTia.Data {
         }
 
         private void btnUpdate_Click(object sender, EventArgs e) {
-            DialogResult rawr;
+            DialogResult answer;
 
             if (!globals.All._checkUpdate) {
-                rawr = MessageBox.Show(gls.msg_db_check, gls.str_db_update2, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (rawr == DialogResult.Yes) {
-                    globals.UpdateSetting(gls.c_section_general, gls.c_cUpdate1);
+                answer = MessageBox.Show(gls.msg_db_check_on, gls.str_db_update, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (answer == DialogResult.Yes) {
+                    globals.UpdateSetting(gls.c_key_checkupdate, gls.c_cUpdate_on);
                     globals.All._checkUpdate = true;
                     dbUpdate();
                 }
             } else {
-                rawr = MessageBox.Show(gls.msg_db_check2, gls.str_db_update2, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (rawr == DialogResult.Yes) {
-                    globals.UpdateSetting(gls.c_section_general, gls.c_cUpdate2);
+                answer = MessageBox.Show(gls.msg_db_check_off, gls.str_db_update, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (answer == DialogResult.Yes) {
+                    globals.UpdateSetting(gls.c_key_checkupdate, gls.c_cUpdate_off);
                     globals.All._checkUpdate = false;
                     dbUpdate();
                     return;
                 }
             }
-            rawr = MessageBox.Show(gls.msg_db_update, gls.str_db_update2, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (rawr == DialogResult.Yes) {
+            answer = MessageBox.Show(gls.msg_db_update, gls.str_db_update, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (answer == DialogResult.Yes) {
                 string result = globals.All.InitInfo();
                 MessageBox.Show(result);
             }
