@@ -30,7 +30,7 @@ namespace ZenvaTia.Data
 
   
 
-    static globals gv = null;
+    static globals instance = null;
 
 
 
@@ -80,11 +80,11 @@ namespace ZenvaTia.Data
 
       {
 
-        if (gv == null)
+        if (instance == null)
 
-          gv = new globals();
+          instance = new globals();
 
-        return gv;
+        return instance;
 
       }
 
@@ -145,21 +145,13 @@ namespace ZenvaTia.Data
 
 
 
-      char chrTmp;
-
-
-
       foreach (char c in invalidFileNameChars)
 
       {
 
 
 
-        chrTmp = c;
-
-
-
-        strIn = strIn.Replace(chrTmp, '_');
+        strIn = strIn.Replace(c, '_');
 
 
 
@@ -718,7 +710,7 @@ namespace ZenvaTia.Data
 
 
 
-      WebResponse wr = null;
+      WebResponse response = null;
 
 
 
@@ -735,11 +727,11 @@ namespace ZenvaTia.Data
 
 
 
-        WebRequest wq = WebRequest.Create(webfile);
+        WebRequest request = WebRequest.Create(webfile);
 
-        wq.Timeout = timeoutMS;
+        request.Timeout = timeoutMS;
 
-        wr = wq.GetResponse();
+        response = request.GetResponse();
 
 
 
@@ -749,7 +741,7 @@ namespace ZenvaTia.Data
 
 
 
-        if (wr != null)
+        if (response != null)
 
 
 
@@ -757,7 +749,7 @@ namespace ZenvaTia.Data
 
 
 
-          sr = new StreamReader(wr.GetResponseStream());
+          sr = new StreamReader(response.GetResponseStream());
 
 
 
