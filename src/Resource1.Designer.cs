@@ -21,11 +21,11 @@ namespace ZenvaTia {
 		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
 		internal static global::System.Resources.ResourceManager ResourceManager {
 			get {
-				global::System.Resources.ResourceManager b;
+				global::System.Resources.ResourceManager temp;
 				
 				if (object.ReferenceEquals(resourceMan, null)) {
-					b = new global::System.Resources.ResourceManager("ZenvaTia.Resource1", typeof(Resource1).Assembly);
-					resourceMan = b;
+					temp = new global::System.Resources.ResourceManager("ZenvaTia.Resource1", typeof(Resource1).Assembly);
+					resourceMan = temp;
 				}
 				return resourceMan;
 			}
