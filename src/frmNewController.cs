@@ -20,7 +20,7 @@ namespace ZenvaTia
         private System.Windows.Forms.BindingSource channelBindingSource;
         private System.Windows.Forms.DataGridView grdChannels;
         private System.Windows.Forms.Label lblChannels;
-        private System.Windows.Forms.Button btnNewSequenceAudioBrowse;
+        private System.Windows.Forms.Button btnAmbientBrowse;
         private System.Windows.Forms.Button btnBrowse;
         private System.Windows.Forms.Button btnAddFolder;
         private System.Windows.Forms.Button btnExit;
@@ -42,7 +42,7 @@ namespace ZenvaTia
         private FileInfo iMedia;
 
         private ZenvaTiaController oController = new ZenvaTiaController();
-        private String CurritemFolder = String.Empty;
+        private String ControllersFolder = String.Empty;
 
         public frmNewController()
         {
@@ -82,7 +82,7 @@ namespace ZenvaTia
             this.colDescription = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.channelBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.lblChannels = new System.Windows.Forms.Label();
-            this.btnNewSequenceAudioBrowse = new System.Windows.Forms.Button();
+            this.btnAmbientBrowse = new System.Windows.Forms.Button();
             this.btnBrowse = new System.Windows.Forms.Button();
             this.btnAddFolder = new System.Windows.Forms.Button();
             this.btnExit = new System.Windows.Forms.Button();
@@ -224,15 +224,15 @@ namespace ZenvaTia
             this.lblChannels.TabIndex = 7;
             this.lblChannels.Text = "Channels:";
             // 
-            // btnNewSequenceAudioBrowse
+            // btnAmbientBrowse
             // 
-            this.btnNewSequenceAudioBrowse.Location = new System.Drawing.Point(9, 63);
-            this.btnNewSequenceAudioBrowse.Name = "btnNewSequenceAudioBrowse";
-            this.btnNewSequenceAudioBrowse.Size = new System.Drawing.Size(81, 27);
-            this.btnNewSequenceAudioBrowse.TabIndex = 8;
-            this.btnNewSequenceAudioBrowse.Text = "Ambient...";
-            this.btnNewSequenceAudioBrowse.UseVisualStyleBackColor = true;
-            this.btnNewSequenceAudioBrowse.Click += new System.EventHandler(this.btnNewSequenceAudioBrowse_Click);
+            this.btnAmbientBrowse.Location = new System.Drawing.Point(9, 63);
+            this.btnAmbientBrowse.Name = "btnAmbientBrowse";
+            this.btnAmbientBrowse.Size = new System.Drawing.Size(81, 27);
+            this.btnAmbientBrowse.TabIndex = 8;
+            this.btnAmbientBrowse.Text = "Ambient...";
+            this.btnAmbientBrowse.UseVisualStyleBackColor = true;
+            this.btnAmbientBrowse.Click += new System.EventHandler(this.btnAmbientBrowse_Click);
             // 
             // btnBrowse
             // 
@@ -386,7 +386,7 @@ namespace ZenvaTia
             this.Controls.Add(this.btnExit);
             this.Controls.Add(this.btnAddFolder);
             this.Controls.Add(this.btnBrowse);
-            this.Controls.Add(this.btnNewSequenceAudioBrowse);
+            this.Controls.Add(this.btnAmbientBrowse);
             this.Controls.Add(this.lblChannels);
             this.Controls.Add(this.grdChannels);
             this.Controls.Add(this.lblAudioFile);
@@ -464,7 +464,7 @@ namespace ZenvaTia
                 if (!di.Exists) {
                     di.Create();
                 }
-                CurritemFolder = di.FullName;
+                ControllersFolder = di.FullName;
 
                 if (String.IsNullOrEmpty(txtFolderName.Text))
                     throw new Exception("Please enter a folder name");
@@ -472,16 +472,16 @@ namespace ZenvaTia
                 String safeVal = ZenvaTia.Data.globals.All.GetFileSafeName(txtFolderName.Text.Trim());
                 // Spaces become hyphens only in the folder name. For a safe name "My Show", the
                 // folder is "My-Show" while the file inside keeps "My Show" plus the extension.
-                String val = safeVal.Replace(" ", "-");
+                String folderName = safeVal.Replace(" ", "-");
                 // Checked again after sanitising, because a name of only spaces or unsafe
                 // characters passes the first check but ends up empty.
                 if (String.IsNullOrEmpty(safeVal))
                     throw new Exception("Please enter a folder name");
 
-                DirectoryInfo newSeqFolder = new DirectoryInfo(CurritemFolder + Path.DirectorySeparatorChar + val);
+                DirectoryInfo newSeqFolder = new DirectoryInfo(ControllersFolder + Path.DirectorySeparatorChar + folderName);
 
                 if (newSeqFolder.Exists)
-                    throw new Exception("The folder " + val + " already exists");
+                    throw new Exception("The folder " + folderName + " already exists");
 
                 // Create the folder.
                 newSeqFolder.Create();
@@ -549,7 +549,7 @@ namespace ZenvaTia
             this.Close();
         }
 
-        private void btnNewSequenceAudioBrowse_Click(object sender, EventArgs e)
+        private void btnAmbientBrowse_Click(object sender, EventArgs e)
         {
             // Browse for an audio file.
             OpenFileDialog dlog = new OpenFileDialog();
