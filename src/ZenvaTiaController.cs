@@ -221,17 +221,17 @@ namespace ZenvaTia
 
         public virtual bool VersionMatch(String sTest)
         {
-            int m = 0;
+            int matches = 0;
             if (string.IsNullOrEmpty(sTest)) return false;
             var t = sTest.Split('.');
             if (t == null) return false;
             if (t.Length < _stamp_buff.Length) return false;
             for (int i = 0; i < _stamp_buff.Length; i++)
             {
-                if (t[i] == _stamp_buff[i].ToString()) m++;
+                if (t[i] == _stamp_buff[i].ToString()) matches++;
                 else break;
             }
-            return m == _stamp_buff.Length;
+            return matches == _stamp_buff.Length;
         }
 
 
@@ -299,16 +299,16 @@ namespace ZenvaTia
             try
             {
                 if (!fi.Exists) return false;
-                FileInfo fi2 = new FileInfo(_filepath);
-                bool bDir =(fi.Directory.FullName.ToLower() == fi2.Directory.FullName.ToLower());
+                FileInfo controllerFile = new FileInfo(_filepath);
+                bool bDir =(fi.Directory.FullName.ToLower() == controllerFile.Directory.FullName.ToLower());
                 if (bDir) return true;//get out, don't make seomthing sysmetric
 
-                FileInfo fi3 = new FileInfo(fi2.Directory.FullName + @"\" + fi.Name);
-                if (!fi3.Exists) fi.CopyTo(fi3.FullName, true);
+                FileInfo targetFile = new FileInfo(controllerFile.Directory.FullName + @"\" + fi.Name);
+                if (!targetFile.Exists) fi.CopyTo(targetFile.FullName, true);
                 else
                 {
-                    if (MessageBox.Show("This file has already been added to the controller:\r\n" + fi3.FullName, "Transfer Audio?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return true;
-                    fi.CopyTo(fi3.FullName, true);
+                    if (MessageBox.Show("This file has already been added to the controller:\r\n" + targetFile.FullName, "Transfer Audio?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return true;
+                    fi.CopyTo(targetFile.FullName, true);
                     return true;
                 }
                 return true;
@@ -346,13 +346,13 @@ namespace ZenvaTia
             FileInfo fi = new FileInfo(_filepath);
             if (fi.Directory.Exists)
             {
-                FileInfo[] ff = fi.Directory.GetFiles("*.mp3");
+                FileInfo[] mp3Files = fi.Directory.GetFiles("*.mp3");
                 TreeNode tMedia;
 
-                foreach (FileInfo f1 in ff)
+                foreach (FileInfo mp3File in mp3Files)
                 {
-                    tMedia = new TreeNode(f1.Name, 10, 10);
-                    tMedia.Tag = f1.FullName;
+                    tMedia = new TreeNode(mp3File.Name, 10, 10);
+                    tMedia.Tag = mp3File.FullName;
                     tMedia.ToolTipText = "Double click to test audio via media player";
                     t.Nodes.Add(tMedia);
                 }
@@ -376,23 +376,23 @@ namespace ZenvaTia
 
         public byte[] GetProperties()
         {
-            List<byte> ll = new List<byte>();
-            ll.Add(Convert.ToByte(_pinMapping));
-            byte b = 0;
+            List<byte> props = new List<byte>();
+            props.Add(Convert.ToByte(_pinMapping));
+            byte hiOutBits = 0;
             for (int j = 0; j < BaseChannels; j++)
             {
-                b = Util.SetBit(b, j, _baseChannels[j].HiOut);
+                hiOutBits = Util.SetBit(hiOutBits, j, _baseChannels[j].HiOut);
             }
-            ll.Add(b);
+            props.Add(hiOutBits);
 
-            ll.Add(Convert.ToByte(this.Media.SerialMediaType));
-            ll.Add(this.Media.MediaDelay);
-            ll.Add(_delayEndSecs);
-            ll.Add(Convert.ToByte(_bootDelaySecs));
-            ll.Add(this.Media.Volume);
-            ll.Add(Convert.ToByte(_triggerAmbientLevel));
-            ll.Add(Convert.ToByte(_timingOffsetType));
-            return ll.ToArray();
+            props.Add(Convert.ToByte(this.Media.SerialMediaType));
+            props.Add(this.Media.MediaDelay);
+            props.Add(_delayEndSecs);
+            props.Add(Convert.ToByte(_bootDelaySecs));
+            props.Add(this.Media.Volume);
+            props.Add(Convert.ToByte(_triggerAmbientLevel));
+            props.Add(Convert.ToByte(_timingOffsetType));
+            return props.ToArray();
         }
 
         public byte[] GetSeqData()
@@ -452,7 +452,7 @@ namespace ZenvaTia
             }
         }
 
-        public string ShitMeaRecap()
+        public string GetRecap()
         {
             StringBuilder sb = new StringBuilder();
 
@@ -483,9 +483,9 @@ namespace ZenvaTia
             sb.AppendLine();
             sb.AppendLine("Channel Address (binary, decimal, hex):");
             sb.AppendLine();
-            foreach (Channel cc in Channels)
+            foreach (Channel ch in Channels)
             {
-                sb.AppendLine("Channel Address (binary, decimal, hex): " + cc.ReportDisplay());
+                sb.AppendLine("Channel Address (binary, decimal, hex): " + ch.ReportDisplay());
             }
             sb.AppendLine();
             sb.AppendLine("SEQUENCE/EVENTS ".PadRight(100, '*'));
@@ -519,7 +519,7 @@ namespace ZenvaTia
                     if (MessageBox.Show("Overwrite old readme.txt?", "Save Readme?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No) return false;
                     File.Delete(spath);
                 }
-                Util.SaveFileText(spath, ShitMeaRecap());
+                Util.SaveFileText(spath, GetRecap());
                 return true;
             }
             catch (System.Exception caught)
