@@ -300,8 +300,7 @@ namespace ZenvaTia
             {
                 if (!fi.Exists) return false;
                 FileInfo controllerFile = new FileInfo(_filepath);
-                bool bDir =(fi.Directory.FullName.ToLower() == controllerFile.Directory.FullName.ToLower());
-                if (bDir) return true;//get out, don't make seomthing sysmetric
+                if (fi.Directory.FullName.ToLower() == controllerFile.Directory.FullName.ToLower()) return true;//get out, don't make seomthing sysmetric
 
                 FileInfo targetFile = new FileInfo(controllerFile.Directory.FullName + @"\" + fi.Name);
                 if (!targetFile.Exists) fi.CopyTo(targetFile.FullName, true);
@@ -388,7 +387,7 @@ namespace ZenvaTia
             props.Add(Convert.ToByte(this.Media.SerialMediaType));
             props.Add(this.Media.MediaDelay);
             props.Add(_delayEndSecs);
-            props.Add(Convert.ToByte(_bootDelaySecs));
+            props.Add(_bootDelaySecs);
             props.Add(this.Media.Volume);
             props.Add(Convert.ToByte(_triggerAmbientLevel));
             props.Add(Convert.ToByte(_timingOffsetType));
@@ -397,10 +396,7 @@ namespace ZenvaTia
 
         public byte[] GetSeqData()
         {
-            List<byte> rv = new List<byte>();
-
-            rv.AddRange(_sequence.GetEventData());
-            return rv.ToArray();
+            return _sequence.GetEventData();
         }
 
         public string ControllerDir()
@@ -414,7 +410,7 @@ namespace ZenvaTia
         public static ZenvaTiaController Load(string spath)
         {
 
-            ZenvaTiaController rv = new ZenvaTiaController(); ;
+            ZenvaTiaController rv = new ZenvaTiaController();
             try
             {
                 rv = ObjectXMLSerializer<ZenvaTiaController>.Load(spath, SerializedFormat.Binary);
