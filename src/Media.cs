@@ -11,26 +11,26 @@ namespace ZenvaTia
         /// file checks fail.
         /// </summary>
         [NonSerialized]
-        private ZenvaTiaController pd = null;
+        private ZenvaTiaController _controller = null;
         public void Init(ZenvaTiaController parent)
         {
-            pd = parent;
+            _controller = parent;
         }
 
         private void Update()
         {
-            if (pd != null)
+            if (_controller != null)
             {
-                pd.SetDirty();
+                _controller.SetDirty();
             }
         }
 
         public bool AmbientAudioFileExists()
         {
             // Without a parent there is no controller directory, so the file counts as absent.
-            if (pd == null) return false;
+            if (_controller == null) return false;
 
-            string fpath = pd.ControllerDir() + "\\" + _ambientFileName;
+            string fpath = _controller.ControllerDir() + "\\" + _ambientFileName;
             if (string.IsNullOrEmpty(fpath)) return false;
             return System.IO.File.Exists(fpath);
         }
@@ -38,9 +38,9 @@ namespace ZenvaTia
         public bool ScareAudioFileExists()
         {
             if (string.IsNullOrEmpty(_audioFileName)) return false;
-            if (pd == null) return false;
+            if (_controller == null) return false;
 
-            string fpath = pd.ControllerDir() + "\\" + _audioFileName;
+            string fpath = _controller.ControllerDir() + "\\" + _audioFileName;
             if (string.IsNullOrEmpty(fpath)) return false;
             return System.IO.File.Exists(fpath);
         }
@@ -157,11 +157,11 @@ namespace ZenvaTia
 				// only loads peaks when none are cached.
 				if (!string.IsNullOrEmpty(_audioFileName)) { audiodata = null; }
 				RebuildSamples();
-				if (pd != null) {
+				if (_controller != null) {
 					if (this.AudioMS > 0) {
                         // The sequence end follows the track length but never exceeds the
                         // controller's maximum.
-                        pd.Sequence.EndMS = Math.Min(this.AudioMS, pd.MaxMS);
+                        _controller.Sequence.EndMS = Math.Min(this.AudioMS, _controller.MaxMS);
 					}
 				}
 				// A type still at the enum's default value becomes scare-only once a scare track
@@ -188,7 +188,7 @@ namespace ZenvaTia
                 if (audiodata == null) return 0;
                 // Each waveform peak covers 10 ms, so 500 peaks in the first row give 5000 ms. A
                 // non-null array must have at least one row.
-                return audiodata[0].Length * 10;
+                return audiodata[0].Length * RenderWaveFile.WaveDrawing.MS_PER_PEAK;
             }
         }
 
@@ -208,12 +208,12 @@ namespace ZenvaTia
         public string GetAudioFullPath()
         {
 			if (string.IsNullOrEmpty(_audioFileName)) { return ""; }
-            return this.pd.ControllerDir() + "\\" + _audioFileName;
+            return this._controller.ControllerDir() + "\\" + _audioFileName;
         }
 
         public string AmbientAudioFullPath()
         {
-            return pd.ControllerDir() + "\\" + _ambientFileName;
+            return _controller.ControllerDir() + "\\" + _ambientFileName;
         }
 
         public void RebuildSamples()

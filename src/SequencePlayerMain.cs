@@ -13,7 +13,7 @@ namespace ZenvaTia
         MMTimer.Timer timer = new MMTimer.Timer();
         public SequencePlayerMain()
         {
-            timer.Tick += new EventHandler(handleEvent);
+            timer.Tick += new EventHandler(timer_Tick);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace ZenvaTia
         }
 
 
-        void handleEvent(object o, EventArgs a)
+        void timer_Tick(object o, EventArgs a)
         {
             // A zero startTime means the clock must be rebased from currentTime. After a pause at
             // 3000 ms, startTime becomes now minus 30,000,000 ticks, so time continues from 3000.
@@ -107,7 +107,7 @@ namespace ZenvaTia
                 // Without a usable audio file, the previous soundtrack is released.
                 Release();
             }
-            timer.Period = 50;
+            timer.Period = ZenvaTiaController.MILLIS_PER_FRAME;
             timer.Resolution = 10;      
         }
 
