@@ -187,7 +187,7 @@ namespace ZenvaTia {
 			byte count = 0;
 
 			while (true) {
-				while (i < length && i < this._endMS / 50) {
+				while (i < length && i < this._endMS / ZenvaTiaController.MILLIS_PER_FRAME) {
 					cur = this._baseChannelData[i];
 
 					if (cur != last || count == byte.MaxValue) {
@@ -212,7 +212,7 @@ namespace ZenvaTia {
 				buf.Add(count);
 				break;
 			}
-			buf.Add(this._baseChannelData[Math.Min(this._endMS / 50, length - 1)]);
+			buf.Add(this._baseChannelData[Math.Min(this._endMS / ZenvaTiaController.MILLIS_PER_FRAME, length - 1)]);
 			buf.Add(0);
 			return buf.ToArray();
 		}
@@ -232,7 +232,7 @@ namespace ZenvaTia {
 			byte count = 0;
 
 			while (true) {
-				while (i < length && i < this._endMS / 50) {
+				while (i < length && i < this._endMS / ZenvaTiaController.MILLIS_PER_FRAME) {
 					cur = this._baseChannelData[i];
 					if (cur != last) {
 						retVal += 1;
