@@ -176,8 +176,8 @@ namespace ZenvaTia
         /// </summary>
         /// <param name="controldata"></param>
         /// <param name="memory_index">this is the memory offset in the actual propeller memory, see comments inline</param>
-        /// <param name="pb1">pb1 is the linked progress bar UI object</param>
-        public void SendControllerUpdate(byte[] controldata, byte memory_index, ToolStripProgressBar pb1)
+        /// <param name="progressBar">progressBar is the linked progress bar UI object</param>
+        public void SendControllerUpdate(byte[] controldata, byte memory_index, ToolStripProgressBar progressBar)
         {
             // With no open port this returns before touching the progress bar.
             if (_serialPort == null) { return; }
@@ -206,9 +206,9 @@ namespace ZenvaTia
 
             int offset = 0;
 
-            pb1.Maximum = controldata.Length;
-            pb1.Value = 0;
-            pb1.Invalidate();
+            progressBar.Maximum = controldata.Length;
+            progressBar.Value = 0;
+            progressBar.Invalidate();
 
             // Bytes go out one at a time so the pacing above applies between each of them. The
             // progress bar advances by one per byte on the calling thread.
@@ -219,17 +219,17 @@ namespace ZenvaTia
                 if (wait_ms > 0)
                 { System.Threading.Thread.Sleep(wait_ms); }
 
-                pb1.Value = pb1.Value + 1;
-                pb1.Invalidate();
+                progressBar.Value = progressBar.Value + 1;
+                progressBar.Invalidate();
                 offset++;
             }
 
-            pb1.Value = 0;
+            progressBar.Value = 0;
 
             //prop side sends the done command.  Next command would be next step, a playback sequence ('Z') or an upload confirmation ('D')
         }
         
-        public void SendSequenceUpdate(byte[] controldata, byte memory_index, ToolStripProgressBar pb1)
+        public void SendSequenceUpdate(byte[] controldata, byte memory_index, ToolStripProgressBar progressBar)
         {
             if (_serialPort == null) { return; }
 
@@ -256,9 +256,9 @@ namespace ZenvaTia
 
             int offset = 0;
 
-            pb1.Maximum = controldata.Length;
-            pb1.Value = 0;
-            pb1.Invalidate();
+            progressBar.Maximum = controldata.Length;
+            progressBar.Value = 0;
+            progressBar.Invalidate();
 
             while (offset < controldata.Length)
             {
@@ -267,13 +267,13 @@ namespace ZenvaTia
                 if (wait_ms > 0)
                 { System.Threading.Thread.Sleep(wait_ms); }
 
-                pb1.Value = pb1.Value + 1;
-                pb1.Invalidate();
+                progressBar.Value = progressBar.Value + 1;
+                progressBar.Invalidate();
                 offset++;
             }
 
-            pb1.Value = 0;
-            pb1.Invalidate();
+            progressBar.Value = 0;
+            progressBar.Invalidate();
 
 
             //wait for prop to save file data - prop side handles the done command
