@@ -21,12 +21,12 @@ class ColorHelper
 			g = 255;
 		if (g < 0)
 			g = 0;
-		int bl = blue;
-		if (bl > 255)
-			bl = 255;
-		if (bl < 0)
-			bl = 0;
-		return Color.FromArgb(r, g, bl);
+		int b = blue;
+		if (b > 255)
+			b = 255;
+		if (b < 0)
+			b = 0;
+		return Color.FromArgb(r, g, b);
 	}
 	/// <summary>
 	/// Percent weights first and the rest goes to second; casts truncate. For example, 25 with R
@@ -36,8 +36,8 @@ class ColorHelper
 	{
 		int r = (int)(first.R * (percent / 100f) + second.R * (1f - percent / 100f));
 		int g = (int)(first.G * (percent / 100f) + second.G * (1f - percent / 100f));
-		int bl = (int)(first.B * (percent / 100f) + second.B * (1f - percent / 100f));
-		return FromRgb(r, g, bl);
+		int b = (int)(first.B * (percent / 100f) + second.B * (1f - percent / 100f));
+		return FromRgb(r, g, b);
 	}
 	/// <summary>
 	/// As MixColor, with the alpha channels mixed by the same weights.
@@ -58,32 +58,32 @@ class ColorHelper
 	{
 		int r = SoftLight(baseColor.R, blendColor.R);
 		int g = SoftLight(baseColor.G, blendColor.G);
-		int bl = SoftLight(baseColor.B, blendColor.B);
+		int b = SoftLight(baseColor.B, blendColor.B);
 		// Percent is the blended colour's share, so 0 returns baseColor unchanged.
-		return MixColor(FromRgb(r, g, bl), baseColor, percent);
+		return MixColor(FromRgb(r, g, b), baseColor, percent);
 	}
 	public static Color Overlay(Color baseColor, Color blendColor, int percent)
 	{
-		int r = Overlay((int)baseColor.R, (int)blendColor.R);
-		int g = Overlay((int)baseColor.G, (int)blendColor.G);
-		int bl = Overlay((int)baseColor.B, (int)blendColor.B);
-		return MixColor(FromRgb(r, g, bl), baseColor, percent);
+		int r = Overlay(baseColor.R, blendColor.R);
+		int g = Overlay(baseColor.G, blendColor.G);
+		int b = Overlay(baseColor.B, blendColor.B);
+		return MixColor(FromRgb(r, g, b), baseColor, percent);
 	}
 	private static int SoftLight(int baseValue, int blendValue)
 	{
-		float e = (float)baseValue / 255f;
-		float m = (float)blendValue / 255f;
-		if (m < 0.5)
-			return (int)((2f * e * m + Math.Pow((double)e, 2.0) * (1f - 2f * m)) * 255.0);
-		return (int)((Math.Sqrt((double)e) * (2f * m - 1f) + 2f * e * (1f - m)) * 255.0);
+		float baseLevel = (float)baseValue / 255f;
+		float blendLevel = (float)blendValue / 255f;
+		if (blendLevel < 0.5)
+			return (int)((2f * baseLevel * blendLevel + Math.Pow((double)baseLevel, 2.0) * (1f - 2f * blendLevel)) * 255.0);
+		return (int)((Math.Sqrt((double)baseLevel) * (2f * blendLevel - 1f) + 2f * baseLevel * (1f - blendLevel)) * 255.0);
 	}
 	public static int Overlay(int baseValue, int blendValue)
 	{
-		double e = (double)baseValue / 255.0;
-		double m = (double)blendValue / 255.0;
+		double baseLevel = (double)baseValue / 255.0;
+		double blendLevel = (double)blendValue / 255.0;
 		// Overlay branches on the base value, SoftLight on the blend value.
-		if (e < 0.5)
-			return (int)(2.0 * e * m * 255.0);
-		return (int)((1.0 - 2.0 * (1.0 - e) * (1.0 - m)) * 255.0);
+		if (baseLevel < 0.5)
+			return (int)(2.0 * baseLevel * blendLevel * 255.0);
+		return (int)((1.0 - 2.0 * (1.0 - baseLevel) * (1.0 - blendLevel)) * 255.0);
 	}
 }
