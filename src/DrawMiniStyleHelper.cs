@@ -31,7 +31,7 @@ namespace ZenvaTia
             Color clLowerMiddle = Color.Transparent;
             Color clEnd = Color.Transparent;
             Color clBorderStart = Color.Transparent;
-            LinearGradientBrush bgr = null;
+            LinearGradientBrush brush = null;
 
             //1.绘制进度条背景
             //获取颜色
@@ -53,14 +53,14 @@ namespace ZenvaTia
 
             //创建画刷
             if (orientation == Orientation.Horizontal)
-                bgr = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top - 1), new Point((int)drawRectF.Left, (int)drawRectF.Top + (int)drawRectF.Height + 1), clStart, clBorderStart);
+                brush = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top - 1), new Point((int)drawRectF.Left, (int)drawRectF.Top + (int)drawRectF.Height + 1), clStart, clBorderStart);
             else
-                bgr = new LinearGradientBrush(new Point((int)drawRectF.Left - 1, (int)drawRectF.Top), new Point((int)drawRectF.Left + (int)drawRectF.Width + 1, (int)drawRectF.Top), clStart, clBorderStart);
+                brush = new LinearGradientBrush(new Point((int)drawRectF.Left - 1, (int)drawRectF.Top), new Point((int)drawRectF.Left + (int)drawRectF.Width + 1, (int)drawRectF.Top), clStart, clBorderStart);
             // The brush runs one pixel past each edge across the short axis, so the outermost
             // blend colors fall just outside the pill. Coordinates are truncated to whole pixels.
-            bgr.InterpolationColors = backCb;
-            DrawMiniStyleHelper.FillPill(bgr, drawRectF, g);
-            bgr.Dispose();
+            brush.InterpolationColors = backCb;
+            DrawMiniStyleHelper.FillPill(brush, drawRectF, g);
+            brush.Dispose();
 
             //2.绘制主体
             clUpperMiddle = Color.White;
@@ -72,17 +72,17 @@ namespace ZenvaTia
             {
                 // The ramp spans the outer rectangle, from Top to Top + Height - 1, while the fill
                 // below is inset, so part of each end of the ramp is never painted.
-                bgr = new LinearGradientBrush(new Point((int)drawRectF.Left + 1, (int)drawRectF.Top), new Point((int)drawRectF.Left + 1, (int)drawRectF.Top + (int)drawRectF.Height - 1), clUpperMiddle, clBorderStart);
+                brush = new LinearGradientBrush(new Point((int)drawRectF.Left + 1, (int)drawRectF.Top), new Point((int)drawRectF.Left + 1, (int)drawRectF.Top + (int)drawRectF.Height - 1), clUpperMiddle, clBorderStart);
             }
             else
             {
-                bgr = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top + 1), new Point((int)drawRectF.Left + (int)drawRectF.Width - 1, (int)drawRectF.Top + 1), clUpperMiddle, clBorderStart);
+                brush = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top + 1), new Point((int)drawRectF.Left + (int)drawRectF.Width - 1, (int)drawRectF.Top + 1), clUpperMiddle, clBorderStart);
             }
-            bgr.InterpolationColors = backCb;
+            brush.InterpolationColors = backCb;
             // Inflating by -3 shrinks each side by 3 and leaves a rim of background. A 100 x 20
             // bar gives a 94 x 14 body offset by 3, 3.
-            DrawMiniStyleHelper.FillPill(bgr, RectangleF.Inflate(drawRectF, -3, -3), g);
-            bgr.Dispose();
+            DrawMiniStyleHelper.FillPill(brush, RectangleF.Inflate(drawRectF, -3, -3), g);
+            brush.Dispose();
 
         }
 
@@ -96,7 +96,7 @@ namespace ZenvaTia
             Color clUpperMiddle = Color.Transparent;
             Color clLowerMiddle = Color.Transparent;
             Color clEnd = Color.Transparent;
-            LinearGradientBrush bgr = null;
+            LinearGradientBrush brush = null;
 
             //2.绘制进度条背景
             //获取颜色
@@ -111,12 +111,12 @@ namespace ZenvaTia
 
             //创建画刷
             if (orientation == Orientation.Horizontal)
-                bgr = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top), new Point((int)drawRectF.Left, (int)drawRectF.Top + (int)drawRectF.Height), clStart, clEnd);
+                brush = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top), new Point((int)drawRectF.Left, (int)drawRectF.Top + (int)drawRectF.Height), clStart, clEnd);
             else
-                bgr = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top), new Point((int)drawRectF.Left + (int)drawRectF.Width, (int)drawRectF.Top), clStart, clEnd);
-            bgr.InterpolationColors = backCb;
-            DrawMiniStyleHelper.FillPill(bgr, drawRectF, g);
-            bgr.Dispose();
+                brush = new LinearGradientBrush(new Point((int)drawRectF.Left, (int)drawRectF.Top), new Point((int)drawRectF.Left + (int)drawRectF.Width, (int)drawRectF.Top), clStart, clEnd);
+            brush.InterpolationColors = backCb;
+            DrawMiniStyleHelper.FillPill(brush, drawRectF, g);
+            brush.Dispose();
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace ZenvaTia
         /// <param name="g">Graphics</param>
         public static void FillPill(Brush b, RectangleF rect, Graphics g)
         {
-            float circleleft;
+            float rectTop;
             float rectLeft;
             float rectSpan;
             float rectWidth = rect.Width;
@@ -164,10 +164,10 @@ namespace ZenvaTia
                 g.FillEllipse(b, new RectangleF(rect.Left,rect.Top+rect.Height-rect.Width, rect.Width, rect.Width));
                 // The vertical case mirrors the horizontal one, with the rectangle starting half a
                 // width below the top.
-                circleleft = rect.Top + rect.Width / 2;
+                rectTop = rect.Top + rect.Width / 2;
 
                 rectSpan = rect.Height - rect.Width;
-                g.FillRectangle(b, new RectangleF(rect.Left, circleleft, rect.Width, rectSpan));
+                g.FillRectangle(b, new RectangleF(rect.Left, rectTop, rect.Width, rectSpan));
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
 
                 return;
