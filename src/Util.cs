@@ -59,12 +59,12 @@ public static class Util
 
     public static GraphicsPath GetRoundedRect(RectangleF r, float radius)
     {
-        float d = radius * 2f;
+        float diameter = radius * 2f;
         GraphicsPath gp = new GraphicsPath();
-        gp.AddArc(r.Left, r.Top, d, d, 180f, 90f);
-        gp.AddArc(r.Right - d, r.Top, d, d, 270f, 90f);
-        gp.AddArc(r.Right - d, r.Bottom - d, d, d, 0f, 90f);
-        gp.AddArc(r.Left, r.Bottom - d, d, d, 90f, 90f);
+        gp.AddArc(r.Left, r.Top, diameter, diameter, 180f, 90f);
+        gp.AddArc(r.Right - diameter, r.Top, diameter, diameter, 270f, 90f);
+        gp.AddArc(r.Right - diameter, r.Bottom - diameter, diameter, diameter, 0f, 90f);
+        gp.AddArc(r.Left, r.Bottom - diameter, diameter, diameter, 90f, 90f);
         gp.CloseFigure();
         return gp;
     }

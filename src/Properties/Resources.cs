@@ -14,13 +14,13 @@ namespace ZenvaTia.Properties {
 		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
 		internal static global::System.Resources.ResourceManager ResourceManager {
 			get {
-				global::System.Resources.ResourceManager b;
+				global::System.Resources.ResourceManager temp;
 				
 				// Created on first use and then reused. The check is unlocked, so two racing
 				// threads may each build a manager, and the last assignment is kept.
 				if (object.ReferenceEquals(resourceMan, null)) {
-					b = new global::System.Resources.ResourceManager("ZenvaTia.Properties.Resources", typeof(Resources).Assembly);
-					resourceMan = b;
+					temp = new global::System.Resources.ResourceManager("ZenvaTia.Properties.Resources", typeof(Resources).Assembly);
+					resourceMan = temp;
 				}
 				return resourceMan;
 			}
