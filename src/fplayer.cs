@@ -204,8 +204,6 @@ namespace ZenvaTia
             Single  backbalance = this.balance;
             // The channel is requested paused so its position can be set to 0 before audio starts.
             // Every Play restarts from the beginning on a free channel and replaces channel.
-            UInt32  temp = 0;
-            
             //若当前未加载声霸
             if (sound == null)
                 return;
@@ -217,11 +215,8 @@ namespace ZenvaTia
             if (result != RESULT.OK)
                 return;
 
-            //清空时间
-            temp = 0;
-
             //获取时间
-            channel.setPosition(temp, TIMEUNIT.MS);
+            channel.setPosition(0, TIMEUNIT.MS);
 
             //设置音量
             channel.setVolume(backvolume);
