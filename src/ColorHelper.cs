@@ -74,8 +74,8 @@ class ColorHelper
 		float baseLevel = (float)baseValue / 255f;
 		float blendLevel = (float)blendValue / 255f;
 		if (blendLevel < 0.5)
-			return (int)((2f * baseLevel * blendLevel + Math.Pow((double)baseLevel, 2.0) * (1f - 2f * blendLevel)) * 255.0);
-		return (int)((Math.Sqrt((double)baseLevel) * (2f * blendLevel - 1f) + 2f * baseLevel * (1f - blendLevel)) * 255.0);
+			return (int)((2f * baseLevel * blendLevel + Math.Pow(baseLevel, 2.0) * (1f - 2f * blendLevel)) * 255.0);
+		return (int)((Math.Sqrt(baseLevel) * (2f * blendLevel - 1f) + 2f * baseLevel * (1f - blendLevel)) * 255.0);
 	}
 	public static int Overlay(int baseValue, int blendValue)
 	{
