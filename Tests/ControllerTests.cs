@@ -236,15 +236,15 @@ public class ControllerTests : IDisposable
     }
 
     [Fact]
-    public void Readme_WritesTheRecapIntoTheFolder_AsSongFile()
+    public void Readme_WritesTheRecapIntoTheFolder_AsReadmeFile()
     {
         ZenvaTiaController c = Saved("Readme", 4);
         c.Channels[0].DisplayName = "Coffin";
         Assert.True(c.SaveReadme());
-        string text = File.ReadAllText(c.ControllerDir() + ControllerConfig.SongFile);
+        string text = File.ReadAllText(c.ControllerDir() + ControllerConfig.ReadmeFile);
         Assert.Contains("Name: Readme", text);
         Assert.Contains("Coffin", text);
-        Assert.Equal(Path.Combine(dir, "Readme", "readme.txt"), new FileInfo(c.ControllerDir() + ControllerConfig.SongFile).FullName);
+        Assert.Equal(Path.Combine(dir, "Readme", "readme.txt"), new FileInfo(c.ControllerDir() + ControllerConfig.ReadmeFile).FullName);
     }
 
     [Fact]

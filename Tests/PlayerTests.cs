@@ -164,7 +164,7 @@ public class PlayerTests : IDisposable
         List<int> ticks = new List<int>();
         int ticksAtStop = -1;
         ManualResetEvent stopped = new ManualResetEvent(false);
-        p.SequenceTicked += (s, e) => { lock (ticks) ticks.Add(e.onms); };
+        p.SequenceTicked += (s, e) => { lock (ticks) ticks.Add(e.CurrentMS); };
         p.SequenceStopped += s => { lock (ticks) ticksAtStop = ticks.Count; stopped.Set(); };
         start();
         Assert.True(stopped.WaitOne(3000), "no stopped event");
@@ -221,7 +221,7 @@ public class PlayerTests : IDisposable
         SequencePlayerMain p = new SequencePlayerMain();
         p.LoadContent(c.Sequence, null);
         int last = -1;
-        p.SequenceTicked += (s, e) => last = e.onms;
+        p.SequenceTicked += (s, e) => last = e.CurrentMS;
 
         p.Start();
         Thread.Sleep(200);

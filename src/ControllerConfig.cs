@@ -5,6 +5,6 @@ namespace ZenvaTia
         /// <summary>
         /// The readme ZenvaTiaController.SaveReadme writes, after the controller's folder.
         /// </summary>
-        public const string SongFile = @"\readme.txt";
+        public const string ReadmeFile = @"\readme.txt";
     }
 }

@@ -18,11 +18,11 @@ namespace ZenvaTia
 
         public class TickArgs : EventArgs
         {
-            public int onms;
+            public int CurrentMS;
 
             public TickArgs(int ms)
             {
-                onms = ms;
+                CurrentMS = ms;
             }
         }
 

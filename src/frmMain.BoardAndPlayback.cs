@@ -19,13 +19,13 @@ namespace ZenvaTia
         {
             if (_serCom == null)
             {
-                MessageBox.Show(Settings.ErrorPortsDidNotoad);
+                MessageBox.Show(Settings.ErrorPortsDidNotLoad);
                 return;
             }
 
             if (_controller == null)
             {
-                MessageBox.Show(Settings.ErrorConfigIsCorupt);
+                MessageBox.Show(Settings.ErrorConfigIsCorrupt);
                 return;
             }
             txtDebug.Text = string.Empty;
@@ -103,7 +103,7 @@ namespace ZenvaTia
 
             // update the tree after writing the file
             _controller.RebuildTreeView(ref tvControllers, ctxAdd4Channels);
-            Util.OpenFile(_controller.ControllerDir() + ControllerConfig.SongFile);
+            Util.OpenFile(_controller.ControllerDir() + ControllerConfig.ReadmeFile);
         }
 
         // Show a message in the status label until the status timer clears it
@@ -148,12 +148,12 @@ namespace ZenvaTia
 
             public void Run(object state)
             {
-                int miliseconds = Args.onms;
+                int miliseconds = Args.CurrentMS;
 
                 // Reaching or passing EndPosition inside a range pauses the player and rewinds
                 // both player and timeline to StartPosition; without a range the timeline just
                 // follows the tick position.
-                if (Owner.tcTimeline.HasRange && Args.onms >= Owner.tcTimeline.EndPosition)
+                if (Owner.tcTimeline.HasRange && Args.CurrentMS >= Owner.tcTimeline.EndPosition)
                 {
                     Owner._player.Pause();
                     Owner.tcTimeline.Paused = true;

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Board stand-in, part 2: the prop controller board (an Arduino on a serial port) as a responder.
+"""Board stand-in: the prop controller board (an Arduino on a serial port) as a responder.
 
 It opens a pty pair and links the program's end as a serial port name that Mono's
 SerialPort.GetPortNames() lists (default /dev/ttyUSB0); the program opens it with the ioctl shim

@@ -1,5 +1,5 @@
 /*
- * Board stand-in, part 1: an LD_PRELOAD library for Mono's SerialPort.
+ * Board stand-in: an LD_PRELOAD library for Mono's SerialPort.
  * Mono opens a serial port and then sets and reads the modem lines (DTR, RTS) with
  * ioctl TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC; a pty has no modem lines and refuses them
  * ("Inappropriate ioctl for device"). This ioctl passes every call to the real one and, when

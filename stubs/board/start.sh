@@ -1,5 +1,5 @@
 #!/bin/sh
-# Board stand-in, part 3: builds the ioctl shim (ioctlshim.c) and starts the board responder
+# Board stand-in: builds the ioctl shim (ioctlshim.c) and starts the board responder
 # (board.py) in the background, then prints the environment the program (and the tests) need.
 #   stubs/board/start.sh [--port /dev/ttyUSB0] [--log FILE] [--version 8.2.0]
 # Defaults: port /dev/ttyUSB0, log $BOARD_LOG or /tmp/zenvatia-board.log.
