@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -117,7 +116,7 @@ namespace ZenvaTia
 				string driveRoot = this.cmbUsbDrives.Text.Substring(0, 3);
 				targetName = "";
 				rowIndex = 0;
-				foreach (DataGridViewRow dataGridViewRow in (IEnumerable) this.gvAudio.Rows)
+				foreach (DataGridViewRow dataGridViewRow in this.gvAudio.Rows)
 				{
 					fileNumber = rowIndex + 1;
 					// The row position gives a three-digit name that keeps its extension. The
@@ -131,7 +130,7 @@ namespace ZenvaTia
 					fileInfo.CopyTo(driveRoot + targetName);
 					++rowIndex;
 				}
-				if(chkCopyProjectZip.Checked==true)
+				if(chkCopyProjectZip.Checked)
 				{
 					FileInfo projectFile = new FileInfo(_controller.FilePath);
 					using (ZipFile zipFile = new ZipFile())
@@ -167,7 +166,7 @@ namespace ZenvaTia
 				MessageBox.Show("No USB Drive Selected");
 				return false;
 			}
-			foreach (DataGridViewRow dataGridViewRow in (IEnumerable) this.gvAudio.Rows)
+			foreach (DataGridViewRow dataGridViewRow in this.gvAudio.Rows)
 			{
 				string str = dataGridViewRow.Cells[2].Value.ToString();
 				if (string.IsNullOrEmpty(str))
@@ -264,19 +263,19 @@ namespace ZenvaTia
 			this.splitAudioDrive.Location = new Point(0, 0);
 			this.splitAudioDrive.Name = "splitAudioDrive";
 			this.splitAudioDrive.Orientation = Orientation.Horizontal;
-			this.splitAudioDrive.Panel1.Controls.Add((Control) this.grpAudioFiles);
+			this.splitAudioDrive.Panel1.Controls.Add(this.grpAudioFiles);
 			this.splitAudioDrive.Panel2.BackColor = Color.White;
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.picZipIcon);
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.chkCopyProjectZip);
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.btnExit);
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.lstCurrentProject);
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.labelCurr);
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.btnSave);
-			this.splitAudioDrive.Panel2.Controls.Add((Control) this.cmbUsbDrives);
+			this.splitAudioDrive.Panel2.Controls.Add(this.picZipIcon);
+			this.splitAudioDrive.Panel2.Controls.Add(this.chkCopyProjectZip);
+			this.splitAudioDrive.Panel2.Controls.Add(this.btnExit);
+			this.splitAudioDrive.Panel2.Controls.Add(this.lstCurrentProject);
+			this.splitAudioDrive.Panel2.Controls.Add(this.labelCurr);
+			this.splitAudioDrive.Panel2.Controls.Add(this.btnSave);
+			this.splitAudioDrive.Panel2.Controls.Add(this.cmbUsbDrives);
 			this.splitAudioDrive.Size = new Size(760, 451);
 			this.splitAudioDrive.SplitterDistance = 236;
 			this.splitAudioDrive.TabIndex = 0;
-			this.grpAudioFiles.Controls.Add((Control) this.gvAudio);
+			this.grpAudioFiles.Controls.Add(this.gvAudio);
 			this.grpAudioFiles.Dock = DockStyle.Fill;
 			this.grpAudioFiles.Location = new Point(0, 0);
 			this.grpAudioFiles.Name = "grpAudioFiles";
@@ -290,7 +289,7 @@ namespace ZenvaTia
 			gridViewCellStyle.BackColor = Color.MintCream;
 			this.gvAudio.AlternatingRowsDefaultCellStyle = gridViewCellStyle;
 			this.gvAudio.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-			this.gvAudio.Columns.AddRange((DataGridViewColumn) this.colAudioType, (DataGridViewColumn) this.colStatus, (DataGridViewColumn) this.colFileName);
+			this.gvAudio.Columns.AddRange(this.colAudioType, this.colStatus, this.colFileName);
 			this.gvAudio.Dock = DockStyle.Fill;
 			this.gvAudio.Location = new Point(3, 16);
 			this.gvAudio.MultiSelect = false;
@@ -367,7 +366,7 @@ namespace ZenvaTia
 			this.AutoScaleDimensions = new SizeF(6f, 13f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(760, 451);
-			this.Controls.Add((Control) this.splitAudioDrive);
+			this.Controls.Add(this.splitAudioDrive);
 			this.Icon = (Icon) componentResourceManager.GetObject("$this.Icon");
 			this.Name = "frmAudio";
 			this.StartPosition = FormStartPosition.CenterScreen;

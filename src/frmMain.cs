@@ -261,55 +261,45 @@ namespace ZenvaTia
 
 		private void OnFormKeyDown(object p_sender, KeyEventArgs e)
 		{
-			bool flag = this.ncProperties.ContainsFocus || this.dgvChannel.ContainsFocus || !this.tcTimeline.CanQueryKeys();
-			if (flag)
+			if (this.ncProperties.ContainsFocus || this.dgvChannel.ContainsFocus || !this.tcTimeline.CanQueryKeys())
 			{
 				return;
 			}
 			if (this.tsbRecord.Checked)
 			{
-				bool flag2 = e.KeyCode == Keys.D1;
-				if (flag2)
+				if (e.KeyCode == Keys.D1)
 				{
 					this._recordKeysDown[0] = true;
 				}
-				bool flag3 = e.KeyCode == Keys.D2;
-				if (flag3)
+				if (e.KeyCode == Keys.D2)
 				{
 					this._recordKeysDown[1] = true;
 				}
-				bool flag4 = e.KeyCode == Keys.D3;
-				if (flag4)
+				if (e.KeyCode == Keys.D3)
 				{
 					this._recordKeysDown[2] = true;
 				}
-				bool flag5 = e.KeyCode == Keys.D4;
-				if (flag5)
+				if (e.KeyCode == Keys.D4)
 				{
 					this._recordKeysDown[3] = true;
 				}
-				bool flag6 = e.KeyCode == Keys.D5;
-				if (flag6)
+				if (e.KeyCode == Keys.D5)
 				{
 					this._recordKeysDown[4] = true;
 				}
-				bool flag7 = e.KeyCode == Keys.D6;
-				if (flag7)
+				if (e.KeyCode == Keys.D6)
 				{
 					this._recordKeysDown[5] = true;
 				}
-				bool flag8 = e.KeyCode == Keys.D7;
-				if (flag8)
+				if (e.KeyCode == Keys.D7)
 				{
 					this._recordKeysDown[6] = true;
 				}
-				bool flag9 = e.KeyCode == Keys.D8;
-				if (flag9)
+				if (e.KeyCode == Keys.D8)
 				{
 					this._recordKeysDown[7] = true;
 				}
-				bool flag10 = e.KeyCode == Keys.Space;
-				if (flag10)
+				if (e.KeyCode == Keys.Space)
 				{
 					this.btnPlayPause_Click(this, EventArgs.Empty);
 				}
@@ -317,13 +307,11 @@ namespace ZenvaTia
 				e.SuppressKeyPress = true;
 				return;
 			}
-			bool flag11 = e.KeyCode == Keys.Space;
-			if (flag11)
+			if (e.KeyCode == Keys.Space)
 			{
 				this.btnPlayPause_Click(this, EventArgs.Empty);
 			}
-			bool flag12 = e.KeyCode == Keys.R;
-			if (flag12)
+			if (e.KeyCode == Keys.R)
 			{
 				this.RestartPlayback(this, EventArgs.Empty);
 			}

@@ -718,7 +718,6 @@ namespace ZenvaTia.Data
 
 
 
-      XmlDocument xml = new XmlDocument();
 
 
 
@@ -824,7 +823,6 @@ namespace ZenvaTia.Data
 
 
 
-      XmlDocument xml = new XmlDocument();
 
 
 
