@@ -177,7 +177,7 @@ namespace ZenvaTia.Data
 
 
 
-      _checkUpdate = bool.Parse(Util.TryGetSetting("checkupdate", "True"));
+      _checkUpdate = bool.Parse(Util.TryGetSetting(gls.c_key_checkupdate, gls.c_cUpdate_on));
 
 
 
